@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Opens the settings menu.
+/// </summary>
+public class button_settings : button
+{
+    protected override void Start()
+    {
+        base.Start();
+
+        if(m_button_text)
+        {
+            m_button_text.text = game_manager.locale.SETTINGS;
+        }
+    }
+
+    public override void handle_press_event()
+    {
+        Debug.Log("SETTINGS BUTTON HAS BEEN PRESSED ~~");
+        base.handle_press_event();
+
+        //Manual call back to start button timer
+        button_manager.instance.button_finished_handling_event_call_back();
+
+		menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
+        // Pushes the settings state after the timer callback.
+        menu_manager_script.push_new_state(new menu_settings_state(), menu_manager.menu_id.SETTINGS);
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class menu_shop_state : menu_base
+{
+    public override void init(menu_manager manager)
+    {
+        menu_type = (int)menu_manager.menu_states.SHOP;
+        m_manager = manager;
+
+        // Fixed spawn point. Parenting to the camera afterwards keeps the world position, so the
+        // shop follows the camera.
+        menu_object = Object.Instantiate(m_manager.m_menu_state_prefabs[menu_type], new Vector3(0.0f, 5.12f, -1.0f), Quaternion.identity) as GameObject;
+        menu_object.transform.parent = common_script_camera.instance.transform;
+    }
+
+    public override void input()
+    {
+    }
+
+    public override void shutdown()
+    {
+        if (menu_object != null)
+        {
+            Object.Destroy(menu_object);
+        }
+    }
+}
