@@ -137,3 +137,9 @@ public class SP_Source
 		}
 	}
 }
+public enum SP_BorderType
+{
+	Transparent,
+	Clamp,
+	Repeat
+}

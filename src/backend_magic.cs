@@ -115,9 +115,9 @@ public class backend_magic {
 	
 	
 	// <summary>
-	// The server we will send requests to.
+	// The server we will send requests to; the GAME_BACKEND_URL environment variable overrides it.
 	// </summary>
-	private string url = "https://game-backend.example/";
+	private string url = System.Environment.GetEnvironmentVariable("GAME_BACKEND_URL") ?? "https://game-backend.example/";
 	
 	
 	// <summary>

@@ -315,10 +315,10 @@ public class block_script : MonoBehaviour{
 		// Blocks under a "base" parent never fall. Outside the four gameplay states the drop is
 		// skipped too.
 		if( transform.parent.name.Contains("base") ||
-			(menu_man.m_current_state != menu_manager.states.GAME &&
-		    menu_man.m_current_state != menu_manager.states.GAME_OVER &&
-		    menu_man.m_current_state != menu_manager.states.DAILY_ACTIVITY &&
-		    menu_man.m_current_state != menu_manager.states.TRAINING_NO_COINS ) ){
+			(menu_man.m_current_state != (int)constants.MENU_STATES.GAMEPLAY &&
+		    menu_man.m_current_state != (int)constants.MENU_STATES.LEVEL_RESULTS &&
+		    menu_man.m_current_state != (int)constants.MENU_STATES.DAILY_GIFT &&
+		    menu_man.m_current_state != (int)constants.MENU_STATES.HOW_TO_PLAY ) ){
 			return;
 		}
 

@@ -59,6 +59,6 @@ public class button_choose_block : button
 		game_manager.game_data_stored.newly_discovered_blocks[(int) constants.BLOCK_ORDER[block_index]] = false;
 		
 		menu_manager mm_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
-		mm_script.push_new_state(new menu_brickel_select_state(block_index), menu_manager.MENU_STATE_ID.BRICKEL_SELECT);
+		mm_script.push_new_state(new menu_brickel_select_state(block_index), (int)constants.MENU_STATES.BRICKELPEDIA_POPUP);
 	}
 }

@@ -22,7 +22,7 @@ public class button_credits : button
 		
 		// change state
 		menu_manager script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
-		script.push_new_state(new menu_credits_state(), menu_manager.MENU_STATE_ID.CREDITS);
+		script.push_new_state(new menu_credits_state(), (int)constants.MENU_STATES.CREDITS);
 	}
 	
 }

@@ -16,6 +16,6 @@ public class button_customize : button
 		
 		// Pushes the brickel editor state on top of the current menu.
 		menu_manager mm_script = GameObject.Find ("menu_manager").transform.GetComponent<menu_manager>();
-		mm_script.push_new_state(new menu_brickel_editor_state(), menu_manager.MENU_STATE_ID.BRICKEL_EDITOR);
+		mm_script.push_new_state(new menu_brickel_editor_state(), (int)constants.MENU_STATES.BRICKEL_EDITOR);
 	}	
 }

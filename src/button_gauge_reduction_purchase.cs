@@ -66,7 +66,7 @@ public class button_gauge_reduction_purchase : button
 		else if(game_manager.game_data_stored.number_of_gauges == 5 || game_manager.game_data_stored.number_of_gauges == 4)
 		{
 			menu_manager mm_script = GameObject.Find ("menu_manager").transform.GetComponent<menu_manager>();
-			mm_script.push_new_state(new menu_buy_coins_state(), menu_manager.MENU_STATE_ID.BUY_COINS);
+			mm_script.push_new_state(new menu_buy_coins_state(), (int)constants.MENU_STATES.BUY_MORE_COINS);
 		}
 
 		base.handle_press_event ();

@@ -39,7 +39,7 @@ public class button_ingame_pause : button
 				// subscribed button.
 				StartCoroutine(subscribe_buttons());
 			}
-			mm_script.push_new_state(new menu_pause_state(), menu_manager.MENU_STATE_ID.PAUSE);
+			mm_script.push_new_state(new menu_pause_state(), (int)constants.MENU_STATES.PAUSE);
 			game_manager.pause_game_play();
 		}
 		

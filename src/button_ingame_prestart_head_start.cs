@@ -34,7 +34,7 @@ public class button_ingame_prestart_head_start : button
 
 		// With no stored headstarts and too few tokens, the button is shown dimmed to half alpha
 		// with its price and stops taking presses.
-		if(game_manager.game_data_stored.availible_powerups[(int)constants.POWER_UP_IDS.POWER_UP_HEAD_START] <= 0 && game_manager.game_data_stored.token_wallet < constants.HEADSTART_COST)
+		if(game_manager.game_data_stored.availible_powerups[(int)constants.power_ups.HEAD_START] <= 0 && game_manager.game_data_stored.token_wallet < constants.HEADSTART_COST)
 		{
 			foreach (Transform child in transform)
 			{
@@ -60,7 +60,7 @@ public class button_ingame_prestart_head_start : button
 			m_token_sprite.renderer.enabled = true;
 			unsubscribe();
 		}
-		else if(game_manager.game_data_stored.availible_powerups[(int)constants.POWER_UP_IDS.POWER_UP_HEAD_START] <= 0)
+		else if(game_manager.game_data_stored.availible_powerups[(int)constants.power_ups.HEAD_START] <= 0)
 		{
 			m_button_text.text = constants.HEADSTART_COST.ToString();
 			
@@ -69,7 +69,7 @@ public class button_ingame_prestart_head_start : button
 		else
 		{
 			// Otherwise show how many stored headstarts remain and hide the token icon.
-			m_button_text.text = game_manager.game_data_stored.availible_powerups[(int)constants.POWER_UP_IDS.POWER_UP_HEAD_START].ToString();
+			m_button_text.text = game_manager.game_data_stored.availible_powerups[(int)constants.power_ups.HEAD_START].ToString();
 			
 			m_token_sprite.renderer.enabled = false;
 		}

@@ -16,6 +16,6 @@ public class button_leaderboard : button
 
 		// Opens the leaderboard menu state.
 		menu_manager mm_script = GameObject.Find ("menu_manager").transform.GetComponent<menu_manager>();
-		mm_script.push_new_state(new menu_leaderboard_state(), menu_manager.MENU_STATE_ID.LEADERBOARD);
+		mm_script.push_new_state(new menu_leaderboard_state(), (int)constants.MENU_STATES.LEADERBOARD);
 	}
 }

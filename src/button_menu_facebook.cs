@@ -29,7 +29,7 @@ public class button_menu_facebook : button
 		GameObject go_mm = GameObject.Find("menu_manager");
 		menu_manager mm_script = go_mm.GetComponent<menu_manager>();
 		// Opens the social backend menu; login is handled by that state.
-		mm_script.push_new_state(new menu_social_backend_state(true), menu_manager.MENU_STATE_ID.SOCIAL_BACKEND);
+		mm_script.push_new_state(new menu_social_backend_state(true), (int)constants.MENU_STATES.SOCIAL_BACKEND_DIALOG);
 		
 		base.handle_press_event ();
 		button_manager.instance.button_finished_handling_event_call_back ();

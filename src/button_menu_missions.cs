@@ -26,6 +26,6 @@ public class button_menu_missions : button
 
         menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
         // Pushes a new missions state onto the menu stack, so a pop returns to the previous menu.
-        menu_manager_script.push_new_state(new menu_missions_state(), menu_manager.menu_id.MISSIONS);
+        menu_manager_script.push_new_state(new menu_missions_state(), (int)constants.MENU_STATES.CHALLENGES);
     }
 }

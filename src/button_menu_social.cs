@@ -42,6 +42,6 @@ public class button_menu_social : button
 
         menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
         // The false argument is passed through to the social state unchanged.
-        menu_manager_script.push_new_state(new menu_social_backend_state(false), menu_manager.menu_id.SOCIAL);
+        menu_manager_script.push_new_state(new menu_social_backend_state(false), (int)constants.MENU_STATES.SOCIAL_BACKEND_DIALOG);
     }
 }

@@ -22,7 +22,7 @@ public class button_play : button
 
 		menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
         // The map state is pushed before the in game counters are reset.
-        menu_manager_script.push_new_state(new menu_map_state(), menu_manager.menu_id.CHALLENGE_MAP);
+        menu_manager_script.push_new_state(new menu_map_state(), (int)constants.MENU_STATES.MAP);
 
         // Achievement counters for a run are cleared each time play is chosen from the menu.
         game_manager.achiever.in_game_reset_counters();

@@ -25,6 +25,6 @@ public class button_profile : button
 
         menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
         // Pushed after the timer callback, so back from the profile pops to this menu.
-        menu_manager_script.push_new_state(new menu_profile_state(), menu_manager.menu_id.PROFILE);
+        menu_manager_script.push_new_state(new menu_profile_state(), (int)constants.MENU_STATES.PROFILE);
     }
 }

@@ -21,6 +21,6 @@ public class button_restore_purchases : button
         button_manager.instance.button_finished_handling_event_call_back();
 
 		menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
-        menu_manager_script.push_new_state(new menu_restore_purchases(), menu_manager.menu_id.RESTORE_PURCHASES);
+        menu_manager_script.push_new_state(new menu_restore_purchases(), (int)constants.MENU_STATES.RESTORE_PURCHASES);
     }
 }

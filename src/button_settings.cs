@@ -25,6 +25,6 @@ public class button_settings : button
 
 		menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
         // Pushes the settings state after the timer callback.
-        menu_manager_script.push_new_state(new menu_settings_state(), menu_manager.menu_id.SETTINGS);
+        menu_manager_script.push_new_state(new menu_settings_state(), (int)constants.MENU_STATES.SETTINGS);
     }
 }

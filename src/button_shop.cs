@@ -26,6 +26,6 @@ public class button_shop : button
 
         menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
         // Pushed as a new state, so the shop closes back to this menu.
-        menu_manager_script.push_new_state(new menu_shop_state(), menu_manager.menu_id.SHOP);
+        menu_manager_script.push_new_state(new menu_shop_state(), (int)constants.MENU_STATES.SHOP);
     }
 }

@@ -79,7 +79,7 @@ public class button_shop_acquire_or_level_powerups : button
         {
             menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
             // Short of tokens, the player is sent to buy tokens.
-            menu_manager_script.push_new_state(new menu_buy_coins_state(), menu_manager.menu_id.BUY_COINS);
+            menu_manager_script.push_new_state(new menu_buy_coins_state(), (int)constants.MENU_STATES.BUY_MORE_COINS);
         }
 
         refresh_sprites_and_texts();

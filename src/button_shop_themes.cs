@@ -31,6 +31,6 @@ public class button_shop_themes : button
 
         menu_manager menu_manager_script = GameObject.Find("menu_manager").GetComponent<menu_manager>();
         // This uses the same map state as the play button.
-        menu_manager_script.push_new_state(new menu_map_state(), menu_manager.menu_id.CHALLENGE_MAP);
+        menu_manager_script.push_new_state(new menu_map_state(), (int)constants.MENU_STATES.MAP);
     }
 }

@@ -25,7 +25,7 @@ public class button_shop_tokens : button
         // In the brickel_chooser scene the token shop is pushed with the SHOP_TOKENS id.
         if (Application.loadedLevelName == "brickel_chooser")
         {
-            menu_manager_script.push_new_state(new menu_shop_tokens_state(), menu_manager.menu_id.SHOP_TOKENS);
+            menu_manager_script.push_new_state(new menu_shop_tokens_state(), (int)constants.MENU_STATES.CHOOSER_SHOP_TOKENS);
         }
         else
         {
@@ -41,7 +41,7 @@ public class button_shop_tokens : button
                 m_shops_parent.localPosition = new Vector3(0, m_shops_parent.localPosition.y, m_shops_parent.localPosition.z);
             }
 
-            menu_manager_script.push_new_state(new menu_shop_tokens_state(), menu_manager.menu_id.SHOP);
+            menu_manager_script.push_new_state(new menu_shop_tokens_state(), (int)constants.MENU_STATES.SHOP);
         }
 
         base.handle_press_event();

@@ -21,6 +21,6 @@ public class button_statistics : button
 
 		menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
         // Pushes the statistics state after the timer callback.
-        menu_manager_script.push_new_state(new menu_statistics_state(), menu_manager.menu_id.STATISTICS);
+        menu_manager_script.push_new_state(new menu_statistics_state(), (int)constants.MENU_STATES.STATISTICS);
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public static class constants {
+public static class constants_2 {
 	//GENERAL GAME
 	//Do not change
 	public const float VERSION_NUMBER = 0.01f;

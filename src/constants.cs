@@ -174,6 +174,18 @@ public static class constants
 		SHOP_TOKENS = 10
 
 	};
+	public const int MENU_MAIN_MENU_STATE = (int)MENU_STATES.MAIN_MENU;
+	public const int MENU_MAIN_GAMEPLAY = (int)MENU_STATES.GAMEPLAY;
+	public const int MENU_PAUSE_STATE = (int)MENU_STATES.PAUSE;
+	public const int MENU_TUTORIAL_STATE = (int)MENU_STATES.HOW_TO_PLAY;
+	public const int MENU_CREDITS_STATE = (int)MENU_STATES.CREDITS;
+	public const int MENU_RESTORE_PURCHASES = (int)MENU_STATES.RESTORE_PURCHASES;
+	public const int MENU_MISSIONS_STATE = (int)MENU_STATES.CHALLENGES;
+	public const int MENU_GAMEOVER_STATE = (int)MENU_STATES.LEVEL_RESULTS;
+	public const int MENU_MAP_STATE = (int)MENU_STATES.MAP;
+	public const int MENU_PROFILE_STATE = (int)MENU_STATES.PROFILE;
+	public const int MENU_UNLOCK_POP_STATE = (int)MENU_STATES.BRICKELPEDIA_POPUP;
+	public const int MENU_UNLOCKED_STATE = (int)MENU_STATES.UNLOCKED;
 
 	/// <summary>
 	/// One price per THEMES value, indexed 0..11. These arrays are static but not readonly, so a
@@ -400,6 +412,20 @@ public static class constants
 		AMOUNT,
 		PRICE,
 	}
+	public enum BLOCK_UNLOCK_INDEX
+	{
+		BLOCK_ID = (int)PREREQUISITE_FIELDS.BLOCK_ID,
+		HEIGHT_START = (int)PREREQUISITE_FIELDS.HEIGHT1,
+		HEIGHT_END = (int)PREREQUISITE_FIELDS.HEIGHT2,
+		THEME = (int)PREREQUISITE_FIELDS.THEME,
+		TIME_EXCLUDE_EARLIER = (int)PREREQUISITE_FIELDS.TIME_S,
+		TIME_EXCLUDE_LATER = (int)PREREQUISITE_FIELDS.TIME_E,
+		OUTFIT_REQUIRED_START = (int)PREREQUISITE_FIELDS.COLOR,
+		END = (int)PREREQUISITE_FIELDS.AMOUNT
+	}
+	public const int BLOCK_UNLOCK_PREREQUISITES_NEEDED = (int)PREREQUISITE_FIELDS.AMOUNT;
+	public const int BLOCK_UNLOCK_COST = (int)PREREQUISITE_FIELDS.PRICE;
+	public const int MAX_BRICKELZ = (int)BLOCKS.NUM;
 
 	// -1 == not used
 	public static List<int[]> BLOCK_UNLOCK_PREREQUISITES = new List<int[]>() {

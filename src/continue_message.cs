@@ -66,7 +66,7 @@ public class continue_message : button
 
                 // The tutorial points at this button only while it is at its continue step.
                 // m_wait_for_tutorial then freezes the countdown until a press.
-                if (m_tap_script.current_state == tutorial_tapper.STATES.VIEW_CONTINUE)
+                if (m_tap_script.current_state == global::tutorial_tapper.STATES.VIEW_CONTINUE)
                 {
                     m_tap_script.init_button_tap(this.gameObject);
                     m_wait_for_tutorial = true;

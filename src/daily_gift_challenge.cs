@@ -99,7 +99,7 @@ public class daily_gift_challenge : MonoBehaviour
                     { break; }
                   
 
-                    int ran_num = Random.Range(1, 4);
+                    int ran_num = Random.Range(1, 5);
                     Debug.Log("RAN NUM PICKER PICKED TEH ran_num = " + ran_num );
 
                     if (ran_num == 1 && amount_of_ones > 0)

@@ -12,7 +12,7 @@ public class daily_gift_checker : MonoBehaviour
         {
             menu_manager menu_script = (menu_manager)GameObject.Find("menu_manager").GetComponent<menu_manager>();
             if(menu_script != null)
-                menu_script.push_new_state(new menu_daily_gift_state(), (int)constants.MENUS.DAILY_BONUS_ROLL_REWARD_SCREEN);
+                menu_script.push_new_state(new menu_daily_gift_state(), (int)constants.MENU_STATES.DAILY_GIFT);
         }
 	}
 }

@@ -157,13 +157,13 @@ public class dialog_buy_theme : MonoBehaviour
             Application.LoadLevelAdditiveAsync(constants.THEME_SCENE_NAME[(int)m_theme]);
             game_manager.game_data_stored.current_theme = (int)m_theme;
             menu_manager menu_script = ((menu_manager)GameObject.Find("menu_manager").transform.GetComponent<menu_manager>());
-            menu_script.push_new_state(new gameplay_state(), (int)constants.MENUS.MAIN_GAME_SCREEN);
+            menu_script.push_new_state(new gameplay_state(), (int)constants.MENU_STATES.GAMEPLAY);
             game_manager.analytics_event("Theme Played", "Theme", m_theme.ToString(), 1L);
 		}
-		else if(game_manager.game_data_stored.token_wallet >= constants.THEME_COSTS[(int)m_theme])
+		else if(game_manager.game_data_stored.token_wallet >= (game_manager.game_data_stored.b_build ? constants_2.THEME_COSTS : constants.THEME_COSTS)[(int)m_theme])
 		{
             // Coins are taken before purchase_theme records ownership.
-            game_manager.game_data_stored.token_wallet -= constants.THEME_COSTS[(int)m_theme];
+            game_manager.game_data_stored.token_wallet -= (game_manager.game_data_stored.b_build ? constants_2.THEME_COSTS : constants.THEME_COSTS)[(int)m_theme];
 			game_manager.game_data_stored.purchase_theme(m_theme);
             game_manager.game_data_stored.current_theme = (int)m_theme;
 
@@ -173,7 +173,7 @@ public class dialog_buy_theme : MonoBehaviour
             Application.LoadLevelAdditiveAsync(constants.THEME_SCENE_NAME[(int)m_theme]);
 
             menu_manager menu_script = ((menu_manager)GameObject.Find("menu_manager").transform.GetComponent<menu_manager>());
-            menu_script.push_new_state(new gameplay_state(), (int)constants.MENUS.MAIN_GAME_SCREEN);
+            menu_script.push_new_state(new gameplay_state(), (int)constants.MENU_STATES.GAMEPLAY);
 			game_manager.analytics_event("Theme Purchased", "Theme", m_theme.ToString(), 1L);
             // Closing refreshes the theme button's price now that the theme is owned.
             close_dialog_box();
@@ -181,7 +181,7 @@ public class dialog_buy_theme : MonoBehaviour
         else // if they don't have enough coins
         {
             menu_manager menu_script = ((menu_manager)GameObject.Find("menu_manager").transform.GetComponent<menu_manager>());
-            menu_script.push_new_state(new menu_buy_coins_state(), (int)constants.MENUS.BUY_COINS_SCREEN);
+            menu_script.push_new_state(new menu_buy_coins_state(), (int)constants.MENU_STATES.BUY_MORE_COINS);
         }
 	}
 

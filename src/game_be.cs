@@ -344,7 +344,7 @@ public class game_be : MonoBehaviour
     /// Returns without calling the callback when the tutorial wallet is in use, when not
     /// initialized, or when not authenticated.
     /// </summary>
-    public static void sync(Action<bool> callback)
+    public static void sync(Action<bool> callback = null)
     {
         if (game_manager.game_data_stored.m_use_tutorial_wallet)
         {
@@ -488,7 +488,7 @@ public class game_be : MonoBehaviour
     /// <summary>
     /// The score is submitted before the sync starts. Neither waits for the other.
     /// </summary>
-    public static void submit_score_and_sync(int score, string leaderboard_id, Action<bool> score_callback, Action<bool> sync_callback)
+    public static void submit_score_and_sync(int score, string leaderboard_id, Action<bool> score_callback = null, Action<bool> sync_callback = null)
     {
         if (!authenticated())
         {

@@ -201,8 +201,8 @@ public class game_data
 	public int amount_of_head_start{ get{ return m_availible_powerups[(int)constants.power_ups.HEAD_START];} }
 	public int amount_of_time_rewind{ get{ return m_availible_powerups[(int)constants.power_ups.REWIND];} }
 	public int[] powerup_levels{ get{ return m_powerup_level;} }
-	public int gel_power_level_bounce{ get{ return m_powerup_level[(int)constants.power_ups.BOUNCE]; } }
-	public int gel_power_level_slowmo{ get{ return m_powerup_level[(int)constants.power_ups.SLOW_MO] ; }}
+	public int gel_power_level_bounce{ get{ return m_powerup_level[(int)constants.power_ups.REBOUND]; } }
+	public int gel_power_level_slowmo{ get{ return m_powerup_level[(int)constants.power_ups.SLOW_DOWN] ; }}
 	public int gel_power_level_restore{ get{ return m_powerup_level[(int)constants.power_ups.RESTORE] ; }}
 	public int gel_power_level_sticky{ get{ return m_powerup_level[(int)constants.power_ups.STICKY] ; }}
 	
@@ -519,10 +519,10 @@ public class game_data
 		PlayerPrefs.SetInt(AVATAR_EXP,m_avatar_exp);
 
 
-		PlayerPrefs.SetInt(GELL_POWER_BOUNCE,m_powerup_level[(int)constants.power_ups.BOUNCE]);
+		PlayerPrefs.SetInt(GELL_POWER_BOUNCE,m_powerup_level[(int)constants.power_ups.REBOUND]);
 		// The extend key holds the RESTORE level, and load reads it back the same way.
 		PlayerPrefs.SetInt(GELL_POWER_EXTEND,m_powerup_level[(int)constants.power_ups.RESTORE]);
-		PlayerPrefs.SetInt(GELL_POWER_SLOWED,m_powerup_level[(int)constants.power_ups.SLOW_MO]);
+		PlayerPrefs.SetInt(GELL_POWER_SLOWED,m_powerup_level[(int)constants.power_ups.SLOW_DOWN]);
 		PlayerPrefs.SetInt(GELL_POWER_STICKY,m_powerup_level[(int)constants.power_ups.STICKY]);
 
 		PlayerPrefs.SetInt(NUMBER_OF_THEMES_OWNED , m_purchased_themes.Count );
@@ -661,9 +661,9 @@ public class game_data
 		
 
 		// load powerup levels
-		m_powerup_level[(int)constants.power_ups.BOUNCE] = PlayerPrefs.GetInt(GELL_POWER_BOUNCE);
+		m_powerup_level[(int)constants.power_ups.REBOUND] = PlayerPrefs.GetInt(GELL_POWER_BOUNCE);
 		m_powerup_level[(int)constants.power_ups.RESTORE] = PlayerPrefs.GetInt(GELL_POWER_EXTEND);
-		m_powerup_level[(int)constants.power_ups.SLOW_MO] = PlayerPrefs.GetInt(GELL_POWER_SLOWED);
+		m_powerup_level[(int)constants.power_ups.SLOW_DOWN] = PlayerPrefs.GetInt(GELL_POWER_SLOWED);
 		m_powerup_level[(int)constants.power_ups.STICKY] = PlayerPrefs.GetInt(GELL_POWER_STICKY);
 
 		int num_owned = PlayerPrefs.GetInt(NUMBER_OF_THEMES_OWNED , 0 );

@@ -169,6 +169,7 @@ public class game_manager : MonoBehaviour
         }
         if ( push_script == null ){
             push_script = gameObject.AddComponent<PushNotificationsAndroid>();
+            gameObject.AddComponent<VungleAdListener>();
         }
 	    // Unlike the other helpers, the achiever is always replaced with a new one.
 	    m_achiever = new achiever();

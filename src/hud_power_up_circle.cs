@@ -122,3 +122,8 @@ public class hud_power_up_circle : MonoBehaviour
         }
     }
 }
+
+public static class groups
+{
+    public enum gauge_colors { PINK, YELLOW, PURPLE, GREEN };
+}

@@ -25,7 +25,7 @@ public class menu_brickel_select_state : menu_base
     // interface
     override public void init(menu_manager manager)
     {
-        menu_type = constants.MENU.BRICKEL_SELECT;
+        menu_type = (int)constants.MENU_STATES.BRICKELPEDIA_POPUP;
         m_manager = manager;
 
         // create the prefab.
@@ -195,7 +195,7 @@ public class menu_brickel_select_state : menu_base
         else
         {
             menu_manager control = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
-            control.push_new_state(new menu_buy_coins_state(), constants.MENU.BUY_COINS);
+            control.push_new_state(new menu_buy_coins_state(), (int)constants.MENU_STATES.BUY_MORE_COINS);
         }
     }
 }

@@ -17,7 +17,7 @@ public class menu_brickelpedia_state : menu_base
     // interface.
     override public void init(menu_manager manager)
     {
-        menu_type = constants.MENU.BRICKELPEDIA;
+        menu_type = (int)constants.MENU_STATES.BRICKELPEDIA;
         m_manager = manager;
 
         // create the prefab.

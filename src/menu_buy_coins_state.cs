@@ -15,7 +15,7 @@ public class menu_buy_coins_state : menu_base
     // interface.
     override public void init(menu_manager manager)
     {
-        menu_type = constants.MENU.BUY_COINS;
+        menu_type = (int)constants.MENU_STATES.BUY_MORE_COINS;
         m_manager = manager;
 
         // create the prefab.

@@ -15,7 +15,7 @@ public class menu_cheat_state : menu_base
     // interface.
     override public void init(menu_manager manager)
     {
-        menu_type = constants.MENU.CHEATER;
+        menu_type = (int)constants.MENU_STATES.CHEAT;
         m_manager = manager;
 
         // create the prefab.

@@ -14,7 +14,7 @@ public class menu_credits_state : menu_base
     // interface.
     override public void init(menu_manager manager)
     {
-        menu_type = constants.MENU.CREDITS;
+        menu_type = (int)constants.MENU_STATES.CREDITS;
         m_manager = manager;
 
         // create the prefab.

@@ -15,7 +15,7 @@ public class menu_daily_gift_state : menu_base
     // interface.
     override public void init(menu_manager manager)
     {
-        menu_type = constants.MENU.DAILY_GIFT;
+        menu_type = (int)constants.MENU_STATES.DAILY_GIFT;
         m_manager = manager;
 
         // create the prefab.

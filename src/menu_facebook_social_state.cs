@@ -18,7 +18,7 @@ public class menu_facebook_social_state : menu_base {
 
     override public void init(menu_manager manager)
     {
-        menu_type = constants.MENU.FACEBOOK_CONNECT;
+        menu_type = (int)constants.MENU_STATES.SOCIAL_BACKEND_DIALOG;
         m_manager = manager;
 
         // create the prefab.

@@ -14,7 +14,7 @@ public class menu_leaderboard_state : menu_base
     // interface.
     override public void init(menu_manager manager)
     {
-        menu_type = constants.MENU.LEADERBOARD;
+        menu_type = (int)constants.MENU_STATES.LEADERBOARD;
         m_manager = manager;
 
         // create the prefab.

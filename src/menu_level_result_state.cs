@@ -14,7 +14,7 @@ public class menu_level_result_state : menu_base
     // interface.
     override public void init(menu_manager manager)
     {
-        menu_type = constants.MENU.LEVEL_RESULT;
+        menu_type = (int)constants.MENU_STATES.LEVEL_RESULTS;
         m_manager = manager;
 
         // create the prefab.

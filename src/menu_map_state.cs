@@ -20,7 +20,7 @@ public class menu_map_state : menu_base
 		// At z = -2 it draws in front of the menus placed at z = -1.
 		near_top_center_position.z = -2.0f;
 
-		menu_object = Instantiate(m_manager.m_menu_state_prefabs[this.menu_type], near_top_center_position , Quaternion.identity) as GameObject;
+		menu_object = Object.Instantiate(m_manager.m_menu_state_prefabs[this.menu_type], near_top_center_position , Quaternion.identity) as GameObject;
 		menu_object.transform.parent = common_script_camera.instance.transform;
 
 	} // init()
@@ -37,7 +37,7 @@ public class menu_map_state : menu_base
 	{
 		if (menu_object != null)
 		{
-			Destroy(menu_object);
+			Object.Destroy(menu_object);
 		}
 
 	} // shutdown()

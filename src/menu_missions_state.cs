@@ -19,7 +19,7 @@ public class menu_missions_state : menu_base
 		Vector3 near_center_position = common_script_camera.instance.camera.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0.0f));
 		near_center_position.z = -1.0f;
 
-		menu_object = Instantiate(m_manager.m_menu_state_prefabs[this.menu_type], near_center_position , Quaternion.identity) as GameObject;
+		menu_object = Object.Instantiate(m_manager.m_menu_state_prefabs[this.menu_type], near_center_position , Quaternion.identity) as GameObject;
 	} // init()
 	
 	
@@ -34,7 +34,7 @@ public class menu_missions_state : menu_base
 	{
 		if (menu_object != null)
 		{
-			Destroy(menu_object);
+			Object.Destroy(menu_object);
 		}
 	} // shutdown()
 

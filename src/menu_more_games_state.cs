@@ -14,7 +14,7 @@ public class menu_more_games_state : menu_base
 		m_manager = manager;
 
 		// A fixed world position, so this menu does not follow the camera.
-		menu_object = Instantiate(m_manager.m_menu_state_prefabs[menu_type], new Vector3(0.0f, 5.12f, -1.0f), Quaternion.identity) as GameObject;
+		menu_object = Object.Instantiate(m_manager.m_menu_state_prefabs[menu_type], new Vector3(0.0f, 5.12f, -1.0f), Quaternion.identity) as GameObject;
 		
 	} // init()
 	
@@ -30,7 +30,7 @@ public class menu_more_games_state : menu_base
 	{
 		if (menu_object != null)
 		{
-			Destroy(menu_object);
+			Object.Destroy(menu_object);
 		}
 	} // shutdown()
 

@@ -4,7 +4,7 @@ public class menu_settings_state : menu_base
 {
     public override void init(menu_manager manager)
     {
-        menu_type  = (int)menu_manager.menu_states.SETTINGS;
+        menu_type  = (int)constants.MENU_STATES.SETTINGS;
         m_manager  = manager;
 
         // Centre of the camera viewport, pushed to z = -2.

@@ -4,7 +4,7 @@ public class menu_shop_powerup_state : menu_base
 {
     public override void init(menu_manager manager)
     {
-        menu_type = (int)menu_manager.menu_states.SHOP_POWER_UP;
+        menu_type = (int)constants.MENU_STATES.SHOP_POWERUPS;
         m_manager = manager;
 
         // Fixed world spawn point. Setting the parent afterwards keeps that world position and

@@ -4,7 +4,7 @@ public class menu_shop_state : menu_base
 {
     public override void init(menu_manager manager)
     {
-        menu_type = (int)menu_manager.menu_states.SHOP;
+        menu_type = (int)constants.MENU_STATES.SHOP;
         m_manager = manager;
 
         // Fixed spawn point. Parenting to the camera afterwards keeps the world position, so the

@@ -8,11 +8,11 @@ public class menu_shop_tokens_state : menu_base
         // the SHOP prefab and type. menu_type follows the same choice.
         if(Application.loadedLevelName == "brickel_chooser")
         {
-            menu_type = (int)menu_manager.menu_states.TUTORIAL;
+            menu_type = (int)constants.MENU_STATES.CHOOSER_SHOP_TOKENS;
         }
         else
         {    
-            menu_type = (int)menu_manager.menu_states.SHOP;
+            menu_type = (int)constants.MENU_STATES.SHOP;
         }
 
         m_manager = manager;

@@ -31,7 +31,7 @@ public class menu_social_backend_state : menu_base
 
     public override void init(menu_manager manager)
     {
-        menu_type = (int)menu_manager.menu_states.SOCIAL_BACKEND;
+        menu_type = (int)constants.MENU_STATES.SOCIAL_BACKEND_DIALOG;
         m_manager = manager;
 
         Vector3 wp = common_script_camera.instance.camera.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0.0f));

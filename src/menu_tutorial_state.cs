@@ -15,7 +15,7 @@ public class menu_tutorial_state : menu_base
 
     public override void init(menu_manager manager)
     {
-        menu_type = (int)menu_manager.menu_states.TUTORIAL;
+        menu_type = (int)constants.MENU_STATES.HOW_TO_PLAY;
         m_manager = manager;
 
         menu_object = Object.Instantiate(m_manager.m_menu_state_prefabs[menu_type], Vector3.zero, Quaternion.identity) as GameObject;

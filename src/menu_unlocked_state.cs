@@ -4,7 +4,7 @@ public class menu_unlocked_state : menu_base
 {
     public override void init(menu_manager manager)
     {
-        menu_type = (int)menu_manager.menu_states.UNLOCKED;
+        menu_type = (int)constants.MENU_STATES.UNLOCKED;
         m_manager = manager;
 
         menu_object = Object.Instantiate(m_manager.m_menu_state_prefabs[menu_type], new Vector3(0.0f, 5.12f, -2.0f), Quaternion.identity) as GameObject;

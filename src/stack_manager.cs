@@ -503,11 +503,11 @@ public class stack_manager : MonoBehaviour {
 
 		//remove overhangs and deduct score
 		if(block_row_perfect){
-			game_manager.audio_manager_script.play(audio_manager.audio.STACK_PERFECT);
+			game_manager.audio_manager_script.play(audio_manager.audio.GAUGE_UNIT_FILLED);
 
 		}
 		else{
-			game_manager.audio_manager_script.play(audio_manager.audio.STACK_DROP);
+			game_manager.audio_manager_script.play(audio_manager.audio.BLOCK_PLACED);
 		}
 		
 		if(remove_index.Count>0) {

@@ -19,10 +19,10 @@ public class statistics_reader : MonoBehaviour {
 			statistic_text.text = game_manager.locale.STATISTICS_TEXT[1] + game_manager.game_data_stored.average_streak.ToString();
 			break;
 		case 3:
-			statistic_text.text = game_manager.locale.STATISTICS_TEXT[3] + game_manager.game_data_stored.total_blocks_lost.ToString();
+			statistic_text.text = game_manager.locale.STATISTICS_TEXT[3] + game_manager.game_data_stored.total_rows_stacked.ToString();
 			break;
 		case 2:
-			statistic_text.text = game_manager.locale.STATISTICS_TEXT[2] + game_manager.game_data_stored.total_rows_stacked.ToString();
+			statistic_text.text = game_manager.locale.STATISTICS_TEXT[2] + game_manager.game_data_stored.total_blocks_lost.ToString();
 				break;
 		}
 			

@@ -48,6 +48,10 @@ public class tutorial_tapper : MonoBehaviour {
 		get { return m_current_state; }
 	}
 
+	public enum TUTORIAL_TAPPER_STATE { STATE_RESTART = 6, STATE_HEAD = 7 };
+	public static class STATES { public const int VIEW_CONTINUE = 8; }
+	public static class tut_states { public const int play_mode = 9; }
+	public static class current_states { public const int learn_to_tap = 0, learn_gravity = 1, learn_to_place = 2; }
 
 	// Use this for initialization
 	void Start () {

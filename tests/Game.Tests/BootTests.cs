@@ -1,0 +1,21 @@
+using UnityEngine;
+using Xunit;
+
+public class BootTests
+{
+    [Fact]
+    public void init_boots_the_game_and_saves_its_data()
+    {
+        GameWorld.boot();
+
+        game_data data = game_manager.game_data_stored;
+        Assert.True(data.b_build);
+        Assert.Equal(1, PlayerPrefs.GetInt("b_build"));
+        Assert.True(data.unlocked_blocks[54]);
+        Assert.Equal(UnibillState.SUCCESS, game_manager.iap_manager_script.m_iap_system_state);
+        Assert.True(game_be.game_be_initialized);
+        Assert.Equal("Blocks", Application.loadedLevelName);
+        Assert.NotNull(HoneyTracks.Tracking.GetInstance());
+        Assert.NotNull(GameObject.Find("game_manager").GetComponent<mission_manager>());
+    }
+}
