@@ -18,4 +18,13 @@ public class BootTests
         Assert.NotNull(HoneyTracks.Tracking.GetInstance());
         Assert.NotNull(GameObject.Find("game_manager").GetComponent<mission_manager>());
     }
+
+    [Fact]
+    public void the_blocks_scene_opens_the_main_menu()
+    {
+        menu_manager manager = GameWorld.blocks_scene();
+
+        Assert.Equal(constants.MENU_MAIN_MENU_STATE, manager.m_current_state);
+        Assert.NotNull(GameObject.Find("menu_main_menu(Clone)"));
+    }
 }
