@@ -602,7 +602,7 @@ public class game_data
 		// The stats are stored as strings and parsed back. A missing key parses the default "0".
 		m_average_height = int.Parse(PlayerPrefs.GetString(AVERAGE_HEIGHT,"0"));
 		m_average_streak = int.Parse(PlayerPrefs.GetString(AVERAGE_STREAK,"0"));
-		total_blocks_lost = float.Parse(PlayerPrefs.GetString(TOTAL_BLOCKS_DROPPED,"0"));
+		m_total_blocks_lost = float.Parse(PlayerPrefs.GetString(TOTAL_BLOCKS_DROPPED,"0"));
 		m_total_rows_stacked = float.Parse(PlayerPrefs.GetString(TOTAL_ROWS_STACKED,"0"));
 
 		m_daily_gift_last_used_date = PlayerPrefs.GetString(DAILY_GIFT_LAST_USED);
@@ -797,7 +797,6 @@ public class game_data
 		// rebuilds the defaults through init, which itself calls load.
 		PlayerPrefs.DeleteAll();
 		init();
-		load();
 		
 	}
 
