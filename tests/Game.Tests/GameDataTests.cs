@@ -28,6 +28,8 @@ public class GameDataTests
         data.unlocked_blocks[3] = true; data.collected_block_pieces[3] = 2; data.newly_discovered_blocks[4] = true;
         data.avatar_add_exp(7);
         data.b_build = false; data.first_run = false; data.m_has_seen_perfect = true;
+        data.username = "stacker"; data.daily_gift_last_used_date = "1/2/2026"; data.backend_account_id = "p1";
+        data.avatar_block_timestamp = 1234; data.token_doubler_enabled = true; data.no_ads_enabled = true;
         data.save();
 
         Assert.Equal(42, PlayerPrefs.GetInt("block_3"));
@@ -46,6 +48,9 @@ public class GameDataTests
         Assert.False(loaded.unlocked_blocks[2] || loaded.newly_discovered_blocks[3] || loaded.m_has_seen_powerup);
         Assert.Equal(2, loaded.collected_block_pieces[3]);
         Assert.False(loaded.b_build || loaded.first_run);
+        Assert.Equal(new object[] { "stacker", "1/2/2026", "p1", 1234, true, true, 250, 2, 3, 7 }, new object[] { loaded.username,
+            loaded.daily_gift_last_used_date, loaded.backend_account_id, loaded.avatar_block_timestamp, loaded.token_doubler_enabled,
+            loaded.no_ads_enabled, loaded.be_token_difference, loaded.be_head_start_difference, loaded.be_time_rewind_difference, loaded.be_exp_difference });
     }
 
     [Fact]
