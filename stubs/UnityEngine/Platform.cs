@@ -95,8 +95,9 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> ms_pending_keys = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; private set; }
-        public static int touchCount { get { return 0; } }
-        public static Touch[] touches { get { return new Touch[0]; } }
+        static Touch[] ms_touches = new Touch[0];
+        public static int touchCount { get { return ms_touches.Length; } }
+        public static Touch[] touches { get { return (Touch[])ms_touches.Clone(); } }
         public static Touch GetTouch(int index) { return touches[index]; }
         public static bool GetMouseButton(int button) { return button == 0 && ms_held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && ms_down; }
@@ -106,6 +107,8 @@ namespace UnityEngine
         internal static void press(Vector3 position) { mousePosition = position; ms_pending_down = true; }
         internal static void release(Vector3 position) { mousePosition = position; ms_pending_up = true; }
         internal static void press_key(KeyCode key) { ms_pending_keys.Add(key); }
+        internal static void move(Vector3 position) { mousePosition = position; }
+        internal static void feed_touches(Touch[] fingers) { ms_touches = fingers; }
 
         internal static void begin_frame()
         {
@@ -128,6 +131,7 @@ namespace UnityEngine
             ms_held = ms_pending_down = ms_pending_up = false;
             ms_pending_keys.Clear();
             mousePosition = Vector3.zero;
+            ms_touches = new Touch[0];
         }
     }
 

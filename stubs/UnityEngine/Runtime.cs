@@ -337,7 +337,11 @@ namespace UnityEngine
 
         internal static void reset()
         {
-            foreach (GameObject go in ms_objects.ToArray()) go.m_destroyed = true;
+            foreach (GameObject go in ms_objects.ToArray())
+            {
+                go.m_destroyed = true;
+                foreach (Component c in go.m_components) c.m_destroyed = true;
+            }
             ms_objects.Clear();
             ms_coroutines.Clear();
             ms_invokes.Clear();
@@ -372,6 +376,12 @@ namespace UnityEngine
 
         public static void PressMouse(Vector3 screen_point) { Input.press(screen_point); }
         public static void ReleaseMouse(Vector3 screen_point) { Input.release(screen_point); }
+
+        /// <summary>Moves the pointer (a held mouse drags) without pressing or releasing.</summary>
+        public static void MoveMouse(Vector3 screen_point) { Input.move(screen_point); }
+
+        /// <summary>The fingers on the screen from the next frame on (none after a reset).</summary>
+        public static void SetTouches(params Touch[] touches) { Input.feed_touches(touches); }
 
         /// <summary>Presses, runs a frame, releases and runs another frame.</summary>
         public static void Click(Vector3 screen_point)
