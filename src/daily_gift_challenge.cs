@@ -105,22 +105,26 @@ public class daily_gift_challenge : MonoBehaviour
                     if (ran_num == 1 && amount_of_ones > 0)
                     {
                         m_mystry_boxes[i].m_worth = 1;
+                        amount_of_ones--;
                         break;
 
                     }
                     else if (ran_num == 2 && amount_of_fives > 0)
                     {
                         m_mystry_boxes[i].m_worth = 5;
+                        amount_of_fives--;
                         break;
                     }
                     else if (ran_num == 3 && amount_of_tens > 0)
                     {
                         m_mystry_boxes[i].m_worth = 10;
+                        amount_of_tens--;
                         break;
                     }
                     else if (ran_num == 4 && amount_of_hundreds > 0)
                     {
                         m_mystry_boxes[i].m_worth = 100;
+                        amount_of_hundreds--;
                         break;
                     }
                 }
