@@ -204,6 +204,22 @@ public class MissionsTests
     }
 
     [Fact]
+    public void only_a_run_over_with_no_rows_unlocks_really()
+    {
+        GameWorld.boot();
+        game_be.authenticate(null, null);
+        achiever a = game_manager.achiever;
+
+        a.in_game_row_counter(1);
+        a.in_game_row_counter(0, true);
+        a.in_game_reset_counters();
+        a.in_game_row_counter(0);
+        Assert.Equal(-1, W.achievement("ach_really"));
+        a.in_game_row_counter(0, true);
+        Assert.Equal(100.0, W.achievement("ach_really"));
+    }
+
+    [Fact]
     public void all_four_gels_in_one_run_unlock_rainbow_and_a_new_run_starts_over()
     {
         GameWorld.boot();
