@@ -7,23 +7,6 @@ public class ShopTests
     const int SHOP = (int)constants.MENU_STATES.SHOP, BUY_COINS = (int)constants.MENU_STATES.BUY_MORE_COINS;
     const string TOKENS_250 = "com.miriria.brickelz.tokens_250";
 
-    static menu_manager shop_with(int tokens, System.Action arrange = null)
-    {
-        menu_manager manager = scene();
-        data.token_wallet = tokens;
-        if (arrange != null) arrange();
-        tap("button_shop");
-        return manager;
-    }
-
-    static float shops_x { get { return GameObject.Find("shops").transform.localPosition.x; } }
-
-    static void billing_not_ready()
-    {
-        Unibiller.TestSetInitialiseResult(UnibillState.CRITICAL_ERROR);
-        game_manager.init_iap_manager();
-    }
-
     // Job 1: open the shop from the main menu, close it again.
     [Fact]
     public void the_shop_button_opens_the_shop_and_close_pops_it()
@@ -105,7 +88,6 @@ public class ShopTests
         Unibiller.TestPay(item);
 
         tap(button);
-        EngineDriver.RunFrames(1);
 
         Assert.Equal(1, PlayerPrefs.GetInt(key));
         Assert.True(key == "no_ads_enabled" ? data.no_ads_enabled : data.token_doubler_enabled);
@@ -262,14 +244,6 @@ public class ShopTests
     }
 
     // Job 6: a theme bought on the map with tokens, at the price the map shows.
-    static menu_manager map_with(int tokens, constants.THEMES theme, System.Action arrange = null)
-    {
-        menu_manager manager = shop_with(tokens, arrange);
-        theme_button.m_theme = theme;
-        tap("button_shop_themes");
-        return manager;
-    }
-
     [Fact]
     public void a_theme_bought_on_the_map_is_charged_owned_and_played()
     {

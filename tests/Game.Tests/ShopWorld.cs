@@ -131,6 +131,34 @@ public static class ShopWorld
         });
     }
 
+    /// <summary>The scene with the wallet set (and arrange run) before the shop button is tapped.</summary>
+    public static menu_manager shop_with(int tokens, System.Action arrange = null)
+    {
+        menu_manager manager = scene();
+        data.token_wallet = tokens;
+        if (arrange != null) arrange();
+        tap("button_shop");
+        return manager;
+    }
+
+    public static float shops_x { get { return GameObject.Find("shops").transform.localPosition.x; } }
+
+    /// <summary>Billing comes up not ready: init's iap set-up run again with Initialise reporting CRITICAL_ERROR.</summary>
+    public static void billing_not_ready()
+    {
+        Unibiller.TestSetInitialiseResult(UnibillState.CRITICAL_ERROR);
+        game_manager.init_iap_manager();
+    }
+
+    /// <summary>The map opened from the shop's themes tab, its theme button set to theme.</summary>
+    public static menu_manager map_with(int tokens, constants.THEMES theme, System.Action arrange = null)
+    {
+        menu_manager manager = shop_with(tokens, arrange);
+        theme_button.m_theme = theme;
+        tap("button_shop_themes");
+        return manager;
+    }
+
     /// <summary>Taps the live object of that name through button_manager and waits out the press animation.</summary>
     public static void tap(string name)
     {
