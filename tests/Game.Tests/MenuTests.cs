@@ -296,6 +296,30 @@ public class MenuTests
         Assert.Null(GameObject.Find("tutorial_tap"));
     }
 
+    [Theory]
+    [InlineData(2, typeof(button_brickelpedia), "button_brickelpedia")]
+    [InlineData(3, typeof(button_choose_block), "block_0")]
+    [InlineData(4, typeof(button_apply_block), "button_2")]
+    [InlineData(5, typeof(button_back), "button_back")]
+    [InlineData(6, typeof(button_ingame_restart), "button_restart")]
+    public void each_step_button_asks_the_tapper_for_its_own_step(int step, Type type, string name)
+    {
+        MenuWorld.scene(true, _ => game_manager.game_data_stored.m_auto_tutorial = true);
+        tutorial_tapper tapper = GameObject.Find("tutorial_tap").GetComponent<tutorial_tapper>();
+        GameObject earlier = new GameObject("earlier_target");
+        for (int i = 0; i < step; i++)
+        {
+            tapper.init_button_tap(earlier);
+            EngineDriver.RunFrames(1);
+            tapper.hide();
+        }
+        Transform target = MenuWorld.button(type, null, name, 1, 3).transform;
+        EngineDriver.RunFrames(2);
+        Assert.Equal(game_manager.locale.TUTORIAL_TEXT[step], text("tutorial_text"));
+        Assert.Equal(-5.09f, target.position.z, 3);
+        Assert.Equal(target.position.x, tapper.transform.position.x, 3);
+    }
+
     // 7. Choosing the build
     [Theory]
     [InlineData("button_a", false)]

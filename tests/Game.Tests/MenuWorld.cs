@@ -9,12 +9,17 @@ public static class MenuWorld
     /// <summary>A button of type T on a child of parent (a scene object when parent is null), with its collider and text.</summary>
     public static T button<T>(GameObject parent, string name, float x = 0, float y = 0) where T : button, new()
     {
+        return (T)button(typeof(T), parent, name, x, y);
+    }
+
+    public static button button(Type type, GameObject parent, string name, float x = 0, float y = 0)
+    {
         GameObject go = parent == null ? new GameObject(name) : GameWorld.child(parent, name);
         go.transform.localPosition = new Vector3(x, y, 0);
         go.tag = "button";
         go.AddComponent<BoxCollider2D>();
         go.AddComponent<SpriteRenderer>();
-        T script = go.AddComponent<T>();
+        button script = (button)go.AddComponent(type);
         script.m_button_text = GameWorld.child(go, "text").AddComponent<TextMesh>();
         return script;
     }
