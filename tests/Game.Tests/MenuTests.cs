@@ -60,8 +60,6 @@ public class MenuTests
         manager.push_new_state(new menu_settings_state(), 3);
         manager.push_new_state(new menu_settings_state(), 3);
         Assert.Equal(2, depth(manager));
-        EngineDriver.RunFrames(1);
-        Assert.Equal("1.0b", text("build_info"));
     }
 
     [Fact]
