@@ -36,9 +36,9 @@ public static class Unibiller
 {
     public static event Action<UnibillState> onBillerReady;
     public static event Action<PurchasableItem> onPurchaseComplete;
-#pragma warning disable 67 // never raised: no store here lets the player cancel
+#pragma warning disable 67, 414 // never raised: no store here lets the player cancel
     public static event Action<PurchasableItem> onPurchaseCancelled;
-#pragma warning restore 67
+#pragma warning restore 67, 414
     public static event Action<PurchasableItem> onPurchaseFailed;
     public static event Action<bool> onTransactionsRestored;
 
@@ -122,9 +122,14 @@ public static class Unibiller
         s_errors = errors ?? new UnibillError[0];
     }
 
-    /// <summary>Back to the start: Initialise reports SUCCESS, nothing paid or owned, no errors. Event handlers stay.</summary>
+    /// <summary>Back to the start, as at a new launch: no handlers, Initialise reports SUCCESS, nothing paid or owned, no errors.</summary>
     public static void TestReset()
     {
+        onBillerReady = null;
+        onPurchaseComplete = null;
+        onPurchaseCancelled = null;
+        onPurchaseFailed = null;
+        onTransactionsRestored = null;
         s_initialise_result = UnibillState.SUCCESS;
         s_errors = new UnibillError[0];
         s_paid.Clear();
