@@ -88,10 +88,6 @@ public class be_lookups
 	private const string GC_ACH_COOL_KIDS = "033";
 	private const string GC_ACH_4_EYES = "034";
 	private const string GC_ACH_DIVERSITY = "035";
-	/// <summary>
-	/// The key for 4_EYES is absent from both dictionaries, so GP_ACH_4_EYES and GC_ACH_4_EYES
-	/// cannot be looked up by key.
-	/// </summary>
 	private const string GC_ACH_BRICKELZ_MASTER = "028";
 
 	private const string FB_ACH_STANDING_TALL = "http://achievements.example/game/ach1.html";
@@ -136,6 +132,7 @@ public class be_lookups
 		{"acd_boys_club", GP_ACH_BOYS_CLUB},
 		{"acd_green_with_envy", GP_ACH_GREEN_WITH_ENVY},
 		{"acd_cool_kids", GP_ACH_COOL_KIDS},
+		{"acd_4_eyes", GP_ACH_4_EYES},
 		{"acd_diversity", GP_ACH_DIVERSITY},
 		{"acd_brickel_master", GP_ACH_BRICKELZ_MASTER},
 	};
@@ -179,6 +176,7 @@ public class be_lookups
 		{"acd_boys_club", GC_ACH_BOYS_CLUB},
 		{"acd_green_with_envy", GC_ACH_GREEN_WITH_ENVY},
 		{"acd_cool_kids", GC_ACH_COOL_KIDS},
+		{"acd_4_eyes", GC_ACH_4_EYES},
 		{"acd_diversity", GC_ACH_DIVERSITY},
 		{"acd_brickel_master", GC_ACH_BRICKELZ_MASTER},
 	};
