@@ -46,7 +46,8 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static string deviceModel { get { return "Stand-in Device"; } }
+        /// <summary>"Stand-in Device", or the model named by the UNITY_DEVICE_MODEL setting.</summary>
+        public static string deviceModel { get { return Environment.GetEnvironmentVariable("UNITY_DEVICE_MODEL") ?? "Stand-in Device"; } }
 
         public static string deviceUniqueIdentifier
         {
