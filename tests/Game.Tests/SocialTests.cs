@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
+using UnityEngine.SocialPlatforms;
 using Xunit;
 
 public class SocialTests : IDisposable
@@ -14,7 +17,7 @@ public class SocialTests : IDisposable
 
     static game_data data { get { return game_manager.game_data_stored; } }
 
-    static GameObject dialog() { return GameObject.Find("menu_SOCIAL_BACKEND_DIALOG(Clone)"); }
+    static GameObject dialog() { return GameObject.Find(GameWorld.menu_prefabs[21].name + "(Clone)"); }
 
     static bool dialog_says(string title) { return dialog() != null && SocialWorld.text(dialog(), 0) == title; }
 
@@ -155,5 +158,131 @@ public class SocialTests : IDisposable
             Assert.Equal("", data.backend_account_id);
         }
         finally { silent.Stop(); }
+    }
+
+    [Fact]
+    public void the_facebook_button_connects_and_disconnects()
+    {
+        SocialWorld.scene(m_server.Url);
+        FB.TestAddFriend("fb-ann", "Ann");
+        SocialWorld.button<button_menu_facebook>(SocialWorld.low);
+
+        SocialWorld.tap(SocialWorld.low);
+
+        Assert.True(dialog_says(game_manager.locale.CONNECTED_TITLE));
+        facebook_social_platform fb = (facebook_social_platform)typeof(game_be).GetField("fb_timeline", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        Assert.Equal("Local User", fb.GetUserDisplayName());
+        Assert.Equal("Ann", Assert.Single(fb.GetFriends()).userName);
+        SocialWorld.tap(SocialWorld.centre);
+        SocialWorld.tap(SocialWorld.low);
+        Assert.True(dialog_says(game_manager.locale.LOGOUT_TITLE));
+        Assert.False(game_be.is_fb_logged_in());
+    }
+
+    [Theory]
+    [InlineData(30, 30, true)]
+    [InlineData(29, 30, false)]
+    public void the_results_button_posts_the_round_or_the_new_best_to_facebook(int height, int best, bool new_best)
+    {
+        SocialWorld.scene(m_server.Url);
+        data.current_height = height;
+        data.highest_height = best;
+        SocialWorld.button<button_menu_facebook_results>(SocialWorld.centre);
+
+        SocialWorld.tap(SocialWorld.centre);
+
+        FB.TestFeedPost post = Assert.Single(FB.TestFeedPosts);
+        Assert.Equal(game_manager.locale.FB_LINK_URL, post.Link);
+        Assert.Equal(game_manager.locale.FB_LINK_NAME, post.LinkName);
+        Assert.Equal(game_manager.locale.FB_LINK_CAPTION, post.LinkCaption);
+        Assert.Equal(game_manager.locale.FB_LINK_IMAGE, post.Picture);
+        Assert.Equal(new_best ? string.Format(game_manager.locale.FB_LEVEL_RESULT_HIGHSCORE_DESC, best)
+            : string.Format(game_manager.locale.FB_LEVEL_RESULT_POST_DESC, height), post.LinkDescription);
+    }
+
+    [Fact]
+    public void achievements_are_reported_to_the_platform_under_its_ids()
+    {
+        SocialWorld.scene(m_server.Url);
+        SocialWorld.sign_in();
+
+        game_be.achievement_unlocked(constants.ACH_4_EYES);
+        game_be.achievement_progress("ach_fashionista", 1, 10);
+
+        IAchievement[] reported = null;
+        Social.LoadAchievements(a => reported = a);
+        Assert.Contains(reported, a => a.id == "<gp-achievement-id-4-eyes>" && a.percentCompleted == 100.0);
+        Assert.Equal(1, GooglePlayGames.PlayGamesPlatform.TestGetIncrementSteps("<gp-achievement-id-fashionista>"));
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void the_achievements_button_shows_the_platform_achievements_only_when_signed_in(bool signed_in)
+    {
+        SocialWorld.scene(m_server.Url);
+        if (signed_in) SocialWorld.sign_in();
+        SocialWorld.button<button_native_achievements_ui>(SocialWorld.centre);
+
+        SocialWorld.tap(SocialWorld.centre);
+
+        Assert.Equal(signed_in, Debug.log.Exists(l => l.Contains("ShowAchievementsUI")));
+    }
+
+    [Fact]
+    public void the_game_circle_button_starts_the_client_on_an_amazon_device()
+    {
+        SocialWorld.with_env("UNITY_DEVICE_MODEL", "Amazon KFTT", () =>
+        {
+            SocialWorld.scene(m_server.Url);
+            SocialWorld.button<button_menu_game_cirlce>(SocialWorld.centre);
+
+            SocialWorld.tap(SocialWorld.centre);
+        });
+
+        Assert.Contains("AGC @@@@ STARTING UP ~~", Debug.log);
+        Assert.Contains(Debug.log, l => l.StartsWith("AGC @@@@ serviceNotReadyHandler"));
+        Assert.DoesNotContain("AGC @@@@ ShowAchievementsOverlay ~~", Debug.log);
+    }
+
+    [Fact]
+    public void the_leaderboard_button_opens_the_leaderboard()
+    {
+        menu_manager manager = SocialWorld.scene(m_server.Url);
+        SocialWorld.button<button_leaderboard>(SocialWorld.centre);
+
+        SocialWorld.tap(SocialWorld.centre);
+
+        Assert.Equal((int)constants.MENU_STATES.LEADERBOARD, manager.m_current_state);
+        Assert.NotNull(GameObject.Find(GameWorld.menu_prefabs[9].name + "(Clone)"));
+    }
+
+    [Fact]
+    public void the_profile_lists_the_friends_by_best_height_padded_with_named_players()
+    {
+        SocialWorld.store_player(m_server, "{\"social_id\":\"fb-ann\",\"social_platform\":\"facebook\",\"full_name\":\"Ann\",\"best_height\":90," +
+            "\"collected_block_pieces\":[70,0,1],\"avatar_block\":{\"color\":1,\"mouth\":2,\"top\":3,\"eye\":4,\"bottom\":5}}");
+        SocialWorld.scene(m_server.Url);
+        FB.TestAddFriend("fb-ann", "Ann");
+        game_be.fb_authenticate(null);
+        SocialWorld.sign_in();
+        SocialWorld.button<button_profile>(SocialWorld.centre);
+
+        SocialWorld.tap(SocialWorld.centre);
+
+        Transform panel = GameObject.Find(GameWorld.menu_prefabs[15].name + "(Clone)").transform.FindChild("panel");
+        GameObject ann = panel.GetChild(0).gameObject;
+        Assert.Equal("Ann", SocialWorld.text(ann, 1));
+        Assert.Equal("90 Height", SocialWorld.text(ann, 2));
+        Assert.Equal(4, ann.transform.GetChild(3).GetComponent<block_script>().m_block_class.m_eyes_index);
+        Assert.Equal("2/3 Unlocked", SocialWorld.text(ann, 4));
+        List<string> names = new List<string>();
+        for (int i = 1; i < 10; i++)
+        {
+            names.Add(SocialWorld.text(panel.GetChild(i).gameObject, 1));
+            Assert.True(int.Parse(SocialWorld.text(panel.GetChild(i - 1).gameObject, 2).Split(' ')[0]) >= int.Parse(SocialWorld.text(panel.GetChild(i).gameObject, 2).Split(' ')[0]));
+        }
+        names.Sort();
+        Assert.Equal(new[] { "Amanda Waller", "Bill C.", "Bruce Banner", "Foo Bar", "Kid A.", "Miguel O'Hara", "Neo", "Oculus", "Stars" }, names);
     }
 }
