@@ -127,6 +127,7 @@ public class SocialTests : IDisposable
     [Fact]
     public void a_reply_without_a_player_gives_the_error_dialog()
     {
+        // The posts go to an unknown path, which the backend answers with an error object, not a player.
         SocialWorld.scene(m_server.Url + "unknown?");
         SocialWorld.button<button_menu_social>(SocialWorld.low);
 
@@ -141,6 +142,7 @@ public class SocialTests : IDisposable
     [Fact]
     public void a_request_without_an_answer_times_out_into_the_error_dialog()
     {
+        // A listener that accepts the connection and never answers (nothing listening would fail at once).
         TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
         silent.Start();
         try
