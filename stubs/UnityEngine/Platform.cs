@@ -181,11 +181,15 @@ namespace UnityEngine
 
     public static class Resources
     {
+        /// <summary>The prefabs a Resources folder holds, put there by the host (EngineDriver.AddResource).</summary>
+        internal static readonly Dictionary<string, Object> ms_assets = new Dictionary<string, Object>();
+
         public static Object Load(string path) { return Load(path, typeof(GameObject)); }
 
-        /// <summary>A blank placeholder of the asked type named after the path (a prefab for GameObject).</summary>
+        /// <summary>The held asset of that path, else a blank placeholder of the asked type named after the path (a prefab for GameObject).</summary>
         public static Object Load(string path, Type type)
         {
+            if (ms_assets.TryGetValue(path, out Object held) && type.IsInstanceOfType(held)) return held;
             Object asset = type == typeof(GameObject) || type == typeof(Object) ? new GameObject(path, false) : (Object)Activator.CreateInstance(type, true);
             asset.name = path;
             return asset;

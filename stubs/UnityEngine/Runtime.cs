@@ -343,6 +343,7 @@ namespace UnityEngine
             ms_invokes.Clear();
             ms_destroy_queue.Clear();
             ms_pending_level = null;
+            Resources.ms_assets.Clear();
             ms_frame = 0;
             Application.ms_loaded_level_name = "";
             Application.ms_quit = false;
@@ -390,6 +391,9 @@ namespace UnityEngine
             go.m_is_asset = true;
             return go;
         }
+
+        /// <summary>Puts a prefab in the Resources folder under path (scripts that load it get its components).</summary>
+        public static void AddResource(string path, GameObject prefab) { Resources.ms_assets[path] = MakePrefab(prefab); }
 
         public static bool HasQuit { get { return Application.ms_quit; } }
 
