@@ -337,7 +337,11 @@ namespace UnityEngine
 
         internal static void reset()
         {
-            foreach (GameObject go in ms_objects.ToArray()) go.m_destroyed = true;
+            foreach (GameObject go in ms_objects.ToArray())
+            {
+                go.m_destroyed = true;
+                foreach (Component c in go.m_components) c.m_destroyed = true;
+            }
             ms_objects.Clear();
             ms_coroutines.Clear();
             ms_invokes.Clear();

@@ -197,6 +197,13 @@ public static class GameplayWorld
         tap();
     }
 
+    /// <summary>Taps while the top row's block 0 lies exactly at the given offset from the one under it (the row put there as if it had slid so far).</summary>
+    public static void tap_at(float at)
+    {
+        top_row.transform.position += new Vector3(at - offset, 0f, 0f);
+        tap();
+    }
+
     /// <summary>The engine log's exceptions (the engine logs those a message throws).</summary>
     public static List<string> exceptions()
     {
