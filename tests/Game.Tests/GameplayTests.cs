@@ -113,4 +113,73 @@ public class GameplayTests
 
         Assert.Equal(kept, GameplayWorld.stack.current_move_timer);
     }
+
+    [Fact]
+    public void a_row_slides_to_the_wall_and_reports_the_hit_as_a_loss()
+    {
+        GameplayWorld.start_round(() => data.token_wallet = constants.REWIND_COST);
+        GameplayWorld.run_until_playing();
+        continue_message message = Object.FindObjectOfType<continue_message>();
+
+        Assert.True(EngineDriver.RunUntil(() => !GameplayWorld.top_row.enabled, 600));
+
+        Assert.True(GameplayWorld.top_row.transform.position.x >= 3.2f);
+        Assert.True(message.enabled);
+        Assert.Equal(-1.4f, message.transform.position.x, 3);
+        Assert.False((bool)GameWorld.get_field(GameplayWorld.stack, "m_is_listening_for_input"));
+        Assert.Empty(GameplayWorld.exceptions());
+    }
+
+    [Fact]
+    public void a_row_with_bounces_turns_at_the_walls()
+    {
+        GameplayWorld.start_round();
+        GameplayWorld.run_until_playing();
+        GameplayWorld.stack.number_of_bounces_for_rows = 1;
+        GameplayWorld.tap_at(0f);
+        row_script row = GameplayWorld.top_row;
+
+        Assert.True(EngineDriver.RunUntil(() => row.hit_wall, 600));
+        float min = row.transform.position.x, max = min;
+        for (int i = 0; i < 300; i++)
+        {
+            EngineDriver.RunFrames(1);
+            min = Mathf.Min(min, row.transform.position.x);
+            max = Mathf.Max(max, row.transform.position.x);
+        }
+
+        Assert.True(row.enabled);
+        Assert.InRange(min, -3.9f, -3.8f);
+        Assert.InRange(max, -0.05f, 0.05f);
+        Assert.Equal(-999f, Object.FindObjectOfType<continue_message>().transform.position.x);
+        GameplayWorld.tap_at(0f);
+        Assert.Equal(0, GameplayWorld.stack.number_of_bounces_for_rows);
+        Assert.Empty(GameplayWorld.exceptions());
+    }
+
+    [Fact]
+    public void the_camera_follows_from_five_rows_up_and_the_hud_reads_height_best_and_next_zone()
+    {
+        GameplayWorld.start_round(() =>
+        {
+            data.highest_height = 12;
+            data.current_theme = (int)constants.THEMES.SUMMER;
+        });
+        GameplayWorld.run_until_playing();
+        Transform camera = common_script_camera.instance.transform;
+
+        for (int i = 0; i < 4; i++) GameplayWorld.tap_when(-0.03f, 0.03f);
+        EngineDriver.RunFrames(61);
+        Assert.Equal(0f, camera.position.y);
+        GameplayWorld.tap_when(-0.03f, 0.03f);
+        Vector3 middle = GameplayWorld.rows[GameplayWorld.rows.Count - 2].find_middle_position_of_rows();
+        EngineDriver.RunFrames(61);
+
+        Assert.Equal(middle.y - 3.52f, camera.position.y, 3);
+        Assert.Equal(middle.x - 3.84f, camera.position.x, 3);
+        Assert.Equal("5", GameObject.Find("score").GetComponent<TextMesh>().text);
+        Assert.Equal("BEST: 12", GameObject.Find("high_score").GetComponent<TextMesh>().text);
+        Assert.Equal("-6 M", GameObject.Find("height_text").GetComponent<TextMesh>().text);
+        Assert.Empty(GameplayWorld.exceptions());
+    }
 }
