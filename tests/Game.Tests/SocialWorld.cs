@@ -90,13 +90,13 @@ public static class SocialWorld
         EngineDriver.RunFrames(5);
     }
 
-    /// <summary>Runs frames, sleeping 1 ms each so that real HTTP replies arrive, until done (or frames ran out).</summary>
+    /// <summary>Runs frames, sleeping 5 ms each so that real HTTP replies arrive, until done (or frames ran out).</summary>
     public static bool wait(Func<bool> done, int frames = 400)
     {
         for (int i = 0; i < frames && !done(); i++)
         {
             EngineDriver.RunFrames(1);
-            Thread.Sleep(1);
+            Thread.Sleep(5);
         }
         return done();
     }
