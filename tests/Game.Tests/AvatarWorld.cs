@@ -41,19 +41,10 @@ public static class AvatarWorld
     public static menu_manager scene(GameObject[] prefabs)
     {
         block_managers();
-        GameObject camera = new GameObject("camera");
-        camera.transform.position = constants.CAMERA_DEFAULT_POSITION;
-        camera.AddComponent<Camera>();
-        camera.AddComponent<common_script_camera>();
-        GameObject skrim_object = new GameObject("skrim");
-        skrim_object.AddComponent<SpriteRenderer>();
-        skrim_object.AddComponent<skrim>();
-        List<GameObject> list = new List<GameObject>();
-        for (int i = 0; i < 22; i++) list.Add(i < prefabs.Length && prefabs[i] != null ? prefabs[i] : W.prefab("menu_" + i));
-        menu_manager manager = new GameObject("menu_manager").AddComponent<menu_manager>();
-        manager.m_menu_state_prefabs = list;
-        EngineDriver.RunFrames(2);
-        return manager;
+        W.camera_and_skrim();
+        GameObject[] list = new GameObject[22];
+        for (int i = 0; i < 22; i++) list[i] = i < prefabs.Length && prefabs[i] != null ? prefabs[i] : W.prefab("menu_" + i);
+        return W.menu_manager_with(list);
     }
 
     public static menu_manager manager { get { return GameObject.Find("menu_manager").GetComponent<menu_manager>(); } }
