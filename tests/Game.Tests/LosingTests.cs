@@ -57,9 +57,10 @@ public class LosingTests
         lost_round(() => { data.token_wallet = 0; VungleAd.TestMakeVideoAvailable(); });
 
         L.tap_continue(video: true);
-        G.run_until_playing();
 
+        Assert.True(EngineDriver.RunUntil(() => G.top_row.blocks.Count == 6, 600));
         Assert.Equal(4, G.rows.Count);
+        Assert.True(G.top_row.m_row_is_sticky_wont_drop_blocks);
         Assert.False(VungleAd.Instance().IsVideoAvailable());
         Assert.False(VungleAdListener.m_second_chance);
         Assert.Empty(G.exceptions());
@@ -101,5 +102,159 @@ public class LosingTests
         Assert.True(camera.position.y < top - 10f);
         Assert.Equal(G.rows[0].find_middle_position_of_rows().y, camera.position.y, 3);
         Assert.Empty(G.exceptions());
+    }
+
+    [Fact]
+    public void a_round_that_unlocked_blocks_ends_on_the_unlocked_popup_and_the_back_key_leaves_the_results()
+    {
+        lost_round(() => data.token_wallet = 0);
+        Assert.True(results_up());
+        EngineDriver.PressKey(KeyCode.Escape);
+        EngineDriver.RunFrames(2);
+        Assert.Equal(constants.MENU_MAIN_MENU_STATE, G.manager.m_current_state);
+        Assert.Null(GameObject.Find("stack"));
+
+        L.round(() => data.token_wallet = 0);
+        G.run_until_playing();
+        game_manager.instance.m_blocks_just_unlocked.Add(7);
+        L.lose();
+
+        Assert.True(EngineDriver.RunUntil(() => G.manager.m_current_state == constants.MENU_UNLOCKED_STATE, 600));
+        Assert.Equal(game_manager.game_states.LOST, game_manager.game_state);
+        Assert.Empty(game_manager.instance.m_blocks_just_unlocked);
+    }
+
+    [Fact]
+    public void the_pause_button_stops_the_round_and_a_second_press_resumes_it()
+    {
+        L.round();
+        G.run_until_playing();
+
+        L.tap(L.pause);
+        float x = G.top_row.transform.position.x;
+        EngineDriver.RunFrames(5);
+        Assert.Equal(constants.MENU_PAUSE_STATE, G.manager.m_current_state);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.False(G.stack.enabled);
+        Assert.Equal(x, G.top_row.transform.position.x);
+
+        L.tap(L.pause);
+        Assert.Equal(constants.MENU_MAIN_GAMEPLAY, G.manager.m_current_state);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(G.stack.enabled);
+        Assert.NotEqual(x, G.top_row.transform.position.x);
+        Assert.Empty(G.exceptions());
+    }
+
+    [Fact]
+    public void the_back_key_pauses_the_round_and_resumes_it()
+    {
+        L.round();
+        G.run_until_playing();
+
+        EngineDriver.PressKey(KeyCode.Escape);
+        EngineDriver.RunFrames(1);
+        Assert.Equal(constants.MENU_PAUSE_STATE, G.manager.m_current_state);
+        Assert.Equal(0f, Time.timeScale);
+
+        EngineDriver.PressKey(KeyCode.Escape);
+        EngineDriver.RunFrames(1);
+        Assert.Equal(constants.MENU_MAIN_GAMEPLAY, G.manager.m_current_state);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(G.stack.enabled);
+    }
+
+    [Fact]
+    public void restart_from_the_pause_menu_starts_a_fresh_round()
+    {
+        L.round();
+        G.run_until_playing();
+        G.tap_when(-0.03f, 0.03f);
+        G.tap_when(-0.03f, 0.03f);
+        L.tap(L.pause);
+
+        L.tap(L.restart);
+        Assert.Equal(constants.MENU_MAIN_GAMEPLAY, G.manager.m_current_state);
+        Assert.Equal(1f, Time.timeScale);
+        G.run_until_playing();
+
+        Assert.Equal(0, data.current_height);
+        Assert.Equal(4, G.rows.Count);
+        Assert.Equal(4, GameObject.FindGameObjectsWithTag("row").Length);
+        Assert.Null(GameObject.Find("menu_PAUSE(Clone)"));
+        Assert.Empty(G.exceptions());
+    }
+
+    [Fact]
+    public void a_head_start_before_the_countdown_ends_stacks_25_rows_on_a_stored_one()
+    {
+        L.round(() => { data.powerup_purchased(constants.power_ups.HEAD_START); data.token_wallet = 1000; });
+        EngineDriver.RunFrames(2);
+
+        L.tap(L.head_start);
+        G.run_until_playing();
+
+        Assert.Equal(25, data.current_height);
+        Assert.Equal(29, G.rows.Count);
+        Assert.Equal(0, PlayerPrefs.GetInt("head_start"));
+        Assert.Equal(1000, data.token_wallet);
+        Assert.Empty(G.exceptions());
+    }
+
+    [Theory]
+    [InlineData(250, 0, 25, 1f)]
+    [InlineData(249, 249, 0, 0.5f)]
+    public void without_stock_a_head_start_costs_its_tokens_and_with_fewer_the_button_is_dim_and_idle(int tokens, int left, int height, float alpha)
+    {
+        L.round(() => data.token_wallet = tokens);
+        EngineDriver.RunFrames(2);
+        SpriteRenderer token = GameObject.Find("button_head_start").transform.FindChild("token").GetComponent<SpriteRenderer>();
+
+        L.tap(L.head_start);
+
+        Assert.Equal(alpha, token.color.a);
+        Assert.True(token.enabled);
+        G.run_until_playing();
+        Assert.Equal(left, data.token_wallet);
+        Assert.Equal(height, data.current_height);
+    }
+
+    [Fact]
+    public void a_head_start_is_taken_once_a_round_and_not_after_the_countdown()
+    {
+        L.round(() => data.powerup_purchased(constants.power_ups.HEAD_START, 2));
+        EngineDriver.RunFrames(2);
+        L.tap(L.head_start);
+        G.stack.setup_head_start_rows();
+        Assert.Equal(25, data.current_height);
+        Assert.Equal(1, data.amount_of_head_start);
+
+        L.round(() => data.powerup_purchased(constants.power_ups.HEAD_START));
+        G.run_until_playing();
+        L.tap(L.head_start);
+        Assert.Equal(0, data.current_height);
+        Assert.Equal(1, data.amount_of_head_start);
+    }
+
+    [Fact]
+    public void the_sound_button_mutes_and_unmutes_and_swaps_its_sprite()
+    {
+        game_manager.sound_on = true;
+        AudioListener.pause = false;
+        L.round();
+        G.run_until_playing();
+        L.tap(L.pause);
+        button_ingame_toggle_audio button = Object.FindObjectOfType<button_ingame_toggle_audio>();
+        SpriteRenderer sprite = button.GetComponent<SpriteRenderer>();
+
+        L.tap(L.sound);
+        Assert.False(game_manager.sound_on);
+        Assert.True(AudioListener.pause);
+        Assert.Same(button.off_button, sprite.sprite);
+
+        L.tap(L.sound);
+        Assert.True(game_manager.sound_on);
+        Assert.False(AudioListener.pause);
+        Assert.Same(button.on_button, sprite.sprite);
     }
 }
