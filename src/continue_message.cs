@@ -176,6 +176,7 @@ public class continue_message : button
             game_manager.game_data_stored.token_wallet -= constants.REWIND_COST;
             game_manager.analytics_purchase("REWIND", string.Empty, constants.REWIND_COST, 1);
         }
+        game_manager.achiever.power_up_used(constants.power_ups.REWIND);
 
 		m_stack_script.continue_playing();
 		transform.position = new Vector3(-999, 0, 2);
@@ -230,7 +231,5 @@ public class continue_message : button
                 }
             }
         }
-
-        game_manager.achiever.power_up_used(constants.power_ups.REWIND);
     }
 }

@@ -104,6 +104,7 @@ public class continue_message_video : button
 
         // Retires the coin prompt's timer too. This requires a continue_message in the scene.
         GameObject.FindObjectOfType<continue_message>().second_chance_pressed();
+        game_manager.achiever.power_up_used(constants.power_ups.REWIND);
     }
 
     public void OnApplicationPause(bool paused)

@@ -6,6 +6,7 @@ using L = LosingWorld;
 public class LosingTests
 {
     static game_data data { get { return game_manager.game_data_stored; } }
+    static int rewinds_used { get { return GooglePlayGames.PlayGamesPlatform.TestGetIncrementSteps("<gp-achievement-id-guardian-angel>"); } }
 
     static void lost_round(System.Action fill = null)
     {
@@ -49,6 +50,29 @@ public class LosingTests
         Assert.Equal(-999f, Object.FindObjectOfType<continue_message>().transform.position.x);
         Assert.True(results_up());
         Assert.Equal(constants.REWIND_COST, data.token_wallet);
+    }
+
+    [Fact]
+    public void a_taken_rewind_counts_once_toward_its_achievement_and_the_game_over_after_it_not_again()
+    {
+        BackendServer server = new BackendServer();
+        server.Start();
+        try
+        {
+            SocialWorld.with_env("GAME_BACKEND_URL", server.Url, () => L.round(() => data.token_wallet = constants.REWIND_COST));
+            SocialWorld.sign_in();
+            G.run_until_playing();
+            L.lose();
+
+            L.tap_continue();
+            Assert.Equal(1, rewinds_used);
+            G.run_until_playing();
+            L.lose();
+
+            Assert.True(results_up());
+            Assert.Equal(1, rewinds_used);
+        }
+        finally { server.Stop(); }
     }
 
     [Fact]
