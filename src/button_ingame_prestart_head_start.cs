@@ -79,9 +79,10 @@ public class button_ingame_prestart_head_start : button
 
 	public override void handle_press_event ()
 	{
-		// Presses arriving while the app is suspended are ignored.
+		// Presses arriving while the app is suspended are ignored, but still reported as handled.
 		if(m_is_paused == true)
 		{
+			button_manager.instance.button_finished_handling_event_call_back();
 			return;
 		}
 		

@@ -53,7 +53,7 @@ public class LosingTests
     }
 
     [Fact]
-    public void a_taken_rewind_counts_once_toward_its_achievement_and_the_game_over_after_it_not_again()
+    public void a_taken_rewind_counts_once_toward_its_achievement_and_the_game_over_after_it_only_submits_the_score()
     {
         BackendServer server = new BackendServer();
         server.Start();
@@ -67,10 +67,14 @@ public class LosingTests
             L.tap_continue();
             Assert.Equal(1, rewinds_used);
             G.run_until_playing();
+            G.tap_when(-0.03f, 0.03f);
             L.lose();
 
             Assert.True(results_up());
             Assert.Equal(1, rewinds_used);
+            long score = 0;
+            Social.LoadScores(be_lookups.googleplay_leaderboards["lb_high_score"], s => score = s[0].value);
+            Assert.Equal(1, score);
         }
         finally { server.Stop(); }
     }
@@ -186,6 +190,21 @@ public class LosingTests
         Assert.Equal(constants.MENU_MAIN_GAMEPLAY, G.manager.m_current_state);
         Assert.Equal(1f, Time.timeScale);
         Assert.True(G.stack.enabled);
+    }
+
+    [Fact]
+    public void a_press_on_the_head_start_while_paused_is_ignored_and_the_buttons_still_answer()
+    {
+        L.round(() => data.token_wallet = 1000);
+        EngineDriver.RunFrames(2);
+        L.tap(L.pause);
+
+        L.tap(L.head_start);
+        L.tap(L.pause);
+
+        Assert.Equal(constants.MENU_MAIN_GAMEPLAY, G.manager.m_current_state);
+        Assert.Equal(1000, data.token_wallet);
+        Assert.Equal(3, G.rows.Count);
     }
 
     [Fact]
