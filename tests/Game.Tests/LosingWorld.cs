@@ -47,7 +47,7 @@ public static class LosingWorld
         EngineDriver.RunFrames(1);
     }
 
-    /// <summary>The continue prompt's screen point (it sits 1.4 left of the centre, 0.7 up the view).</summary>
+    /// <summary>Taps the continue prompt (or the video one) where it stands on screen.</summary>
     public static void tap_continue(bool video = false)
     {
         Vector3 cam = common_script_camera.instance.transform.position;
