@@ -8,7 +8,7 @@ public class menu_shop_tokens_state : menu_base
         // the SHOP prefab and type. menu_type follows the same choice.
         if(Application.loadedLevelName == "brickel_chooser")
         {
-            menu_type = (int)constants.MENU_STATES.CHOOSER_SHOP_TOKENS;
+            menu_type = (int)constants.MENU_STATES.HOW_TO_PLAY;
         }
         else
         {    
