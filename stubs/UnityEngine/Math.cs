@@ -17,7 +17,7 @@ namespace UnityEngine
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             t = Mathf.Clamp01(t);
-            // Unity 4's Mono works float sums out in double and rounds once, so t = 1 lands exactly on b.
+            // Worked out in double and rounded once, so t = 1 lands exactly on b (camera_controller compares with ==).
             return new Vector3((float)(a.x + ((double)b.x - a.x) * t), (float)(a.y + ((double)b.y - a.y) * t), (float)(a.z + ((double)b.z - a.z) * t));
         }
 
