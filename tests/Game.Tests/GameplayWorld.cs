@@ -101,7 +101,7 @@ public static class GameplayWorld
     }
 
     /// <summary>Play prefab [1]: hud, stack (bases and the row prefab), count_down_animation, continue_message, continue_message_video.</summary>
-    static void play_prefab(GameObject play)
+    public static void play_prefab(GameObject play)
     {
         GameObject hud = GameWorld.child(play, "hud");
         score_text_script score = add<score_text_script>(hud, "score");
@@ -165,8 +165,9 @@ public static class GameplayWorld
     /// <summary>
     /// The Blocks scene on the main menu, then gameplay_state pushed as a play would push it.
     /// fill runs after the scene and play prefab are made (GameWorld.menu_prefabs[1] holds the latter), before the first frame.
+    /// Without play the scene stays on the state menu_manager.Start opens.
     /// </summary>
-    public static menu_manager start_round(Action fill = null)
+    public static menu_manager start_round(Action fill = null, bool play = true)
     {
         manager = GameWorld.blocks_scene(prefabs =>
         {
@@ -174,7 +175,7 @@ public static class GameplayWorld
             play_prefab(prefabs[constants.MENU_MAIN_GAMEPLAY]);
             if (fill != null) fill();
         });
-        manager.push_new_state(new gameplay_state(), constants.MENU_MAIN_GAMEPLAY);
+        if (play) manager.push_new_state(new gameplay_state(), constants.MENU_MAIN_GAMEPLAY);
         return manager;
     }
 

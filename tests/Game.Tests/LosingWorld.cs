@@ -11,8 +11,8 @@ public static class LosingWorld
     public static readonly Vector3 pause = new Vector3(84, 970, 0), head_start = new Vector3(384, 200, 0);
     public static readonly Vector3 restart = new Vector3(184, 412, 0), sound = new Vector3(584, 412, 0);
 
-    /// <summary>A round as GameplayWorld.start_round makes it, with the buttons above; fill runs after them.</summary>
-    public static menu_manager round(Action fill = null)
+    /// <summary>A round as GameplayWorld.start_round makes it (pushed if play), with the buttons above; fill runs after them.</summary>
+    public static menu_manager round(Action fill = null, bool play = true)
     {
         return GameplayWorld.start_round(() =>
         {
@@ -27,7 +27,7 @@ public static class LosingWorld
             audio.off_button = new Sprite();
             GameplayWorld.block(prefabs[constants.MENU_UNLOCKED_STATE], "block");
             if (fill != null) fill();
-        });
+        }, play);
     }
 
     /// <summary>Presses a screen point through button_manager and lets the press animate (fails on a logged exception).</summary>

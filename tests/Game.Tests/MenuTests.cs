@@ -254,44 +254,91 @@ public class MenuTests
     }
 
     // 6. The first-run tutorial
+    /// <summary>Runs until the tapper shows the given step's text and checks the tapper and dialogue box are on (the box off at 4 and 5).</summary>
+    static void shown(int step)
+    {
+        Assert.True(EngineDriver.RunUntil(() => text("tutorial_text") == game_manager.locale.TUTORIAL_TEXT[step], 900));
+        Assert.Equal(step, TutorialWorld.tapper.current_state);
+        Assert.True(TutorialWorld.tapper.renderer.enabled);
+        Assert.Equal(step != 4 && step != 5, GameObject.Find("tutorial_dialogue_box").renderer.enabled);
+    }
+
     [Fact]
     public void the_first_run_tutorial_shows_the_comic_then_guides_ten_steps_and_ends_the_first_run()
     {
-        menu_manager manager = MenuWorld.scene(true, _ => game_manager.game_data_stored.m_auto_tutorial = true);
+        menu_manager manager = TutorialWorld.scene();
+        game_data data = game_manager.game_data_stored;
+        Assert.Equal(4, manager.m_current_state);
         Assert.NotNull(GameObject.Find("comic_1"));
         MenuWorld.tap("button_comic");
         Assert.Null(GameObject.Find("comic_1"));
         Assert.NotNull(GameObject.Find("comic_2"));
+        Assert.Null(GameObject.Find("count_down_animation"));
         MenuWorld.tap("button_comic");
         Assert.Null(GameObject.Find("button_comic"));
         Assert.NotNull(GameObject.Find("object_to_enable_6"));
 
-        tutorial_tapper tapper = GameObject.Find("tutorial_tap").GetComponent<tutorial_tapper>();
-        Renderer box = GameObject.Find("tutorial_dialogue_box").renderer;
-        for (int step = 0; step < 9; step++)
+        // 0, 1: the countdown the comic turned on starts the round; the stack halts its first two rows for a tap.
+        tutorial_tapper tapper = TutorialWorld.tapper;
+        for (int step = 0; step < 2; step++)
         {
-            // The step's target (a row, then the buttons of the steps) asks for the tap as its caller does.
-            button target = MenuWorld.button<button>(null, "target_" + step, 0, 5.12f);
+            shown(step);
+            float x = GameplayWorld.top_row.transform.position.x;
+            EngineDriver.RunFrames(3);
+            Assert.Equal(x, GameplayWorld.top_row.transform.position.x);
+            GameplayWorld.tap();
+            EngineDriver.RunFrames(1);
+            Assert.Equal(step + 1, tapper.current_state);
+            Assert.Equal(5 + step, GameplayWorld.rows.Count);
+        }
+
+        // 2 to 5 (brickelpedia, block, apply, back) are asked for by their buttons' Start (the test below); here plain targets in the top band stand in.
+        for (int step = 2; step < 6; step++)
+        {
+            button target = MenuWorld.button<button>(null, "target_" + step, -2f, 9.7f);
             target.m_target = tapper.gameObject;
             target.m_message = "hide";
             EngineDriver.RunFrames(1);
             tapper.init_button_tap(target.gameObject);
-            EngineDriver.RunFrames(1);
-            Assert.Equal(game_manager.locale.TUTORIAL_TEXT[step], text("tutorial_text"));
-            Assert.Equal(step != 4 && step != 5, box.enabled);
+            shown(step);
             MenuWorld.tap(target.gameObject);
             Assert.Equal(step + 1, tapper.current_state);
-            Assert.False(box.enabled);
+            Assert.False(GameObject.Find("tutorial_dialogue_box").renderer.enabled);
             UnityEngine.Object.Destroy(target.gameObject);
         }
 
-        MenuWorld.button<button_menu_main>(null, "button_menu_main", 0, 5.12f);
-        EngineDriver.RunFrames(2);
-        Assert.False(game_manager.game_data_stored.first_run);
-        Assert.Equal(game_manager.locale.TUTORIAL_TEXT[9], text("tutorial_text"));
+        // 6: restart leaves the tutorial state for a round of the play prefab, whose head start (7) holds the countdown.
+        // (Its own empty Update stops the press animation, so a restart pressed in play time fires unanimated.)
+        MenuWorld.button<button_ingame_restart>(null, "button_restart", -2f, 9.7f).m_animate_this_button = false;
+        shown(6);
+        MenuWorld.tap("button_restart");
+        Assert.Equal(1, manager.m_current_state);
+        shown(7);
+        Assert.True(UnityEngine.Object.FindObjectOfType<gameplay_countdown>().is_waiting_for_tutorial);
+        LosingWorld.tap(LosingWorld.head_start);
+        Assert.Equal(8, tapper.current_state);
+        Assert.Equal(25, data.current_height);
+
+        // 8: with a second brickel found (as in the first round), a loss offers the continue, which waits for its tap.
+        int found = Array.IndexOf(data.unlocked_blocks, false);
+        data.unlocked_blocks[found] = true;
+        data.collected_block_pieces[found] = constants.BLOCK_UNLOCK_PREREQUISITES[found][11];
+        GameplayWorld.run_until_playing();
+        LosingWorld.lose();
+        shown(8);
+        LosingWorld.tap_continue();
+        Assert.Equal(9, tapper.current_state);
+
+        // 9: the next loss ends the round; the results' main menu button ends the first run.
+        GameplayWorld.run_until_playing();
+        LosingWorld.lose();
+        shown(9);
+        Assert.Equal(constants.MENU_GAMEOVER_STATE, manager.m_current_state);
+        Assert.False(data.first_run);
         MenuWorld.tap("button_menu_main");
         Assert.Equal(0, manager.m_current_state);
         Assert.Null(GameObject.Find("tutorial_tap"));
+        Assert.Empty(GameplayWorld.exceptions());
     }
 
     [Theory]
@@ -299,7 +346,6 @@ public class MenuTests
     [InlineData(3, typeof(button_choose_block), "block_0")]
     [InlineData(4, typeof(button_apply_block), "button_2")]
     [InlineData(5, typeof(button_back), "button_back")]
-    [InlineData(6, typeof(button_ingame_restart), "button_restart")]
     public void each_step_button_asks_the_tapper_for_its_own_step(int step, Type type, string name)
     {
         MenuWorld.scene(true, _ => game_manager.game_data_stored.m_auto_tutorial = true);

@@ -98,7 +98,7 @@ public static class MenuWorld
     }
 
     /// <summary>The tutorial prefab: the pieces menu_tutorial_state spreads out, the comic, how to play, the dialogue box.</summary>
-    static void tutorial(GameObject prefab, bool tapper)
+    public static void tutorial(GameObject prefab, bool tapper)
     {
         foreach (string part in new[] { "hud/hud_sprite", "stack", "count_down_animation", "continue_message", "continue_message_video" })
             GameWorld.child(prefab, part);
