@@ -8,6 +8,12 @@ public static class Program
 {
     public static int Main()
     {
+        if (PlayerPrefs.HasKey("b_build"))
+            Console.WriteLine("Saved data read back from " + PlayerPrefs.path + ": b_build " + PlayerPrefs.GetInt("b_build")
+                + ", tokens " + PlayerPrefs.GetInt("tokens") + ", current theme " + PlayerPrefs.GetInt("CURRENT_THEME"));
+        else
+            Console.WriteLine("No saved data yet at " + PlayerPrefs.path);
+
         GameObject audio_object = new GameObject("audio_manager");
         audio_manager audio = audio_object.AddComponent<audio_manager>();
         foreach (FieldInfo field in typeof(audio_manager).GetFields())
