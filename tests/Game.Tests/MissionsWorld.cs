@@ -32,11 +32,7 @@ public static class MissionsWorld
     /// <summary>A button of type T at (x, y) units from the parent's centre, with its label.</summary>
     public static T button<T>(GameObject parent, string name, float x, float y) where T : button, new()
     {
-        GameObject go = GameWorld.child(parent, name);
-        go.transform.localPosition = new Vector3(x, y, 0f);
-        T script = go.AddComponent<T>();
-        script.m_button_text = text(go, "text");
-        return script;
+        return MenuWorld.button<T>(parent, name, x, y);
     }
 
     /// <summary>Taps (x, y) units from the view's centre, where the menus sit, and lets the button act.</summary>

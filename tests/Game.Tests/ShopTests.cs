@@ -100,7 +100,7 @@ public class ShopTests
         shop_with(0);
 
         Assert.Equal("$0.99", text_of("button_tokens", "price").text);
-        Assert.Equal("x600", text_of("button_tokens_550", "label").text);
+        Assert.Equal("x600", text_of("button_tokens_550", "text").text);
         Assert.Equal("$1.99", text_of("button_tokens_550", "price").text);
     }
 

@@ -10,11 +10,7 @@ public static class ShopWorld
     /// <summary>A button child at local (x, y), so that no two buttons of a menu overlap.</summary>
     public static T button<T>(GameObject parent, string name, float x, float y = 0f) where T : button, new()
     {
-        GameObject go = GameWorld.child(parent, name);
-        go.transform.localPosition = new Vector3(x, y, 0f);
-        T b = go.AddComponent<T>();
-        b.m_button_text = text(go, "label");
-        return b;
+        return MenuWorld.button<T>(parent, name, x, y);
     }
 
     public static TextMesh text(GameObject parent, string name) { return GameWorld.child(parent, name).AddComponent<TextMesh>(); }
@@ -160,13 +156,7 @@ public static class ShopWorld
     }
 
     /// <summary>Taps the live object of that name through button_manager and waits out the press animation.</summary>
-    public static void tap(string name)
-    {
-        Vector3 cam = common_script_camera.instance.transform.position;
-        Vector3 p = GameObject.Find(name).transform.position;
-        EngineDriver.Click(new Vector3((p.x - cam.x) * 100f, (p.y - cam.y) * 100f, 0f));
-        EngineDriver.RunFrames(4);
-    }
+    public static void tap(string name) { MenuWorld.tap(name); }
 
     public static TextMesh text_of(string name, string child) { return GameObject.Find(name).transform.FindChild(child).GetComponent<TextMesh>(); }
 
