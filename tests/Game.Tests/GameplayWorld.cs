@@ -47,13 +47,9 @@ public static class GameplayWorld
         return go.AddComponent<row_script>();
     }
 
-    /// <summary>What the scene holds beside the menus: a game track, the camera's controller, the block manager, the rewarder's assets, the Resources prefabs.</summary>
+    /// <summary>What the scene holds beside the menus: a game track, the camera's controller, the block manager, the rewarder's assets, the collection area prefab.</summary>
     static void scene()
     {
-        GameObject coin_sparkle = GameWorld.prefab("coin_sparkle");
-        coin_sparkle.AddComponent<ParticleSystem>();
-        EngineDriver.AddResource("coin_sparkle", coin_sparkle);
-
         GameObject.Find("audio_manager").GetComponent<audio_manager>().m_track_game.Add(new AudioClip());
 
         block_manager blocks = new GameObject("block_manager").AddComponent<block_manager>();
