@@ -584,6 +584,8 @@ public class stack_manager : MonoBehaviour {
 					// running. If neither offer is possible, the game ends.
 					if(VungleAd.Instance().IsVideoAvailable() && m_tutorial_tap_script==null){
 						show_continue=true;
+						m_is_listening_for_input=false;
+						m_is_continue_message_up=true;
 						m_video_continue_message_script.init(this,false);
 					}
 					else{

@@ -80,13 +80,16 @@ public class LosingTests
     }
 
     [Fact]
-    public void a_lost_round_goes_on_after_the_offered_video()
+    public void a_lost_round_goes_on_after_the_offered_video_and_a_tap_during_its_countdown()
     {
         lost_round(() => { data.token_wallet = 0; VungleAd.TestMakeVideoAvailable(); });
 
         L.tap_continue(video: true);
+        EngineDriver.RunFrames(2);
+        G.tap();
 
         Assert.True(EngineDriver.RunUntil(() => G.top_row.blocks.Count == 6, 600));
+        Assert.Equal(constants.MENU_MAIN_GAMEPLAY, G.manager.m_current_state);
         Assert.Equal(4, G.rows.Count);
         Assert.True(G.top_row.m_row_is_sticky_wont_drop_blocks);
         Assert.False(VungleAd.Instance().IsVideoAvailable());
