@@ -74,7 +74,9 @@ public class blocker_unlocker : MonoBehaviour
 					
 					// if block can avtially be placed in the game
 					if(constants.BLOCK_UNLOCK_PREREQUISITES[i][(int)constants.BLOCK_UNLOCK_INDEX.TIME_EXCLUDE_EARLIER] == -1
-					   || (constants.BLOCK_UNLOCK_PREREQUISITES[i][(int)constants.BLOCK_UNLOCK_INDEX.TIME_EXCLUDE_EARLIER] <= seconds && constants.BLOCK_UNLOCK_PREREQUISITES[i][(int)constants.BLOCK_UNLOCK_INDEX.TIME_EXCLUDE_LATER] >= seconds)){
+					   || (constants.BLOCK_UNLOCK_PREREQUISITES[i][(int)constants.BLOCK_UNLOCK_INDEX.TIME_EXCLUDE_EARLIER] <= seconds && constants.BLOCK_UNLOCK_PREREQUISITES[i][(int)constants.BLOCK_UNLOCK_INDEX.TIME_EXCLUDE_LATER] >= seconds)
+					   // A window that crosses midnight (start later than end) runs from its start to midnight and from midnight to its end.
+					   || (constants.BLOCK_UNLOCK_PREREQUISITES[i][(int)constants.BLOCK_UNLOCK_INDEX.TIME_EXCLUDE_EARLIER] > constants.BLOCK_UNLOCK_PREREQUISITES[i][(int)constants.BLOCK_UNLOCK_INDEX.TIME_EXCLUDE_LATER] && (constants.BLOCK_UNLOCK_PREREQUISITES[i][(int)constants.BLOCK_UNLOCK_INDEX.TIME_EXCLUDE_EARLIER] <= seconds || constants.BLOCK_UNLOCK_PREREQUISITES[i][(int)constants.BLOCK_UNLOCK_INDEX.TIME_EXCLUDE_LATER] >= seconds))){
 						
 						// A height start of -1 or lower, other than -2 and -3, never gets a zone;
 						// -2 needs the outfit worn, -3 needs it not worn.

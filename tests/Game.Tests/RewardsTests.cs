@@ -162,17 +162,35 @@ public class RewardsTests
         Assert.All(not_zoned, b => Assert.DoesNotContain(b, W.zone_blocks()));
     }
 
-    [Fact]
-    public void a_time_of_day_brickel_has_a_zone_only_within_its_hours()
+    // MEG's hours cross midnight, 23:00 to 05:00: it has a zone at 23:xx and at 04:xx, none at 12:xx.
+    [Theory]
+    [InlineData(23, true)]
+    [InlineData(4, true)]
+    [InlineData(12, false)]
+    public void a_time_of_day_brickel_has_a_zone_only_within_its_hours(int hour, bool meg_zone)
     {
-        W.play(Theme.FALL);
-        int now = DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60;
-
-        foreach (int b in new[] { 35, 42, 44, 45, 46, 47, 48 })
+        // The game reads the local clock: a time zone puts its hour at the one asked for.
+        int offset = (hour - DateTime.UtcNow.Hour + 36) % 24 - 12;
+        try
         {
-            int[] row = constants.BLOCK_UNLOCK_PREREQUISITES[b];
-            Assert.Equal(row[4] <= now && now <= row[5], W.zone_blocks().Contains(b));
+            SocialWorld.with_env("TZ", "Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset), () =>
+            {
+                TimeZoneInfo.ClearCachedData();
+                W.play(Theme.FALL);
+                DateTime now = DateTime.Now;
+
+                Assert.Equal(hour, now.Hour);
+                Assert.Equal(meg_zone, W.zone_blocks().Contains((int)constants.BLOCKS.MEG));
+                // The others' hours lie within one day.
+                foreach (int b in new[] { 35, 44, 45, 46, 47, 48 })
+                {
+                    int[] row = constants.BLOCK_UNLOCK_PREREQUISITES[b];
+                    int seconds = now.Hour * 3600 + now.Minute * 60;
+                    Assert.Equal(row[4] <= seconds && seconds <= row[5], W.zone_blocks().Contains(b));
+                }
+            });
         }
+        finally { TimeZoneInfo.ClearCachedData(); }
     }
 
     // Job 5: round results.
