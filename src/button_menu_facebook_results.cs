@@ -68,6 +68,7 @@ public class button_menu_facebook_results : button
 				        		                
 								
 			game_be.post_to_timeline(data, null);
+			game_manager.achiever.facebook_post();
 		}
 	}
 }
