@@ -62,6 +62,10 @@ public class menu_social_backend_state : menu_base
 
     public void set_error_dialog(string title = null, string error = null)
     {
+        if (menu_object == null) {
+            return;
+        }
+
         GameObject button = menu_object.transform.GetChild(4).gameObject;
         // The button stays hidden until a result dialog shows it.
         button.SetActive(true);

@@ -139,17 +139,23 @@ public class SocialTests : IDisposable
         Assert.Equal("", data.backend_account_id);
     }
 
+    /// <summary>The Blocks scene on a backend that accepts the connection and never answers (nothing listening would fail at once), the social button tapped.</summary>
+    static menu_manager sign_in_on_a_silent_backend(TcpListener silent)
+    {
+        silent.Start();
+        menu_manager manager = SocialWorld.scene("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/");
+        SocialWorld.button<button_menu_social>(SocialWorld.low);
+        SocialWorld.tap(SocialWorld.low);
+        return manager;
+    }
+
     [Fact]
     public void a_request_without_an_answer_times_out_into_the_error_dialog()
     {
-        // A listener that accepts the connection and never answers (nothing listening would fail at once).
         TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
-        silent.Start();
         try
         {
-            SocialWorld.scene("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/");
-            SocialWorld.button<button_menu_social>(SocialWorld.low);
-            SocialWorld.tap(SocialWorld.low);
+            sign_in_on_a_silent_backend(silent);
             EngineDriver.RunFrames(400);
             Assert.Equal(game_manager.locale.CONNECTING_TITLE, SocialWorld.text(dialog(), 0));
 
@@ -158,6 +164,24 @@ public class SocialTests : IDisposable
             Assert.Equal(game_manager.locale.CONNECTING_ERROR_TITLE, SocialWorld.text(dialog(), 0));
             Assert.Equal(game_manager.locale.CONNECTING_ERROR_GENERIC, SocialWorld.text(dialog(), 1));
             Assert.Equal("", data.backend_account_id);
+        }
+        finally { silent.Stop(); }
+    }
+
+    [Fact]
+    public void the_back_key_leaves_the_waiting_dialog_and_its_timeout_passes_quietly()
+    {
+        TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+        try
+        {
+            menu_manager manager = sign_in_on_a_silent_backend(silent);
+
+            EngineDriver.PressKey(KeyCode.Escape);
+            EngineDriver.RunFrames(430);
+
+            Assert.Null(dialog());
+            Assert.Equal(constants.MENU_MAIN_MENU_STATE, manager.m_current_state);
+            Assert.Empty(GameplayWorld.exceptions());
         }
         finally { silent.Stop(); }
     }
@@ -184,9 +208,10 @@ public class SocialTests : IDisposable
     [Theory]
     [InlineData(30, 30, true)]
     [InlineData(29, 30, false)]
-    public void the_results_button_posts_the_round_or_the_new_best_to_facebook(int height, int best, bool new_best)
+    public void the_results_button_posts_the_round_or_the_new_best_to_facebook_and_reports_its_achievement(int height, int best, bool new_best)
     {
         SocialWorld.scene(m_server.Url);
+        SocialWorld.sign_in();
         data.current_height = height;
         data.highest_height = best;
         SocialWorld.button<button_menu_facebook_results>(SocialWorld.centre);
@@ -200,6 +225,9 @@ public class SocialTests : IDisposable
         Assert.Equal(game_manager.locale.FB_LINK_IMAGE, post.Picture);
         Assert.Equal(new_best ? string.Format(game_manager.locale.FB_LEVEL_RESULT_HIGHSCORE_DESC, best)
             : string.Format(game_manager.locale.FB_LEVEL_RESULT_POST_DESC, height), post.LinkDescription);
+        IAchievement[] reported = null;
+        Social.LoadAchievements(a => reported = a);
+        Assert.Contains(reported, a => a.id == "<gp-achievement-id-social-butterfly>" && a.percentCompleted == 100.0);
     }
 
     [Fact]
