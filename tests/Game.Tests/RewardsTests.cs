@@ -178,6 +178,7 @@ public class RewardsTests
                 TimeZoneInfo.ClearCachedData();
                 W.play(Theme.FALL);
                 DateTime now = DateTime.Now;
+                int seconds = now.Hour * 3600 + now.Minute * 60;
 
                 Assert.Equal(hour, now.Hour);
                 Assert.Equal(meg_zone, W.zone_blocks().Contains((int)constants.BLOCKS.MEG));
@@ -185,7 +186,6 @@ public class RewardsTests
                 foreach (int b in new[] { 35, 44, 45, 46, 47, 48 })
                 {
                     int[] row = constants.BLOCK_UNLOCK_PREREQUISITES[b];
-                    int seconds = now.Hour * 3600 + now.Minute * 60;
                     Assert.Equal(row[4] <= seconds && seconds <= row[5], W.zone_blocks().Contains(b));
                 }
             });

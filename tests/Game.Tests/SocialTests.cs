@@ -139,23 +139,29 @@ public class SocialTests : IDisposable
         Assert.Equal("", data.backend_account_id);
     }
 
-    /// <summary>The Blocks scene on a backend that accepts the connection and never answers (nothing listening would fail at once), the social button tapped.</summary>
-    static menu_manager sign_in_on_a_silent_backend(TcpListener silent)
+    /// <summary>
+    /// Runs a test on the Blocks scene with a backend that accepts the connection and never answers
+    /// (nothing listening would fail at once), the social button tapped; the listener stops after.
+    /// </summary>
+    static void on_a_silent_backend_after_the_social_button(Action<menu_manager> run)
     {
+        TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
         silent.Start();
-        menu_manager manager = SocialWorld.scene("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/");
-        SocialWorld.button<button_menu_social>(SocialWorld.low);
-        SocialWorld.tap(SocialWorld.low);
-        return manager;
+        try
+        {
+            menu_manager manager = SocialWorld.scene("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/");
+            SocialWorld.button<button_menu_social>(SocialWorld.low);
+            SocialWorld.tap(SocialWorld.low);
+            run(manager);
+        }
+        finally { silent.Stop(); }
     }
 
     [Fact]
     public void a_request_without_an_answer_times_out_into_the_error_dialog()
     {
-        TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
-        try
+        on_a_silent_backend_after_the_social_button(manager =>
         {
-            sign_in_on_a_silent_backend(silent);
             EngineDriver.RunFrames(400);
             Assert.Equal(game_manager.locale.CONNECTING_TITLE, SocialWorld.text(dialog(), 0));
 
@@ -164,26 +170,21 @@ public class SocialTests : IDisposable
             Assert.Equal(game_manager.locale.CONNECTING_ERROR_TITLE, SocialWorld.text(dialog(), 0));
             Assert.Equal(game_manager.locale.CONNECTING_ERROR_GENERIC, SocialWorld.text(dialog(), 1));
             Assert.Equal("", data.backend_account_id);
-        }
-        finally { silent.Stop(); }
+        });
     }
 
     [Fact]
     public void the_back_key_leaves_the_waiting_dialog_and_its_timeout_passes_quietly()
     {
-        TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
-        try
+        on_a_silent_backend_after_the_social_button(manager =>
         {
-            menu_manager manager = sign_in_on_a_silent_backend(silent);
-
             EngineDriver.PressKey(KeyCode.Escape);
             EngineDriver.RunFrames(430);
 
             Assert.Null(dialog());
             Assert.Equal(constants.MENU_MAIN_MENU_STATE, manager.m_current_state);
             Assert.Empty(GameplayWorld.exceptions());
-        }
-        finally { silent.Stop(); }
+        });
     }
 
     [Fact]
