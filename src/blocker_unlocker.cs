@@ -30,6 +30,12 @@ public class blocker_unlocker : MonoBehaviour
 	/// </summary>
 	private bool m_mystry_zone_in_use = false;
 	
+	/// <summary>
+	/// The mystery row chosen this game, a copy of its table row with the rolled heights, so a
+	/// reload in the same game keeps it and the table keeps its -2 or -3.
+	/// </summary>
+	private int[] m_mystry_zone_row;
+	
 	// performed on loading brickelz screen
 	public void setup_for_game_play()
 	{
@@ -84,16 +90,18 @@ public class blocker_unlocker : MonoBehaviour
 						   && has_outfit_set_needed_for_pre_req(i)){
 							m_block_unlock_prerequisites.Add (constants.BLOCK_UNLOCK_PREREQUISITES[i]);
 						}
+						else if(m_mystry_zone_in_use && m_mystry_zone_row[(int)constants.BLOCK_UNLOCK_INDEX.BLOCK_ID] == constants.BLOCK_UNLOCK_PREREQUISITES[i][(int)constants.BLOCK_UNLOCK_INDEX.BLOCK_ID]){
+							m_block_unlock_prerequisites.Add(m_mystry_zone_row);
+						}
 						else if(constants.BLOCK_UNLOCK_PREREQUISITES[i][(int)constants.BLOCK_UNLOCK_INDEX.HEIGHT_START] == -2
 						        && has_outfit_set_needed_for_pre_req(i, false) && !m_mystry_zone_in_use){
-							// The constant row is changed in place, so the random heights stay in
-							// the shared table for later loads too.
-							m_block_unlock_prerequisites.Add(set_hieghts_for_random_area(constants.BLOCK_UNLOCK_PREREQUISITES[i]));
+							// The random heights go on a copy of the row, kept for reloads in this game.
+							m_block_unlock_prerequisites.Add(m_mystry_zone_row = set_hieghts_for_random_area((int[])constants.BLOCK_UNLOCK_PREREQUISITES[i].Clone()));
 							m_mystry_zone_in_use = true;
 						}
 						else if(constants.BLOCK_UNLOCK_PREREQUISITES[i][(int)constants.BLOCK_UNLOCK_INDEX.HEIGHT_START] == -3
 						        && !has_outfit_set_needed_for_pre_req(i, false) && !m_mystry_zone_in_use){
-							m_block_unlock_prerequisites.Add(set_hieghts_for_random_area(constants.BLOCK_UNLOCK_PREREQUISITES[i]));
+							m_block_unlock_prerequisites.Add(m_mystry_zone_row = set_hieghts_for_random_area((int[])constants.BLOCK_UNLOCK_PREREQUISITES[i].Clone()));
 							m_mystry_zone_in_use = true;
 						}
 					}
@@ -190,12 +198,11 @@ public class blocker_unlocker : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Indexes the loaded prerequisite list by block id, so it relies on the list position matching
-	/// the block id.
+	/// Reads the block's own row of the prerequisite table, which is indexed by block id.
 	/// </summary>
 	public void force_unlock_block(constants.BLOCKS block_id){
 		
-		game_manager.game_data_stored.collected_block_pieces[(int)block_id] = m_block_unlock_prerequisites[(int)block_id][(int)constants.BLOCK_UNLOCK_INDEX.END];
+		game_manager.game_data_stored.collected_block_pieces[(int)block_id] = constants.BLOCK_UNLOCK_PREREQUISITES[(int)block_id][(int)constants.BLOCK_UNLOCK_INDEX.END];
 
 		game_manager.instance.m_blocks_just_unlocked.Add((int)block_id);
 		rewarder.instance.give_reward (m_reward_properties_block_unlocked);
@@ -205,7 +212,7 @@ public class blocker_unlocker : MonoBehaviour
 		// Reloading drops the now complete block, since its piece count reaches END.
 		load_blocks();
 		
-		Debug.Log ("~~~~~ BLOCK UNLOCKED = " + (constants.BLOCKS)m_block_unlock_prerequisites[(int)block_id][(int)constants.BLOCK_UNLOCK_INDEX.BLOCK_ID]);
+		Debug.Log ("~~~~~ BLOCK UNLOCKED = " + block_id);
 	}
 	
 	// performed when block is placed into the game

@@ -162,6 +162,37 @@ public class RewardsTests
         Assert.All(not_zoned, b => Assert.DoesNotContain(b, W.zone_blocks()));
     }
 
+    // BABY's row (-2) gets a mystery zone when its outfit is worn: the rolled heights go on a copy,
+    // kept when an unlock reloads the zones, and the table keeps its -2.
+    [Fact]
+    public void a_mystery_zone_keeps_its_row_through_a_reload_and_leaves_the_table_as_it_was()
+    {
+        int baby = (int)constants.BLOCKS.BABY;
+        W.play(Theme.FALL, () => { data.avatar_block = new block_manager.block_class(3, 3, 3, 3, 3); data.collected_block_pieces[1] = 88; });
+        int[] mystery = game_manager.blocker_unlocker_script.m_block_unlock_prerequisites.Single(r => r[0] == baby);
+        data.current_height = 14;
+
+        GameplayWorld.tap_at(0.1f);
+
+        Assert.Equal(new List<int> { 1 }, game_manager.instance.m_blocks_just_unlocked);
+        Assert.Contains(mystery, game_manager.blocker_unlocker_script.m_block_unlock_prerequisites);
+        Assert.True(mystery[1] >= 30);
+        Assert.Equal(-2, constants.BLOCK_UNLOCK_PREREQUISITES[baby][1]);
+    }
+
+    // A forced unlock reads the block's own table row, whatever zones the round holds.
+    [Fact]
+    public void a_forced_unlock_completes_its_own_brickel()
+    {
+        int meg = (int)constants.BLOCKS.MEG;
+        W.play(Theme.FALL);
+
+        game_manager.blocker_unlocker_script.force_unlock_block(constants.BLOCKS.MEG);
+
+        Assert.Equal(constants.BLOCK_UNLOCK_PREREQUISITES[meg][11], data.collected_block_pieces[meg]);
+        Assert.Equal(new List<int> { meg }, game_manager.instance.m_blocks_just_unlocked);
+    }
+
     // MEG's hours cross midnight, 23:00 to 05:00: it has a zone at 23:xx and at 04:xx, none at 12:xx.
     [Theory]
     [InlineData(23, true)]
