@@ -106,11 +106,11 @@ public class button_ingame_prestart_head_start : button
 		if (paused)
 		{
 			// Pushing z back by 1000 keeps the button from being the frontmost hit while
-			// suspended; resuming restores it.
+			// suspended; resuming restores it, and a resume with no suspend before it does nothing.
 			transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + 1000);
 			m_is_paused = true;
 		}
-		else
+		else if (m_is_paused)
 		{
 			transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 1000);
 			m_is_paused = false;

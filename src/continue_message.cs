@@ -187,15 +187,15 @@ public class continue_message : button
 
     public void OnApplicationPause(bool paused)
     {
-        // Pause pushes the prompt 1000 units further along z and resume pulls it back. Pause and
-        // resume must come in pairs, or the prompt drifts.
+        // Pause pushes the prompt 1000 units further along z and resume pulls it back; a resume
+        // with no pause before it changes nothing.
         if (paused)
         {
             //disable
             transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + 1000);
             m_is_paused = true;
         }
-        else
+        else if (m_is_paused)
         {
             //enable
             transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 1000);
@@ -205,10 +205,10 @@ public class continue_message : button
 
     public void second_chance_pressed()
     {
-        // Runs when the video continue is chosen. The timer and component are shut off so this
-        // prompt cannot end the run, and children regain the full alpha that disabled mode
-        // lowered.
-        m_timer = 0f;
+        // Runs when the video continue is chosen. The component is shut off so this prompt cannot
+        // end the run, the full 3 seconds are restored for a later init, and children regain the
+        // full alpha that disabled mode lowered.
+        m_timer = 3f;
 
         this.enabled = false;
         transform.position = new Vector3(-999, 0, 2);

@@ -133,12 +133,13 @@ public class row_script : MonoBehaviour
 
 	/// <summary>
 	/// Shows exactly the first amount child blocks, optionally giving all of them block 0's class
-	/// look, without touching position, speed or bounces.
+	/// look, without touching position, speed or bounces. Other children (the child rows of sticky
+	/// gel) are not blocks and are passed over.
 	/// </summary>
 	public void update_blocks_shown_forced( int amount, bool set_sprite = false )
 	{
 		m_blocks.Clear(); 
-		for( int i = 0; i < transform.childCount; i++ )
+		for( int i = 0; i < transform.childCount && transform.FindChild( "block_" + i ) != null; i++ )
 		{
 			GameObject block_obj = transform.FindChild( "block_" + i ).gameObject;
 			m_blocks.Add( block_obj.GetComponent<block_script>() );

@@ -658,12 +658,12 @@ public class stack_manager : MonoBehaviour {
 		// scaled down for the retry.
 		current_row_length=m_last_row_length<3?3:m_last_row_length;
 		current_move_timer=current_move_timer*constants.REWIND_SLOW_DOWN_AMOUNT;
-		// Each child row and then the failed row itself are removed from the top of the list. A
-		// fresh row replaces them.
+		// Each child row (in the list only if the loss let them join it) and then the failed row
+		// itself are removed. A fresh row replaces them.
 		if(m_current_row_script.child_rows!=null){
 			for(int x=0;x<m_current_row_script.child_rows.Count;x++){
-				row_script r= m_row_trannies[m_row_trannies.Count-1];
-				m_row_trannies.RemoveAt(m_row_trannies.Count-1);
+				row_script r= m_current_row_script.child_rows[x];
+				m_row_trannies.Remove(r);
 				Destroy(r.gameObject);
 			}
 		}

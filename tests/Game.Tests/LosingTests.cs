@@ -98,6 +98,43 @@ public class LosingTests
     }
 
     [Fact]
+    public void after_a_video_continue_a_later_rewind_prompt_still_waits_its_three_seconds()
+    {
+        lost_round(() => { data.token_wallet = 0; VungleAd.TestMakeVideoAvailable(); });
+        L.tap_continue(video: true);
+        G.run_until_playing();
+        data.token_wallet = constants.REWIND_COST;
+
+        L.lose();
+        EngineDriver.RunFrames(60);
+
+        Assert.True(Object.FindObjectOfType<continue_message>().enabled);
+        Assert.Equal(constants.MENU_MAIN_GAMEPLAY, G.manager.m_current_state);
+        Assert.True(results_up());
+    }
+
+    [Fact]
+    public void a_rewind_after_losing_a_sticky_gel_row_removes_only_that_row_and_its_child_rows()
+    {
+        L.round(() => data.powerup_purchased(constants.power_ups.REWIND));
+        G.run_until_playing();
+        rewarder.instance.set_random_power_up(constants.power_ups.STICKY);
+        RewardsWorld.fill_gauge();
+        Assert.NotEmpty(G.top_row.child_rows);
+        int rows = G.rows.Count;
+        row_script placed = G.rows[rows - 2];
+
+        L.lose();
+        L.tap_continue();
+        G.run_until_playing();
+
+        Assert.Equal(rows, G.rows.Count);
+        Assert.Same(placed, G.rows[rows - 2]);
+        Assert.True(placed);
+        Assert.Empty(G.exceptions());
+    }
+
+    [Fact]
     public void without_a_video_its_prompt_is_only_a_dim_copy_that_takes_no_press()
     {
         lost_round(() => data.token_wallet = constants.REWIND_COST);
@@ -208,6 +245,22 @@ public class LosingTests
         Assert.Equal(constants.MENU_MAIN_GAMEPLAY, G.manager.m_current_state);
         Assert.Equal(1000, data.token_wallet);
         Assert.Equal(3, G.rows.Count);
+    }
+
+    // The engine may send a resume with no pause before it (at start): the prompts stay where they are.
+    [Fact]
+    public void a_resume_with_no_pause_before_it_moves_neither_the_head_start_nor_the_continue_prompt()
+    {
+        L.round(() => data.token_wallet = 1000);
+        EngineDriver.RunFrames(2);
+        Transform head = GameObject.Find("button_head_start").transform, prompt = Object.FindObjectOfType<continue_message>().transform;
+        Vector3 head_at = head.position, prompt_at = prompt.position;
+
+        head.gameObject.SendMessage("OnApplicationPause", false);
+        prompt.gameObject.SendMessage("OnApplicationPause", false);
+
+        Assert.Equal(head_at, head.position);
+        Assert.Equal(prompt_at, prompt.position);
     }
 
     [Fact]
