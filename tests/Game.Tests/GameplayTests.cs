@@ -182,4 +182,14 @@ public class GameplayTests
         Assert.Equal("-6 M", GameObject.Find("height_text").GetComponent<TextMesh>().text);
         Assert.Empty(GameplayWorld.exceptions());
     }
+
+    [Fact]
+    public void there_is_no_large_part_past_the_last_block()
+    {
+        GameplayWorld.start_round();
+        block_manager blocks = GameObject.Find("block_manager").GetComponent<block_manager>();
+
+        Assert.Null(blocks.load_large_block_part(blocks.m_blocks.Length, constants.BLOCK_PARTS.COLOR));
+        Assert.NotNull(blocks.load_large_block_part(blocks.m_blocks.Length - 1, constants.BLOCK_PARTS.COLOR));
+    }
 }
