@@ -92,9 +92,10 @@ public class camera_controller : MonoBehaviour
                         // target when the timer reaches 1.
                         m_timer_color += Time.deltaTime / constants.THEME_COLOR_CHANGE_DURATION;
                         m_bg_color.material.color = Color.Lerp(m_bg_color.material.color, constants.THEME_COLORS[(int)game_manager.game_data_stored.current_theme, 2], m_timer_color);
-                        if (m_bg_color.material.color == constants.THEME_COLORS[(int)game_manager.game_data_stored.current_theme, 1])
+                        if (m_bg_color.material.color == constants.THEME_COLORS[(int)game_manager.game_data_stored.current_theme, 2])
                         {
                             color_change_1_completed = true;
+                            color_change_2_completed = true;
                         }
                     }
                     else if (!color_change_1_completed && game_manager.game_data_stored.current_height > constants.THEME_COLOR_2_START_HEIGHT)
@@ -237,6 +238,8 @@ public class camera_controller : MonoBehaviour
     public void restart_camera()
     {
         m_timer_color = 0;
+        color_change_1_completed = false;
+        color_change_2_completed = false;
         m_current_row_being_dropped = -1;
         m_bg_color.material.color = constants.THEME_COLORS[(int)game_manager.game_data_stored.current_theme, 0];
         m_rows_moved_to.Clear();
