@@ -314,7 +314,7 @@ public class block_script : MonoBehaviour{
 
 		// Blocks under a "base" parent never fall. Outside the four gameplay states the drop is
 		// skipped too.
-		if( transform.parent.name.Contains("base") ||
+		if( (transform.parent != null && transform.parent.name.Contains("base")) ||
 			(menu_man.m_current_state != (int)constants.MENU_STATES.GAMEPLAY &&
 		    menu_man.m_current_state != (int)constants.MENU_STATES.LEVEL_RESULTS &&
 		    menu_man.m_current_state != (int)constants.MENU_STATES.DAILY_GIFT &&
@@ -326,7 +326,7 @@ public class block_script : MonoBehaviour{
 		rigidbody2D.WakeUp();
 		rigidbody2D.isKinematic = false;
 
-		row_script row_parent = transform.parent.GetComponent<row_script>();
+		row_script row_parent = transform.parent != null ? transform.parent.GetComponent<row_script>() : null;
 		if(row_parent != null){
 			// Blocks right of the stack's middle are pushed right and the others left, so the pile
 			// bursts outward. Both cases get 250 upward.

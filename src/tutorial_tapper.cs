@@ -220,7 +220,7 @@ public class tutorial_tapper : MonoBehaviour {
 			m_tap_counter = 0;
 			
 			m_is_animation_paused = false;
-			m_is_animating_down = false;
+			m_is_animating_down = true;
 			m_is_fading = false;
 
 			////////////
