@@ -108,7 +108,7 @@ public class block_manager : MonoBehaviour {
     public Sprite load_large_block_part(int which_block, constants.BLOCK_PARTS which_part) {
         // An empty entry gives null before any load, so blocks without a top or bottom show
         // nothing for that layer instead of failing.
-        if (which_block > m_blocks.Length || string.IsNullOrEmpty(large_blocks[which_block, (int)which_part])) {
+        if (which_block >= m_blocks.Length || string.IsNullOrEmpty(large_blocks[which_block, (int)which_part])) {
             return null;
         }
 
