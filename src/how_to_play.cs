@@ -63,6 +63,7 @@ public class how_to_play : button
                 page_1.SetActive(false);
                 page_2.SetActive(false);
                 page_3.SetActive(false);
+                m_is_displaying = false;
                 menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
                 menu_manager_script.return_to_main_menu();
             }
@@ -73,6 +74,7 @@ public class how_to_play : button
             page_2.SetActive(false);
             page_3.SetActive(false);
             page_4.SetActive(false);
+            m_is_displaying = false;
             menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
             menu_manager_script.return_to_main_menu();
         }
@@ -83,7 +85,8 @@ public class how_to_play : button
 
     public void show_how_to_play_1()
     {
-        // Keeps a second call from pausing and subscribing again while a page is already shown.
+        // Keeps a second call from pausing and subscribing again while a page is already shown;
+        // leaving the last page clears it.
         if (m_is_displaying) return;
 
         this.collider2D.enabled = true;
