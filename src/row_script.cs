@@ -133,8 +133,8 @@ public class row_script : MonoBehaviour
 
 	/// <summary>
 	/// Shows exactly the first amount child blocks, optionally giving all of them block 0's class
-	/// look, without touching position, speed or bounces. Other children (the child rows of sticky
-	/// gel) are not blocks and are passed over.
+	/// look, without touching position, speed or bounces. Only the children block_0, block_1, ...
+	/// are taken; the child rows of sticky gel are not blocks.
 	/// </summary>
 	public void update_blocks_shown_forced( int amount, bool set_sprite = false )
 	{
