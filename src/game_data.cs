@@ -96,7 +96,7 @@ public class game_data
 	string NUMBER_OF_GAUGES = "number_of_gauges";
 
 	string USERNAME = "username";
-	string FRIST_RUN = "first_run";
+	string FRIST_RUN = "is_first_run";
 	
 	// daily gift
 	string DAILY_GIFT_LAST_USED = "daily_gift_last_used";
@@ -821,8 +821,9 @@ public class game_data
 
 	public void exp_set( int value )
 	{
-		// The level is set to 0 first, so the add recounts levels from the accumulated experience.
+		// The level and experience are set to 0 first, so the add recounts levels from the given total.
 		avatar_add_exp(0, true);
+		m_avatar_exp = 0;
 		avatar_add_exp(value, false);
 	}
 

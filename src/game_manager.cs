@@ -67,11 +67,10 @@ public class game_manager : MonoBehaviour
     public static audio_manager audio_manager_script
     {
         get { return instance.m_audio_manager_script; }
-        // Only replaces an existing reference; while the field is still null the assignment is
-        // ignored.
+        // A null assignment is ignored, so a found audio manager is never lost.
         set
         {
-            if(instance.m_audio_manager_script != null)
+            if(value != null)
                 instance.m_audio_manager_script = value;
         }
     }
@@ -106,24 +105,28 @@ public class game_manager : MonoBehaviour
             if (ReferenceEquals(ms_game_manager, null))
             {
                 GameObject gm_object = GameObject.Find("game_manager");
-                // An existing component anywhere in the scene wins; it is returned without init
-                // being called on it.
+                // An existing component anywhere in the scene wins; it is kept across scene loads
+                // and inited like a created one.
                 ms_game_manager = Object.FindObjectOfType(typeof(game_manager)) as game_manager;
 
                 if (!ReferenceEquals(ms_game_manager, null))
+                {
+                    DontDestroyOnLoad(ms_game_manager.gameObject);
+                    ms_game_manager.init();
                     return ms_game_manager;
+                }
 
                 if (ReferenceEquals(gm_object, null))
                 {
                     gm_object = new GameObject("game_manager");
                     ms_game_manager = gm_object.AddComponent<game_manager>();
-                    // Only the newly created object is kept across scene loads.
                     DontDestroyOnLoad(gm_object);
                     ms_game_manager.init();
                 }
                 else
                 {
                     ms_game_manager = gm_object.GetComponent<game_manager>();
+                    DontDestroyOnLoad(gm_object);
 
                     if (ReferenceEquals(ms_game_manager, null))
                     {
@@ -214,6 +217,7 @@ public class game_manager : MonoBehaviour
             Debug.Log("[ONE TIME LOCAL PUSH SETUP] - SETTING UP LOCAL PUSH NOTFICATIN TO REMIND USER IN 12HR AND 24HRS");
            push_script.scheduleLocalNotification(locale.REMINDER_12_HR, 43200);
             push_script.scheduleLocalNotification(locale.REMINDER_24_HR, 86400);
+            game_data_stored.is_frist_run = true;
         }
         m_blocker_unlocker_script.setup_for_game_play();
 

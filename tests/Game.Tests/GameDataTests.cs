@@ -27,7 +27,7 @@ public class GameDataTests
         data.purchase_theme(constants.THEMES.BEACH); data.current_theme = (int)constants.THEMES.BEACH;
         data.unlocked_blocks[3] = true; data.collected_block_pieces[3] = 2; data.newly_discovered_blocks[4] = true;
         data.avatar_add_exp(7);
-        data.b_build = false; data.first_run = false; data.m_has_seen_perfect = true;
+        data.b_build = false; data.first_run = false; data.is_frist_run = true; data.m_has_seen_perfect = true;
         data.username = "stacker"; data.daily_gift_last_used_date = "1/2/2026"; data.backend_account_id = "p1";
         data.avatar_block_timestamp = 1234; data.token_doubler_enabled = true; data.no_ads_enabled = true;
         data.save();
@@ -48,9 +48,51 @@ public class GameDataTests
         Assert.False(loaded.unlocked_blocks[2] || loaded.newly_discovered_blocks[3] || loaded.m_has_seen_powerup);
         Assert.Equal(2, loaded.collected_block_pieces[3]);
         Assert.False(loaded.b_build || loaded.first_run);
+        Assert.True(loaded.is_frist_run);
         Assert.Equal(new object[] { "stacker", "1/2/2026", "p1", 1234, true, true, 250, 2, 3, 7 }, new object[] { loaded.username,
             loaded.daily_gift_last_used_date, loaded.backend_account_id, loaded.avatar_block_timestamp, loaded.token_doubler_enabled,
             loaded.no_ads_enabled, loaded.be_token_difference, loaded.be_head_start_difference, loaded.be_time_rewind_difference, loaded.be_exp_difference });
+    }
+
+    [Fact]
+    public void a_game_manager_placed_in_the_scene_is_inited_and_kept_across_the_load()
+    {
+        game_data data = GameDataWorld.relaunch(placed_manager: true);
+
+        Assert.NotNull(data);
+        Assert.True(game_manager.instance != null && game_manager.mission_manager_script != null);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(game_manager)));
+    }
+
+    [Fact]
+    public void the_reminders_are_scheduled_at_the_first_game_start_only()
+    {
+        booted();
+        game_manager.instance.start_game();
+        Assert.Equal(1, GameDataWorld.reminders_scheduled());
+        game_manager.instance.OnApplicationPause(true);
+
+        GameDataWorld.relaunch();
+        game_manager.instance.start_game();
+
+        Assert.Equal(0, GameDataWorld.reminders_scheduled());
+    }
+
+    [Fact]
+    public void a_backend_sync_sets_the_experience_to_the_account_total()
+    {
+        BackendServer server = new BackendServer();
+        server.Start();
+        try
+        {
+            SocialWorld.scene(server.Url);
+            game_manager.game_data_stored.avatar_add_exp(7);
+
+            SocialWorld.sign_in();
+
+            Assert.Equal(new[] { 7, 2, 0 }, new[] { game_manager.game_data_stored.avatar_exp, game_manager.game_data_stored.avatar_level, game_manager.game_data_stored.be_exp_difference });
+        }
+        finally { server.Stop(); }
     }
 
     [Fact]
