@@ -232,11 +232,12 @@ public class mission_manager : MonoBehaviour
 				mission_id 								== m_active_mission_list[i].id)
 			{
 				
-				// These MaxValue defaults are overwritten by TryGetValue, which sets prerequisites
-				// to null when the id has no entry.
+				// These MaxValue defaults stay for an id with no entry (the tutorial missions), so
+				// its progress never completes it.
 				float[] prerequisites 	= new float[3]{float.MaxValue, float.MaxValue, float.MaxValue};
 				
-				m_mission_prerequisites.TryGetValue(m_active_mission_list[i].id, out prerequisites);
+				if (m_mission_prerequisites.ContainsKey(m_active_mission_list[i].id))
+					prerequisites = m_mission_prerequisites[m_active_mission_list[i].id];
 				
 				// Completed missions are skipped above, so extra progress after completion is
 				// ignored.

@@ -135,6 +135,29 @@ public class MissionsTests
     }
 
     [Fact]
+    public void progress_on_a_tutorial_mission_counts_and_leaves_it_to_the_results_screen()
+    {
+        W.scene();
+        W.missions.assign_new_mission_tutorial_1();
+
+        W.missions.update_mission_objectives(Ids.T_1, 100);
+
+        Assert.Equal(100, list[0].objective_value);
+        Assert.False(list[0].is_completed);
+    }
+
+    [Fact]
+    public void the_results_screen_is_reported_under_its_own_name()
+    {
+        W.scene(p => W.results(p[11]));
+        GameWorld.set_static(typeof(game_manager), "m_game_state", game_manager.game_states.PLAYING);
+
+        game_manager.instance.end_game();
+
+        Assert.Contains(Debug.log, l => l.EndsWith("FeatureUsage Loaded Menu LEVEL_RESULTS=MAIN_MENU amount 1"));
+    }
+
+    [Fact]
     public void the_challenges_button_shows_each_mission_and_ticks_the_completed_one()
     {
         menu_manager manager = W.scene(p =>
