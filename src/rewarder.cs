@@ -65,7 +65,7 @@ public class rewarder : MonoBehaviour
 		get { return m_banner_properties_list; }
 		set 
 		{ 
-			m_banner_properties_list = value; 
+			m_banner_properties_list = value ?? new List<reward_properties>(); 
 			// A null or empty list is replaced with the generated placeholder, personal-best and
 			// friend banners.
 			if (m_banner_properties_list == null || m_banner_properties_list.Count == 0) {
@@ -715,8 +715,8 @@ public class rewarder : MonoBehaviour
 
 	void clean_up_banners()
 	{
-		if (banner_properties_list.Count != 0 ||
-			banner_properties_list != null)
+		if (banner_properties_list != null &&
+			banner_properties_list.Count != 0)
 		{
 			m_banner_properties_list.Clear(); // THIS IS THE FULL LIST / dummy list that is use when playing the game in editor clear it after. 
 		}
@@ -732,14 +732,13 @@ public class rewarder : MonoBehaviour
 			
 			list_of_active_banners.Clear ();
 			m_banner_properties_list.Clear (); // THIS IS THE FULL LIST / dummy list that is use when playing the game in editor clear it after. 
-			m_active_banner_properties_list.Clear ();
-			// Resets banner placement state so the next game starts from the first entry of the
-			// list.
-			current_active_banner_height = 0;
-			previous_active_banner_height = 0;
-			m_banner_check_counter = 0;
-
 		}
+		m_active_banner_properties_list.Clear ();
+		// Resets banner placement state so the next game starts from the first entry of the
+		// list, whether or not a banner was placed.
+		current_active_banner_height = 0;
+		previous_active_banner_height = 0;
+		m_banner_check_counter = 0;
 	}
 
 	public void reward_player_if_banner_reach()

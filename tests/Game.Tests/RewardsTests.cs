@@ -78,6 +78,16 @@ public class RewardsTests
     }
 
     [Fact]
+    public void a_null_banner_list_is_replaced_by_the_placeholder_banners()
+    {
+        W.play(Theme.FALL);
+
+        rewarder.instance.banner_properties_list = null;
+
+        Assert.Equal(Enumerable.Range(1, 25).Select(i => 10 * i), rewarder.instance.banner_properties_list.Select(b => b.high_height));
+    }
+
+    [Fact]
     public void friends_best_heights_from_the_backend_are_named_banners()
     {
         BackendServer server = new BackendServer();
