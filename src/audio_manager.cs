@@ -182,7 +182,7 @@ public class audio_manager : MonoBehaviour
 			
 			case audio.GAUGE_FILLED:
 			{
-				AudioSource.PlayClipAtPoint( m_sfx_gauge_unit_filled, Vector3.zero );
+				AudioSource.PlayClipAtPoint( m_sfx_gauge_completed, Vector3.zero );
 			}break;
 			
 			case audio.HIGH_SCORE:
