@@ -67,7 +67,7 @@ public class game_manager : MonoBehaviour
     public static audio_manager audio_manager_script
     {
         get { return instance.m_audio_manager_script; }
-        // A null assignment is ignored, so a found audio manager is never lost.
+        // A null assignment is ignored.
         set
         {
             if(value != null)
