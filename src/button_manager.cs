@@ -120,6 +120,17 @@ public class button_manager : MonoBehaviour
 	public void button_unsubscribe_call(button button_script)
 	{
 		button_script.button_id_in_manager = -1;
+		// The pressed index follows the list: a removal before it shifts it down, and removing the
+		// pressed button itself forgets the press.
+		int index = ms_button_subscription_list.IndexOf(button_script);
+		if(index > -1 && index < m_last_button_pressed_down_index_value)
+		{
+			m_last_button_pressed_down_index_value--;
+		}
+		else if(index == m_last_button_pressed_down_index_value)
+		{
+			m_last_button_pressed_down_index_value = -1;
+		}
 		ms_button_subscription_list.Remove(button_script);
 	}
 	//==========================================================================================================================================================================
@@ -156,8 +167,8 @@ public class button_manager : MonoBehaviour
 	//==========================================================================================================================================================================
 	private void button_call_back_test()
 	{
-		// Fires only if the last press-down found a button; a stale index is guarded in
-		// call_button.
+		// Fires only if the last press-down found a button still subscribed; a stale index is
+		// guarded in call_button.
 		if((m_last_button_pressed_down_z_value != 9999.0f) && (m_last_button_pressed_down_index_value > -1))
 		{
 			m_is_handling_press_event = true;
@@ -185,9 +196,11 @@ public class button_manager : MonoBehaviour
 	//==========================================================================================================================================================================
 	private void call_button(int index)
 	{
-		// The list may have shrunk since the press-down, so the stored index is bounds-checked.
+		// The list may have shrunk since the press-down, so the stored index is bounds-checked and
+		// no press is left handling.
 		if(index >= ms_button_subscription_list.Count)
 		{
+			m_is_handling_press_event = false;
 			return;
 		}
 		

@@ -142,6 +142,25 @@ public class MenuTests
         Assert.Equal(0f, near.transform.localPosition.y, 3);
     }
 
+    [Fact]
+    public void a_button_leaving_the_list_between_press_and_release_neither_fires_another_nor_stops_later_taps()
+    {
+        MenuWorld.scene();
+        quick_menu_controller pressed = MenuWorld.quick_menu("pressed", 0);
+        quick_menu_controller last = MenuWorld.quick_menu("last", 0);
+        GameObject.Find("button_last").transform.position = new Vector3(-1, 3, 0);
+        Action leave(string name) { return () => GameObject.Find(name).GetComponent<button>().unsubscribe(); }
+
+        MenuWorld.tap(GameObject.Find("button_pressed"), 0, leave("button_settings"));
+        Assert.Equal(6.69f, pressed.transform.localPosition.y, 3);
+        Assert.Equal(0f, last.transform.localPosition.y, 3);
+
+        MenuWorld.tap(GameObject.Find("button_last"), 0, leave("button_tutorial"));
+        MenuWorld.tap(GameObject.Find("button_pressed"));
+        Assert.Equal(6.69f, last.transform.localPosition.y, 3);
+        Assert.Equal(0f, pressed.transform.localPosition.y, 3);
+    }
+
     // 3. The back key
     [Fact]
     public void the_back_key_on_the_main_menu_quits()

@@ -24,14 +24,15 @@ public static class MenuWorld
         return script;
     }
 
-    /// <summary>Taps the middle of an object (moved off by dx pixels on release) and lets the button animate.</summary>
-    public static void tap(GameObject go, float dx = 0)
+    /// <summary>Taps the middle of an object (moved off by dx pixels on release; held runs while pressed) and lets the button animate.</summary>
+    public static void tap(GameObject go, float dx = 0, Action held = null)
     {
         Vector3 cam = common_script_camera.instance.transform.position;
         Vector3 at = new Vector3((go.transform.position.x - cam.x) * 100, (go.transform.position.y - cam.y) * 100, 0);
         int logged = Debug.log.Count;
         EngineDriver.PressMouse(at);
         EngineDriver.RunFrames(1);
+        if (held != null) held();
         EngineDriver.ReleaseMouse(at + new Vector3(dx, 0, 0));
         EngineDriver.RunFrames(6);
         string error = Debug.log.Skip(logged).FirstOrDefault(line => line.StartsWith("Exception"));
