@@ -110,7 +110,11 @@ public class achievement_text_script : MonoBehaviour
 		}
 		this.enabled = true;
 		base.gameObject.SetActive(true);
-		this.m_text_graphics[(int)this.m_display_graphic].GetComponentInChildren<ParticleSystem>().Play();
+		// Text alone (NUM) has no graphic, so no graphic's particles play.
+		if (this.m_display_graphic != achievement_text_script.text_graphics.NUM)
+		{
+			this.m_text_graphics[(int)this.m_display_graphic].GetComponentInChildren<ParticleSystem>().Play();
+		}
 	}
 
 	private void Update()

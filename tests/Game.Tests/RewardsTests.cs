@@ -135,6 +135,23 @@ public class RewardsTests
         Assert.DoesNotContain("Descovery_zone_FALL_GIRL", W.zones());
     }
 
+    [Fact]
+    public void a_brickel_unlocked_in_the_first_tutorial_steps_shows_the_discovered_text_alone()
+    {
+        W.play(Theme.FALL, () => data.collected_block_pieces[1] = 88);
+        W.banner_text.m_text_graphics = W.banner_text.m_text_graphics.Take((int)Graphic.NUM).ToArray();
+        GameObject tap = new GameObject("tutorial_tap");
+        tap.AddComponent<SpriteRenderer>();
+        tap.AddComponent<tutorial_tapper>();
+        data.current_height = 14;
+
+        GameplayWorld.tap_at(0.1f);
+
+        Assert.Empty(GameplayWorld.exceptions());
+        Assert.Equal(game_manager.locale.BANNER_TEXT_DISCOVERED_BLOCK, W.banner_text.GetComponent<TextMesh>().text);
+        Assert.Empty(W.shown_graphics());
+    }
+
     [Theory]
     [InlineData(14, 0)]
     [InlineData(15, 6)]
