@@ -84,7 +84,8 @@ public class menu_brickel_editor : MonoBehaviour
 	{
 		Debug.Log("BUTTON REVERT HAS BEEN PRESSED ~~");
 		
-		// Takes the stored avatar object itself, so later edits change it directly.
+		// avatar_block builds a new block from the saved indexes, so later edits leave the saved
+		// avatar as it is until it is saved.
 		m_block_stats = game_manager.game_data_stored.avatar_block;
 		m_large_block.create_look(m_block_stats, true, false);
 	}
@@ -98,7 +99,7 @@ public class menu_brickel_editor : MonoBehaviour
 	{
 		Debug.Log("BUTTON SHUFFLE HAS BEEN PRESSED ~~");
 		// Picks each part at random, retrying until the block is unlocked and all its pieces are
-		// collected.
+		// collected; only the colour takes blocks 53 and up (but 54), as in draw_pieces.
 		block_manager block_maker = FindObjectOfType (typeof(block_manager)) as block_manager;
 		int how_many_blocks = block_maker.m_blocks.Length;
 		int how_many_to_unlock = 0;
@@ -118,7 +119,8 @@ public class menu_brickel_editor : MonoBehaviour
 			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_top_index][11];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_top_index] == false || 
-		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_top_index] < how_many_to_unlock);
+		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_top_index] < how_many_to_unlock ||
+		       (m_block_stats.m_top_index >= 53 && m_block_stats.m_top_index != 54));
 		
 		do 
 		{
@@ -126,7 +128,8 @@ public class menu_brickel_editor : MonoBehaviour
 			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_eyes_index][11];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_eyes_index] == false || 
-		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_eyes_index] < how_many_to_unlock);
+		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_eyes_index] < how_many_to_unlock ||
+		       (m_block_stats.m_eyes_index >= 53 && m_block_stats.m_eyes_index != 54));
 		
 		do 
 		{
@@ -134,7 +137,8 @@ public class menu_brickel_editor : MonoBehaviour
 			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_mouth_index][11];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_mouth_index] == false || 
-		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_mouth_index] < how_many_to_unlock);
+		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_mouth_index] < how_many_to_unlock ||
+		       (m_block_stats.m_mouth_index >= 53 && m_block_stats.m_mouth_index != 54));
 		
 		do 
 		{
@@ -142,7 +146,8 @@ public class menu_brickel_editor : MonoBehaviour
 			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_bottom_index][11];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_bottom_index] == false || 
-		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_bottom_index] < how_many_to_unlock);
+		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_bottom_index] < how_many_to_unlock ||
+		       (m_block_stats.m_bottom_index >= 53 && m_block_stats.m_bottom_index != 54));
 		
 		
 		m_large_block.create_look(m_block_stats, true, false);
@@ -295,6 +300,8 @@ public class menu_brickel_editor : MonoBehaviour
 			m_touch_last_pos = touchLocation;
 			m_touch_older_pos = touchLocation;
 			m_screen_position = m_scrolling_bits.position;
+			// A touch stops any fling, so the row follows the finger.
+			m_acceleration = Vector3.zero;
 		}
 		//update one finger movement
 		else if(Input.GetMouseButton(0))

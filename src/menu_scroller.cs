@@ -116,6 +116,8 @@ public class menu_scroller : MonoBehaviour
             m_touch_last_pos = current_touch_pos;
             m_touch_older_pos = current_touch_pos;
             m_screen_position = m_transform.position;
+            // A touch stops any fling, so the content follows the finger.
+            m_acceleration = Vector3.zero;
         }
         else if (Input.GetMouseButton(0))
         {

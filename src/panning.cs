@@ -124,6 +124,8 @@ public class panning : MonoBehaviour
 			m_touch_last_pos 		= input_pos;
 			m_touch_older_pos		= input_pos;
 			m_screen_position 		= m_transform.localPosition;
+			// A touch stops any fling, so the view follows the finger.
+			m_acceleration			= Vector3.zero;
 		}
 		else if(Input.GetMouseButton(0))
 		{

@@ -99,6 +99,8 @@ public class scroller : MonoBehaviour
 			m_touch_last_pos = temp_mouse_pos;
 			m_touch_older_pos = temp_mouse_pos;
 			m_screen_position = m_transform.localPosition;
+			// A touch stops any fling, so the content follows the finger.
+			m_acceleration = 0;
 		}
 		else if( Input.GetMouseButton( 0 ) )
 		{

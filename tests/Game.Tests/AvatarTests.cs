@@ -225,7 +225,7 @@ public class AvatarTests
     }
 
     [Fact]
-    public void revert_returns_to_the_saved_avatar_and_randomize_picks_complete_blocks()
+    public void revert_returns_to_the_saved_avatar_and_randomize_picks_complete_blocks_colour_only_ones_for_the_colour()
     {
         GameObject editor = AvatarTests.editor();
         A.press(editor, "bits/block_2");
@@ -233,9 +233,13 @@ public class AvatarTests
 
         A.press(editor, "button_revert");
         Assert.Equal(54, look.m_eyes_index);
-        A.press(editor, "button_randomize");
-        int[] parts = { look.m_color_index, look.m_top_index, look.m_eyes_index, look.m_mouth_index, look.m_bottom_index };
-        Assert.All(parts, p => Assert.Contains(p, new[] { 2, 54, 58 }));
+        for (int i = 0; i < 20; i++)
+        {
+            A.press(editor, "button_randomize");
+            Assert.Contains(look.m_color_index, new[] { 2, 54, 58 });
+            int[] parts = { look.m_top_index, look.m_eyes_index, look.m_mouth_index, look.m_bottom_index };
+            Assert.All(parts, p => Assert.Contains(p, new[] { 2, 54 }));
+        }
     }
 
     [Fact]
@@ -291,6 +295,24 @@ public class AvatarTests
         EngineDriver.RunFrames(60);
         Assert.Equal(0f, list.position.y, 3);
         Assert.Equal(0f, page.localPosition.y, 3);
+    }
+
+    [Fact]
+    public void a_touch_during_a_fling_stops_the_scroller_under_the_finger()
+    {
+        GameWorld.reset();
+        GameObject q = GameWorld.prefab("page");
+        GameWorld.add<scroller>(q).m_scroll_distance = 10;
+        Transform page = A.spawn(q);
+        A.drag(new Vector3(300, 100, 0), new Vector3(300, 400, 0));
+        EngineDriver.RunFrames(2);
+        float y = page.localPosition.y;
+
+        EngineDriver.PressMouse(new Vector3(300, 400, 0));
+        EngineDriver.RunFrames(5);
+
+        Assert.True(y > 3f);
+        Assert.Equal(y, page.localPosition.y, 3);
     }
 
     [Fact]
