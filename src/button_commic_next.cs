@@ -36,6 +36,7 @@ public class button_commic_next : button
 			comic_top_2.SetActive(false);
 			gameObject.SetActive(false);
 			FindObjectOfType<skrim>().enable(true);
+			unsubscribe ();
 			return;
 		}
 

@@ -55,7 +55,8 @@ public class menu_tutorial_state : menu_base
 		if (menu_object != null)
         {
 		    // Pieces moved out of menu_object are destroyed one by one, because destroying
-		    // menu_object no longer reaches them. All "row"-tagged objects go too.
+		    // menu_object no longer reaches them. All "row"-tagged objects go too. The dialogue
+		    // box stays on the camera: the tapper still speaks through it in the rounds after.
 		    common_script_camera.instance.GetComponent<camera_controller>().restart_camera();
 			GameObject[] rows = GameObject.FindGameObjectsWithTag("row");
 			foreach(GameObject block in rows){
@@ -65,6 +66,7 @@ public class menu_tutorial_state : menu_base
             Object.Destroy(stack);
             Object.Destroy(count_animation);
             Object.Destroy(continue_message);
+            Object.Destroy(continue_message_video);
 
             Object.Destroy(menu_object);
         }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -261,6 +263,8 @@ public class MenuTests
         Assert.Equal(4, manager.m_current_state);
         Assert.True(game_manager.game_data_stored.m_use_tutorial_wallet);
         Assert.Null(GameObject.Find("button_comic"));
+        IList buttons = (IList)typeof(button_manager).GetField("ms_button_subscription_list", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Assert.DoesNotContain(buttons.Cast<button>(), b => b is button_commic_next);
         Assert.True(skrim_on());
         foreach (string page in new[] { "page_1", "page_2", "page_3" })
         {
@@ -332,6 +336,7 @@ public class MenuTests
         shown(6);
         MenuWorld.tap("button_restart");
         Assert.Equal(1, manager.m_current_state);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(continue_message_video)));
         shown(7);
         Assert.True(UnityEngine.Object.FindObjectOfType<gameplay_countdown>().is_waiting_for_tutorial);
         LosingWorld.tap(LosingWorld.head_start);
