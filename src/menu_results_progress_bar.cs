@@ -40,6 +40,7 @@ public class menu_results_progress_bar : MonoBehaviour {
 				if(m_cur_exp>game_manager.game_data_stored.avatar_level_exp_req[i]){
 					m_levels_gained++;
 					m_prior_level++;
+				}else{
 					break;
 				}
 			}
@@ -59,11 +60,13 @@ public class menu_results_progress_bar : MonoBehaviour {
 			m_counter += Time.deltaTime*.5f;
 			progress_bar_obj.transform.position = new Vector3(Mathf.Lerp(m_progress_bar_start,m_progress_bar_start+m_amount_to_move_bar,m_counter),progress_bar_obj.transform.position.y,0);
 			
-			if(progress_bar_obj.transform.position.x==-1){
+			// Each level gained fills the bar to the Lerp's end, then the bar starts again.
+			if(progress_bar_obj.transform.position.x==m_progress_bar_start+m_amount_to_move_bar){
 				m_level_text_conf++;
 				text_level_counter.GetComponent<TextMesh> ().text = " " + m_level_text_conf;
 				m_levels_gained--;
 				progress_bar_obj.transform.position = new Vector3(-3,progress_bar_obj.transform.position.y,0);
+				m_counter = 0;
 			}
 
 			//level once

@@ -232,6 +232,23 @@ public class RewardsTests
         Assert.Equal(mission_manager.mission_ids.M_3, MissionsWorld.missions.active_mission_list[1].id);
     }
 
+    [Fact]
+    public void the_results_progress_bar_counts_up_every_level_gained()
+    {
+        GameWorld.boot();
+        data.exp_set(20);
+        data.avatar_add_exp(0, true);
+        GameObject bar = new GameObject("progress_bar");
+        bar.transform.position = new Vector3(-3, 0, 0);
+        menu_results_progress_bar progress = bar.AddComponent<menu_results_progress_bar>();
+        progress.progress_bar_obj = bar;
+        progress.text_level_counter = GameWorld.child(bar, "level");
+        TextMesh level = progress.text_level_counter.AddComponent<TextMesh>();
+
+        Assert.True(EngineDriver.RunUntil(() => !progress.enabled, 900));
+        Assert.Equal(" 6", level.text);
+    }
+
     [Theory]
     [InlineData(23, false, new int[0], 32)]
     [InlineData(23, true, new int[0], 64)]
