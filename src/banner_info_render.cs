@@ -22,7 +22,7 @@ public class banner_info_render : MonoBehaviour
 	    }
 	    else if (!String.IsNullOrEmpty(player_user_string))
 	    {
-	        m_player_user_text.transform.parent.GetComponent<SpriteRenderer>().color = new Color(255, 216, 0);
+	        m_player_user_text.transform.parent.GetComponent<SpriteRenderer>().color = new Color(1f, 216f / 255f, 0f);
 	    }
 	}
 	

@@ -169,7 +169,10 @@ public class button : MonoBehaviour
 	}
 	
 	private void late_subscribe(){
-		button_manager.instance.button_subscribe_call (this);
+		// An unsubscribe during the delay cancels it.
+		if(m_button_is_subscribed){
+			button_manager.instance.button_subscribe_call (this);
+		}
 	}
 	
 	public void unsubscribe()

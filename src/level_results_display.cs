@@ -284,9 +284,9 @@ public class level_results_display : MonoBehaviour
 			}
 			
 
-			// This only feeds the displayed counter target and is separate from the tokens paid
-			// above. It rounds the height up to the next ten and gives 5 per ten. Height 23 gives
-			// 3 * 5 = 15, height 30 gives 15, and height 5 or less gives 1.
+			// This rounds the height up to the next ten and gives 5 per ten. Height 23 gives
+			// 3 * 5 = 15, height 30 gives 15, and height 5 or less gives 1. The count-up does not
+			// stop at it but at the tokens paid above.
 			m_height_increment = game_manager.game_data_stored.current_height;
 			if (m_height_increment <= 5)
 			{
@@ -305,9 +305,9 @@ public class level_results_display : MonoBehaviour
 				m_coin_increment *= 2;
 			}
 			
-			// The figure above becomes the value the counter stops at. The two fields are then
-			// reused as per-frame step sizes.
-			m_coin_increment_cap = m_coin_increment;
+			// The counter stops at the tokens paid, so the label shows what the wallet got. The
+			// two fields are then reused as per-frame step sizes.
+			m_coin_increment_cap = token_increment;
 			
 			
 			// Step sizes are taken from stack_height / 60 and clamped to at least 1 below. A zero
@@ -328,8 +328,7 @@ public class level_results_display : MonoBehaviour
 			m_temp_int = 0;
 			
 			enabled = true;
-			// This logs the per-frame step size, not the tokens paid.
-			game_manager.analytics_event("Gameplay Summary", "Tokens Earned", m_coin_increment.ToString(), 1);
+			game_manager.analytics_event("Gameplay Summary", "Tokens Earned", token_increment.ToString(), 1);
 		}
 	}
 	

@@ -267,6 +267,8 @@ public class menu_manager : MonoBehaviour
                     clean_up_after_game_play();
                 }
             }
+            // A pop that leaves no gameplay state cleans up after it.
+            m_is_clean_after_gameplay = false;
         }
 
         m_state_stack.Add(new_state);

@@ -227,7 +227,7 @@ public class RewardsTests
         level_results_display results = UnityEngine.Object.FindObjectOfType<level_results_display>();
         Assert.Equal(7 + 5, data.token_wallet);
         Assert.Equal("5", results.m_final_height_value.text);
-        Assert.Equal("Earned 6", results.m_current_woolong_text.text);
+        Assert.Equal("Earned " + (7 + 5), results.m_current_woolong_text.text);
         Assert.False(MissionsWorld.missions.active_mission_list[0].is_completed);
         Assert.Equal(mission_manager.mission_ids.M_3, MissionsWorld.missions.active_mission_list[1].id);
     }
