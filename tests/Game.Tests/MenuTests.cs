@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -142,6 +144,25 @@ public class MenuTests
         Assert.Equal(0f, near.transform.localPosition.y, 3);
     }
 
+    [Fact]
+    public void a_button_leaving_the_list_between_press_and_release_neither_fires_another_nor_stops_later_taps()
+    {
+        MenuWorld.scene();
+        quick_menu_controller pressed = MenuWorld.quick_menu("pressed", 0);
+        quick_menu_controller last = MenuWorld.quick_menu("last", 0);
+        GameObject.Find("button_last").transform.position = new Vector3(-1, 3, 0);
+        Action leave(string name) { return () => GameObject.Find(name).GetComponent<button>().unsubscribe(); }
+
+        MenuWorld.tap(GameObject.Find("button_pressed"), 0, leave("button_settings"));
+        Assert.Equal(6.69f, pressed.transform.localPosition.y, 3);
+        Assert.Equal(0f, last.transform.localPosition.y, 3);
+
+        MenuWorld.tap(GameObject.Find("button_last"), 0, leave("button_tutorial"));
+        MenuWorld.tap(GameObject.Find("button_pressed"));
+        Assert.Equal(6.69f, last.transform.localPosition.y, 3);
+        Assert.Equal(0f, pressed.transform.localPosition.y, 3);
+    }
+
     // 3. The back key
     [Fact]
     public void the_back_key_on_the_main_menu_quits()
@@ -242,6 +263,8 @@ public class MenuTests
         Assert.Equal(4, manager.m_current_state);
         Assert.True(game_manager.game_data_stored.m_use_tutorial_wallet);
         Assert.Null(GameObject.Find("button_comic"));
+        IList buttons = (IList)typeof(button_manager).GetField("ms_button_subscription_list", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Assert.DoesNotContain(buttons.Cast<button>(), b => b is button_commic_next);
         Assert.True(skrim_on());
         foreach (string page in new[] { "page_1", "page_2", "page_3" })
         {
@@ -313,6 +336,7 @@ public class MenuTests
         shown(6);
         MenuWorld.tap("button_restart");
         Assert.Equal(1, manager.m_current_state);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(continue_message_video)));
         shown(7);
         Assert.True(UnityEngine.Object.FindObjectOfType<gameplay_countdown>().is_waiting_for_tutorial);
         LosingWorld.tap(LosingWorld.head_start);

@@ -145,6 +145,23 @@ public class RewardsTests
         Assert.DoesNotContain("Descovery_zone_FALL_GIRL", W.zones());
     }
 
+    [Fact]
+    public void a_brickel_unlocked_in_the_first_tutorial_steps_shows_the_discovered_text_alone()
+    {
+        W.play(Theme.FALL, () => data.collected_block_pieces[1] = 88);
+        W.banner_text.m_text_graphics = W.banner_text.m_text_graphics.Take((int)Graphic.NUM).ToArray();
+        GameObject tap = new GameObject("tutorial_tap");
+        tap.AddComponent<SpriteRenderer>();
+        tap.AddComponent<tutorial_tapper>();
+        data.current_height = 14;
+
+        GameplayWorld.tap_at(0.1f);
+
+        Assert.Empty(GameplayWorld.exceptions());
+        Assert.Equal(game_manager.locale.BANNER_TEXT_DISCOVERED_BLOCK, W.banner_text.GetComponent<TextMesh>().text);
+        Assert.Empty(W.shown_graphics());
+    }
+
     [Theory]
     [InlineData(14, 0)]
     [InlineData(15, 6)]
@@ -251,9 +268,26 @@ public class RewardsTests
         level_results_display results = UnityEngine.Object.FindObjectOfType<level_results_display>();
         Assert.Equal(7 + 5, data.token_wallet);
         Assert.Equal("5", results.m_final_height_value.text);
-        Assert.Equal("Earned 6", results.m_current_woolong_text.text);
+        Assert.Equal("Earned " + (7 + 5), results.m_current_woolong_text.text);
         Assert.False(MissionsWorld.missions.active_mission_list[0].is_completed);
         Assert.Equal(mission_manager.mission_ids.M_3, MissionsWorld.missions.active_mission_list[1].id);
+    }
+
+    [Fact]
+    public void the_results_progress_bar_counts_up_every_level_gained()
+    {
+        GameWorld.boot();
+        data.exp_set(20);
+        data.avatar_add_exp(0, true);
+        GameObject bar = new GameObject("progress_bar");
+        bar.transform.position = new Vector3(-3, 0, 0);
+        menu_results_progress_bar progress = bar.AddComponent<menu_results_progress_bar>();
+        progress.progress_bar_obj = bar;
+        progress.text_level_counter = GameWorld.child(bar, "level");
+        TextMesh level = progress.text_level_counter.AddComponent<TextMesh>();
+
+        Assert.True(EngineDriver.RunUntil(() => !progress.enabled, 900));
+        Assert.Equal(" 6", level.text);
     }
 
     [Theory]
