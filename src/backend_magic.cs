@@ -210,18 +210,15 @@ public class backend_magic {
 		}
 		
 		// probably some processing needs to be done on the request that has completed
-		if (m_current_request == null || 
-				(m_current_request.request.exception == null &&
-				m_current_request.request.response.Text == null)) {
+		if (m_current_request == null) {
 			// nothing we can do to save it
 			
 			// get out of here while there's still time
 			yield break;
 		}
 			
-		// This is reached when the request has an exception, or when the response has text. An
-		// exception-free response with null text ends without a callback, and m_current_request
-		// stays set, which halts the queue.
+		// Every finished request is processed, so the callback runs and the queue moves on; a
+		// null response or null text gives the callback null.
 		process_server_response ();
 	}
 	
@@ -236,13 +233,15 @@ public class backend_magic {
 		// slowed during play. With a timeout of 7 and a start at 100.0 seconds, the request times
 		// out at 107.0.
 		float end_time = Time.realtimeSinceStartup + timeout;
+		// Only the request that was current when this timeout started can time out here.
+		backend_request timed_request = m_current_request;
 
 		while (Time.realtimeSinceStartup < end_time) {
 			yield return null;
 		}
 		
 		// timed out? (ensure we don't call the exception on a blank request)
-		if (m_current_request != null && !m_current_request.request.isDone) {
+		if (m_current_request != null && m_current_request == timed_request && !m_current_request.request.isDone) {
 			Debug.Log ("Sever has timed out.");
 			
 			// Setting the exception is the only thing the timeout does. The send coroutine sees

@@ -54,8 +54,8 @@ public class facebook_social_platform : ISocialPlatform {
 	
     public void Authenticate(System.Action<bool> callback, bool ignored)
     {
-    	// With a session already open, the callback gets true at once and /me is not requested
-    	// again.
+    	// With a session already open, the SDK login is skipped and only /me is requested, so the
+    	// callback still reports success only after the profile is read.
     	if ( !FB.IsLoggedIn )
     	{
     		m_login_callback = callback;
@@ -63,7 +63,8 @@ public class facebook_social_platform : ISocialPlatform {
     	}
     	else
 		{
-		    if (callback != null) callback(true);
+		    m_login_callback = callback;
+		    FB.API( "/me/", Facebook.HttpMethod.GET, load_user_callback, null );
 		}
     }
 	
@@ -299,9 +300,8 @@ public class facebook_social_platform : ISocialPlatform {
             if ( dict != null )
 			{
 				List <object> friends 	= (List<object>) dict["data"];
-				// An empty friend list leaves the previous list in place; a non-empty one replaces
-				// it.
-				if( friends.Count > 0 )
+				// Every friend list read replaces the previous one, an empty one too.
+				if( friends != null )
 				{
 					friends_list = new List<facebook_local_user>();
 				}

@@ -341,13 +341,15 @@ public class game_be : MonoBehaviour
 	}
 
     /// <summary>
-    /// Returns without calling the callback when the tutorial wallet is in use, when not
-    /// initialized, or when not authenticated.
+    /// The callback gets false without a sync when the tutorial wallet is in use or when not
+    /// authenticated; when not initialized it returns without calling the callback.
     /// </summary>
     public static void sync(Action<bool> callback = null)
     {
         if (game_manager.game_data_stored.m_use_tutorial_wallet)
         {
+            if (callback != null)
+                callback(false);
             return; 
         }
 
@@ -361,6 +363,10 @@ public class game_be : MonoBehaviour
         {
             instance.m_caller_sync_callback = callback;
             instance.bootstrap_backend_account();
+        }
+        else if (callback != null)
+        {
+            callback(false);
         }
     }
     

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using Xunit;
@@ -18,6 +20,8 @@ public class SocialTests : IDisposable
     static game_data data { get { return game_manager.game_data_stored; } }
 
     static GameObject dialog() { return GameObject.Find(GameWorld.menu_prefabs[21].name + "(Clone)"); }
+
+    static facebook_social_platform fb_timeline() { return (facebook_social_platform)typeof(game_be).GetField("fb_timeline", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); }
 
     static bool dialog_says(string title) { return dialog() != null && SocialWorld.text(dialog(), 0) == title; }
 
@@ -83,6 +87,43 @@ public class SocialTests : IDisposable
         Assert.True(SocialWorld.wait(() => data.be_token_difference == 0));
         Assert.Equal(2000, data.token_wallet);
         Assert.Equal(1, data.gel_power_level_bounce);
+    }
+
+    [Fact]
+    public void the_social_button_signs_out_while_the_tutorial_wallet_is_in_use()
+    {
+        SocialWorld.scene(m_server.Url);
+        SocialWorld.sign_in();
+        data.m_use_tutorial_wallet = true;
+        SocialWorld.button<button_menu_social>(SocialWorld.low);
+
+        SocialWorld.tap(SocialWorld.low);
+
+        Assert.True(SocialWorld.wait(() => dialog_says(game_manager.locale.LOGOUT_TITLE)));
+        Assert.False(game_be.authenticated());
+    }
+
+    [Fact]
+    public void the_timeout_of_a_finished_request_leaves_the_next_request_alone()
+    {
+        SocialWorld.scene(m_server.Url);
+        SocialWorld.sign_in();
+        float first_timeout = Time.realtimeSinceStartup + 7f;
+        EngineDriver.RunFrames(60);
+        data.token_wallet += 5;
+        // Another client keeps the backend busy with a post whose body comes late, so the sync waits.
+        using (TcpClient busy = new TcpClient("127.0.0.1", m_server.Port))
+        {
+            byte[] head = Encoding.ASCII.GetBytes("POST /players/ HTTP/1.1\r\nHost: 127.0.0.1\r\nContent-Length: 2\r\n\r\n");
+            busy.GetStream().Write(head, 0, head.Length);
+            Thread.Sleep(100);
+            game_be.sync();
+            EngineDriver.RunUntil(() => Time.realtimeSinceStartup > first_timeout + 0.1f, 600);
+            busy.GetStream().Write(Encoding.ASCII.GetBytes("{}"), 0, 2);
+
+            Assert.True(SocialWorld.wait(() => data.be_token_difference == 0));
+        }
+        Assert.DoesNotContain("Sever has timed out.", Debug.log);
     }
 
     [Theory]
@@ -197,13 +238,28 @@ public class SocialTests : IDisposable
         SocialWorld.tap(SocialWorld.low);
 
         Assert.True(dialog_says(game_manager.locale.CONNECTED_TITLE));
-        facebook_social_platform fb = (facebook_social_platform)typeof(game_be).GetField("fb_timeline", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        facebook_social_platform fb = fb_timeline();
         Assert.Equal("Local User", fb.GetUserDisplayName());
         Assert.Equal("Ann", Assert.Single(fb.GetFriends()).userName);
         SocialWorld.tap(SocialWorld.centre);
         SocialWorld.tap(SocialWorld.low);
         Assert.True(dialog_says(game_manager.locale.LOGOUT_TITLE));
         Assert.False(game_be.is_fb_logged_in());
+    }
+
+    [Fact]
+    public void facebook_sign_in_on_a_session_already_open_reads_the_profile()
+    {
+        SocialWorld.scene(m_server.Url);
+        FB.Login("user_friends", null);
+        bool signed_in = false;
+
+        game_be.fb_authenticate(ok => signed_in = ok);
+
+        Assert.True(signed_in);
+        facebook_social_platform fb = fb_timeline();
+        Assert.Equal("Local User", fb.GetUserDisplayName());
+        Assert.Equal("local-user", fb.GetUserId());
     }
 
     [Theory]
