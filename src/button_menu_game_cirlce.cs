@@ -23,8 +23,10 @@ public class button_menu_game_cirlce : button
 			bool checkActivateRequirements = true;
 			bool launchSignInOnActivate = true;
 			
-			// Handlers are added on every init attempt, so repeated presses before the service is
-			// ready add duplicates.
+			// Handlers are removed before they are added, so repeated presses before the service is
+			// ready add no duplicates.
+			AGSClient.ServiceReadyEvent -= serviceReadyHandler;
+			AGSClient.ServiceNotReadyEvent -= serviceNotReadyHandler;
 			AGSClient.ServiceReadyEvent += serviceReadyHandler;
 			AGSClient.ServiceNotReadyEvent += serviceNotReadyHandler;				
 			AGSClient.Init (debug_mode, checkActivateRequirements, launchSignInOnActivate);

@@ -43,10 +43,10 @@ public class button_shop_acquire_or_level_powerups : button
 
     public override void handle_press_event()
     {
-        // The level indexes the cost table, so it must stay within 0 to 3.
+        // The level indexes the gel cost table, so it must stay within 0 to 3.
         int powerup_level = game_manager.game_data_stored.powerup_levels[(int)m_powerup_type];
-        // At level 3 or an out of range level nothing is bought.
-        if (powerup_level + 1 >= 4 || powerup_level + 1 < 0)
+        // At level 3 or an out of range level no gel level is bought; packs do not go by the level.
+        if (m_is_power_up_gell && (powerup_level + 1 >= 4 || powerup_level + 1 < 0))
         {
             base.handle_press_event();
             return;

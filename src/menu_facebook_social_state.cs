@@ -47,8 +47,9 @@ public class menu_facebook_social_state : menu_base {
     }
 
     public void set_error_dialog(string title = null, string error = null) {
-        // Unlike the other dialog setters this one does not check menu_object, so it must not be
-        // called after shutdown.
+        if (menu_object == null)
+            return;
+
         GameObject button = menu_object.transform.GetChild(4).gameObject;
         button.SetActive(true);
 

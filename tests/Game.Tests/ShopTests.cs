@@ -178,6 +178,21 @@ public class ShopTests
     }
 
     [Fact]
+    public void a_pack_of_a_power_up_whose_gel_is_at_level_3_is_still_sold()
+    {
+        shop_with(10000, () =>
+        {
+            data.powerup_levels[(int)constants.power_ups.REBOUND] = 3;
+            GameWorld.menu_prefabs[SHOP].transform.FindChild("board/button_pack").GetComponent<button_shop_acquire_or_level_powerups>().m_powerup_type = constants.power_ups.REBOUND;
+        });
+
+        tap("button_pack");
+
+        Assert.Equal(9000, data.token_wallet);
+        Assert.Equal(3, data.powerup_levels[(int)constants.power_ups.REBOUND]);
+    }
+
+    [Fact]
     public void too_few_tokens_for_a_gel_level_pushes_the_buy_tokens_popup()
     {
         menu_manager manager = shop_with(999);
