@@ -92,8 +92,10 @@ public class continue_message_video : button
             return;
         }
 
-        // Disabled before the ad plays so the countdown cannot end the run during the video.
+        // Disabled before the ad plays so the countdown cannot end the run during the video; the
+        // full 3 seconds are restored for a later init.
         this.enabled = false;
+        m_timer = 3f;
         base.handle_press_event();
         button_manager.instance.button_finished_handling_event_call_back();
         // This press never calls continue_playing itself; video_second_chance does.
@@ -115,7 +117,7 @@ public class continue_message_video : button
             transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + 1000);
             m_is_paused = true;
         }
-        else
+        else if (m_is_paused)
         {
             //enable
             transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 1000);
@@ -131,9 +133,9 @@ public class continue_message_video : button
 
     public void second_chance_pressed()
     {
-        // Same as continue_message.second_chance_pressed: stop the timer, move off screen and
-        // restore full alpha.
-        m_timer = 0f;
+        // Same as continue_message.second_chance_pressed: stop the component, restore the full 3
+        // seconds for a later init, move off screen and restore full alpha.
+        m_timer = 3f;
 
         this.enabled = false;
         transform.position = new Vector3(-999, 0, 2);

@@ -101,14 +101,17 @@ public class LosingTests
     public void after_a_video_continue_a_later_rewind_prompt_still_waits_its_three_seconds()
     {
         lost_round(() => { data.token_wallet = 0; VungleAd.TestMakeVideoAvailable(); });
+        EngineDriver.RunFrames(150);
         L.tap_continue(video: true);
         G.run_until_playing();
         data.token_wallet = constants.REWIND_COST;
+        VungleAd.TestMakeVideoAvailable();
 
         L.lose();
         EngineDriver.RunFrames(60);
 
         Assert.True(Object.FindObjectOfType<continue_message>().enabled);
+        Assert.True(Object.FindObjectOfType<continue_message_video>().enabled);
         Assert.Equal(constants.MENU_MAIN_GAMEPLAY, G.manager.m_current_state);
         Assert.True(results_up());
     }
@@ -254,13 +257,16 @@ public class LosingTests
         L.round(() => data.token_wallet = 1000);
         EngineDriver.RunFrames(2);
         Transform head = GameObject.Find("button_head_start").transform, prompt = Object.FindObjectOfType<continue_message>().transform;
-        Vector3 head_at = head.position, prompt_at = prompt.position;
+        Transform video = Object.FindObjectOfType<continue_message_video>().transform;
+        Vector3 head_at = head.position, prompt_at = prompt.position, video_at = video.position;
 
         head.gameObject.SendMessage("OnApplicationPause", false);
         prompt.gameObject.SendMessage("OnApplicationPause", false);
+        video.gameObject.SendMessage("OnApplicationPause", false);
 
         Assert.Equal(head_at, head.position);
         Assert.Equal(prompt_at, prompt.position);
+        Assert.Equal(video_at, video.position);
     }
 
     [Fact]
