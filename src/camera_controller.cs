@@ -57,11 +57,11 @@ public class camera_controller : MonoBehaviour
 
     private void Start()
     {
-        m_game_over_trigger = (BoxCollider2D)transform.FindChild("game_over_trigger").GetComponent<BoxCollider2D>();
+        m_game_over_trigger = transform.FindChild("game_over_trigger").GetComponent<BoxCollider2D>();
         m_original_trigger_position = m_game_over_trigger.transform.localPosition;
         m_game_over_trigger.enabled = false;
         m_ending_position = transform.position;
-        m_bg_color.material.color = constants.THEME_COLORS[(int)game_manager.game_data_stored.current_theme, 0];
+        m_bg_color.material.color = constants.THEME_COLORS[game_manager.game_data_stored.current_theme, 0];
     }
 
     private void Update()
@@ -91,8 +91,8 @@ public class camera_controller : MonoBehaviour
                         // lerps from the current colour, so the fade eases out and lands on the
                         // target when the timer reaches 1.
                         m_timer_color += Time.deltaTime / constants.THEME_COLOR_CHANGE_DURATION;
-                        m_bg_color.material.color = Color.Lerp(m_bg_color.material.color, constants.THEME_COLORS[(int)game_manager.game_data_stored.current_theme, 2], m_timer_color);
-                        if (m_bg_color.material.color == constants.THEME_COLORS[(int)game_manager.game_data_stored.current_theme, 2])
+                        m_bg_color.material.color = Color.Lerp(m_bg_color.material.color, constants.THEME_COLORS[game_manager.game_data_stored.current_theme, 2], m_timer_color);
+                        if (m_bg_color.material.color == constants.THEME_COLORS[game_manager.game_data_stored.current_theme, 2])
                         {
                             color_change_1_completed = true;
                             color_change_2_completed = true;
@@ -101,8 +101,8 @@ public class camera_controller : MonoBehaviour
                     else if (!color_change_1_completed && game_manager.game_data_stored.current_height > constants.THEME_COLOR_2_START_HEIGHT)
                     {
                         m_timer_color += Time.deltaTime / constants.THEME_COLOR_CHANGE_DURATION;
-                        m_bg_color.material.color = Color.Lerp(m_bg_color.material.color, constants.THEME_COLORS[(int)game_manager.game_data_stored.current_theme, 1], m_timer_color);
-                        if (m_bg_color.material.color == constants.THEME_COLORS[(int)game_manager.game_data_stored.current_theme, 1])
+                        m_bg_color.material.color = Color.Lerp(m_bg_color.material.color, constants.THEME_COLORS[game_manager.game_data_stored.current_theme, 1], m_timer_color);
+                        if (m_bg_color.material.color == constants.THEME_COLORS[game_manager.game_data_stored.current_theme, 1])
                         {
                             color_change_1_completed = true;
                         }
@@ -228,7 +228,7 @@ public class camera_controller : MonoBehaviour
   }
   public void prepare_newly_loaded_theme_color()
   {
-      m_bg_color.material.color = constants.THEME_COLORS[(int)game_manager.game_data_stored.current_theme, 0];
+      m_bg_color.material.color = constants.THEME_COLORS[game_manager.game_data_stored.current_theme, 0];
   }
 
     /// <summary>
@@ -241,7 +241,7 @@ public class camera_controller : MonoBehaviour
         color_change_1_completed = false;
         color_change_2_completed = false;
         m_current_row_being_dropped = -1;
-        m_bg_color.material.color = constants.THEME_COLORS[(int)game_manager.game_data_stored.current_theme, 0];
+        m_bg_color.material.color = constants.THEME_COLORS[game_manager.game_data_stored.current_theme, 0];
         m_rows_moved_to.Clear();
         m_is_moving = false;
         m_is_game_over = false;
