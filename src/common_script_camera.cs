@@ -53,13 +53,13 @@ public class common_script_camera : MonoBehaviour
 		float x_offset = Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.WindowsEditor ? 1f : 0f;
 		// 7.68 world units span the screen width, and height uses the same pixels per unit. For
 		// example, at 768x1024 that is 100 px per unit and 10.24 units of height.
-		float width = (2f / (float)camera.pixelWidth) * (camera.pixelWidth / 7.68f);
-		float height = (2f / (float)camera.pixelHeight) * (camera.pixelWidth / 7.68f);
+		float width = (2f / camera.pixelWidth) * (camera.pixelWidth / 7.68f);
+		float height = (2f / camera.pixelHeight) * (camera.pixelWidth / 7.68f);
 		float depth = -2f / (camera.farClipPlane - camera.nearClipPlane);
 		// Moves the origin to the bottom-left corner. On Windows the shift is off by 1/pixel
 		// count, which is half a pixel in the 2-wide clip space.
-		float x = -((float)camera.pixelWidth + x_offset) / (float)camera.pixelWidth;
-		float y = -((float)camera.pixelHeight - x_offset) / (float)camera.pixelHeight;
+		float x = -(camera.pixelWidth + x_offset) / camera.pixelWidth;
+		float y = -(camera.pixelHeight - x_offset) / camera.pixelHeight;
 		float z = -(camera.farClipPlane + camera.nearClipPlane) / (camera.farClipPlane - camera.nearClipPlane);
 		Matrix4x4 value = default(Matrix4x4);
 		value[0, 0] = width;
