@@ -55,7 +55,7 @@ public class fps_counter : MonoBehaviour
 				frame_counter++;
 			}
 			
-			fpstext.text = string.Format ("{0:F2} FPS \n{1:F2} FPS Avrg", fps,frames_avrage/(float)frame_counter);
+			fpstext.text = string.Format ("{0:F2} FPS \n{1:F2} FPS Avrg", fps,frames_avrage/frame_counter);
 
 			// Below 10 FPS red, 10 to under 30 yellow, 30 and up magenta.
 			if(fps < 10)

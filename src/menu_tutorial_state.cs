@@ -20,12 +20,12 @@ public class menu_tutorial_state : menu_base
 
         menu_object = Object.Instantiate(m_manager.m_menu_state_prefabs[menu_type], Vector3.zero, Quaternion.identity) as GameObject;
 
-        hud = (GameObject)menu_object.transform.FindChild("hud").gameObject;
-        stack = (GameObject)menu_object.transform.FindChild("stack").gameObject;
-        count_animation = (GameObject)menu_object.transform.FindChild("count_down_animation").gameObject;
-        continue_message = (GameObject)menu_object.transform.FindChild("continue_message").gameObject;
-        continue_message_video = (GameObject)menu_object.transform.FindChild("continue_message_video").gameObject;
-        dialogue_box = (GameObject)menu_object.transform.FindChild("tutorial_dialogue_box").gameObject;
+        hud = menu_object.transform.FindChild("hud").gameObject;
+        stack = menu_object.transform.FindChild("stack").gameObject;
+        count_animation = menu_object.transform.FindChild("count_down_animation").gameObject;
+        continue_message = menu_object.transform.FindChild("continue_message").gameObject;
+        continue_message_video = menu_object.transform.FindChild("continue_message_video").gameObject;
+        dialogue_box = menu_object.transform.FindChild("tutorial_dialogue_box").gameObject;
 
         // setting hud parent to camera and changing z value
         hud.transform.parent = common_script_camera.instance.transform;
@@ -39,7 +39,7 @@ public class menu_tutorial_state : menu_base
         continue_message.transform.parent = common_script_camera.instance.transform;
         continue_message_video.transform.parent = common_script_camera.instance.transform;
 
-        stack.transform.position = (Vector2)new Vector2((0.0f), (-.25f));
+        stack.transform.position = new Vector2(0.0f, -.25f);
         common_script_camera.instance.transform.position = new Vector3(-3.84f, 0.0f, -10.0f);
         // x = -999 parks both messages off-screen until they are needed.
         continue_message.transform.position = new Vector3(-999.0f, 0.0f, 10.0f);

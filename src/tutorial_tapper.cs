@@ -186,7 +186,7 @@ public class tutorial_tapper : MonoBehaviour {
 	public void init_row_tap(GameObject tutorial_row, float tutorial_stop_position_min_x, float tutorial_stop_position_max_x, bool is_moving_left)
 	{
 		m_target_object = tutorial_row;
-		m_tutorial_row_script = (row_script)m_target_object.transform.GetComponent<row_script>();
+		m_tutorial_row_script = m_target_object.transform.GetComponent<row_script>();
 
 		m_tutorial_stop_position_min_x = tutorial_stop_position_min_x;
 		m_tutorial_stop_position_max_x = tutorial_stop_position_max_x;
@@ -261,7 +261,7 @@ public class tutorial_tapper : MonoBehaviour {
 				{
 					if(buttons[i].gameObject != m_target_object.gameObject)
 					{	
-						button button = (button)buttons[i].transform.GetComponent<button>();
+						button button = buttons[i].transform.GetComponent<button>();
 						if(button != null)
 						{
 							button.subscribe();
@@ -345,7 +345,7 @@ public class tutorial_tapper : MonoBehaviour {
 		{
 			if(buttons[i].gameObject != m_target_object.gameObject)
 			{
-				button button = (button)buttons[i].transform.GetComponent<button>();
+				button button = buttons[i].transform.GetComponent<button>();
 				if(button != null)
 				{
 					button.unsubscribe();
