@@ -308,8 +308,7 @@ public class tutorial_tapper : MonoBehaviour {
 			// The row is halted while the player is prompted, and the tapper points at the middle
 			// of its rows.
 			m_tutorial_row_script.stop();
-			Vector3 temp = m_tutorial_row_script.find_middle_position_of_rows();
-			this.gameObject.transform.position = temp;
+			this.gameObject.transform.position = m_tutorial_row_script.find_middle_position_of_rows();
 		}
 		else
 		{
