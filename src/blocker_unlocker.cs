@@ -248,7 +248,7 @@ public class blocker_unlocker : MonoBehaviour
 	{
 		if(reqs[(int)constants.BLOCK_UNLOCK_INDEX.HEIGHT_START] > -1)
 		{
-			int num_has_earned_from_pass = 0;
+			int num_has_earned_from_pass;
 			
 			int num_needed = reqs[(int)constants.BLOCK_UNLOCK_INDEX.END];
 			
