@@ -20,6 +20,6 @@ public class button_tutorial : button
         base.handle_press_event();
 
         menu_manager menu_manager_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
-        menu_manager_script.push_new_state(new menu_tutorial_state(), 4);
+        menu_manager_script.push_new_state(new menu_tutorial_state(), constants.MENU_TUTORIAL_STATE);
     }
 }

@@ -15,7 +15,7 @@ public class gameplay_state : menu_base
 	//Entering this state
 	public override void init(menu_manager manager)
 	{
-		this.menu_type = 1;
+		this.menu_type = constants.MENU_MAIN_GAMEPLAY;
 		m_manager = manager;
 		this.menu_object = Object.Instantiate (m_manager.m_menu_state_prefabs[this.menu_type], Vector3.zero, Quaternion.identity) as GameObject;
 		hud									= this.menu_object.transform.FindChild( "hud" ).gameObject;
