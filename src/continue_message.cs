@@ -73,9 +73,9 @@ public class continue_message : button
                 }
             }
 
-            // Slot 6 is read as the rewind count throughout this class. When neither payment is
-            // possible the prompt is hidden, and m_stack_script is left unset.
-            if (game_manager.game_data_stored.availible_powerups[6] == 0 && game_manager.game_data_stored.token_wallet < constants.REWIND_COST)
+            // When neither payment is possible the prompt is hidden, and m_stack_script is left
+            // unset.
+            if (game_manager.game_data_stored.availible_powerups[(int)constants.power_ups.REWIND] == 0 && game_manager.game_data_stored.token_wallet < constants.REWIND_COST)
             {
                 this.gameObject.SetActive(false);
                 return;
@@ -92,11 +92,11 @@ public class continue_message : button
 
             // With rewinds in stock, the label shows the count and the coin icon is hidden.
             // Otherwise it shows the coin price.
-            if (game_manager.game_data_stored.availible_powerups[6] > 0)
+            if (game_manager.game_data_stored.availible_powerups[(int)constants.power_ups.REWIND] > 0)
             {
                 if (m_button_text != null)
                 {
-                    m_button_text.text = "x " + game_manager.game_data_stored.availible_powerups[6];
+                    m_button_text.text = "x " + game_manager.game_data_stored.availible_powerups[(int)constants.power_ups.REWIND];
                 }
 
                 m_token_sprite.renderer.enabled = false;
@@ -167,7 +167,7 @@ public class continue_message : button
         }
 
         // Power-up stock is always spent before coins.
-        if (game_manager.game_data_stored.availible_powerups[6] > 0)
+        if (game_manager.game_data_stored.availible_powerups[(int)constants.power_ups.REWIND] > 0)
         {
             game_manager.game_data_stored.powerup_used(constants.power_ups.REWIND, 1);
         }

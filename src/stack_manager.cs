@@ -278,7 +278,7 @@ public class stack_manager : MonoBehaviour {
 
 			// A stored head-start power-up is used first. Otherwise tokens are charged, and the
 			// balance is not checked here.
-			if(game_manager.game_data_stored.availible_powerups[5]>0){
+			if(game_manager.game_data_stored.availible_powerups[(int)constants.power_ups.HEAD_START]>0){
 				game_manager.game_data_stored.powerup_used(constants.power_ups.HEAD_START);
 			}
 			else{
@@ -370,7 +370,7 @@ public class stack_manager : MonoBehaviour {
 				if(!m_is_continue_message_up){
 					int[,] levels =constants.power_up_level_potency;
 					if(game_manager.game_data_stored.b_build){levels=constants_2.power_up_level_potency;}
-					create_row(m_sticky_gell_enabled,levels[4, game_manager.game_data_stored.gel_power_level_sticky]);
+					create_row(m_sticky_gell_enabled,levels[(int)constants.power_ups.STICKY, game_manager.game_data_stored.gel_power_level_sticky]);
 					// The gel applies to a single row creation only.
 					m_sticky_gell_enabled=false;
 				}
@@ -568,7 +568,7 @@ public class stack_manager : MonoBehaviour {
 				if(!is_rewind_used){
 					bool show_continue=false;
 					//hit if you still have points or a rewind to allow you to get a continue/aka rewind
-					if(game_manager.game_data_stored.token_wallet >= constants.REWIND_COST || game_manager.game_data_stored.availible_powerups[6]>0){
+					if(game_manager.game_data_stored.token_wallet >= constants.REWIND_COST || game_manager.game_data_stored.availible_powerups[(int)constants.power_ups.REWIND]>0){
 						show_continue=true;
 						is_rewind_used=true;
 						m_is_listening_for_input=false;
