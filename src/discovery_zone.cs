@@ -49,6 +49,6 @@ public class discovery_zone : MonoBehaviour
         transform.position = new Vector3(common_script_camera.instance.transform.position.x + 3.84f, transform.position.y, transform.position.z);
 
         // Rebuilt every frame as "collected / needed".
-        m_amount_text.text = game_manager.game_data_stored.collected_block_pieces[m_block_id] + " / "+ constants.BLOCK_UNLOCK_PREREQUISITES[m_block_id][11];
+        m_amount_text.text = game_manager.game_data_stored.collected_block_pieces[m_block_id] + " / "+ constants.BLOCK_UNLOCK_PREREQUISITES[m_block_id][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
     }
 }
