@@ -286,9 +286,9 @@ public class block_script : MonoBehaviour{
 	//Makes mr. block drop on ground, imparts a left-ish momentum to make
 	//him look A BIT more real as it flies off the screen.
 	public void drop_left(){
-		// Layer 14 is the layer set on every falling block here. Physics only acts once the body
+		// Every falling block is moved to the DEAD_BLOCK layer. Physics only acts once the body
 		// stops being kinematic.
-		gameObject.layer = 14;
+		gameObject.layer = (int)constants.LAYERS.DEAD_BLOCK;
 		rigidbody2D.WakeUp();
 		rigidbody2D.isKinematic = false;
 		rigidbody2D.AddForce(new Vector2(-10.0f, 0.1f));
@@ -297,7 +297,7 @@ public class block_script : MonoBehaviour{
 	
 	//and block fell on the right side, impart force right!
 	public void drop_right(){
-		gameObject.layer = 14;
+		gameObject.layer = (int)constants.LAYERS.DEAD_BLOCK;
 		rigidbody2D.WakeUp();
 		rigidbody2D.isKinematic = false;
 		rigidbody2D.AddForce(new Vector2(10.0f, 0.1f));
@@ -322,7 +322,7 @@ public class block_script : MonoBehaviour{
 			return;
 		}
 
-		gameObject.layer = 14;
+		gameObject.layer = (int)constants.LAYERS.DEAD_BLOCK;
 		rigidbody2D.WakeUp();
 		rigidbody2D.isKinematic = false;
 
