@@ -27,17 +27,17 @@ public class next_zone_hud : MonoBehaviour
 		int lowest_height 	= 9999;
 		int new_block_id 	= -1;
 		// Finds the smallest unlock height strictly above the current height.
-		foreach(int[] array in game_manager.blocker_unlocker_script.m_block_unlock_prerequisites)
+		foreach(int[] prerequisite in game_manager.blocker_unlocker_script.m_block_unlock_prerequisites)
 		{
-			int height = array[1]; // where [0] is the block type, [1] is the height that block type is unlocked at, [2] is the top of that zone.
+			int height = prerequisite[(int)constants.BLOCK_UNLOCK_INDEX.HEIGHT_START];
 			
 			if(height > game_manager.game_data_stored.current_height)
 			{			
 				if(height < lowest_height)
 				{
 					lowest_height 			= height;
-					m_top_of_height_zone 	= array[2];
-					new_block_id 			= array[0];
+					m_top_of_height_zone 	= prerequisite[(int)constants.BLOCK_UNLOCK_INDEX.HEIGHT_END];
+					new_block_id 			= prerequisite[(int)constants.BLOCK_UNLOCK_INDEX.BLOCK_ID];
 				}			
 			}
 		}
