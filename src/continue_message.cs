@@ -58,15 +58,15 @@ public class continue_message : button
         }
         else
         {
-            GameObject tutorial_tapper = GameObject.Find("tutorial_tap");
+            GameObject go_tap = GameObject.Find("tutorial_tap");
 
-            if (tutorial_tapper != null)
+            if (go_tap != null)
             {
-                m_tap_script = tutorial_tapper.transform.GetComponent<tutorial_tapper>();
+                m_tap_script = go_tap.transform.GetComponent<tutorial_tapper>();
 
                 // The tutorial points at this button only while it is at its continue step.
                 // m_wait_for_tutorial then freezes the countdown until a press.
-                if (m_tap_script.current_state == global::tutorial_tapper.STATES.VIEW_CONTINUE)
+                if (m_tap_script.current_state == tutorial_tapper.STATES.VIEW_CONTINUE)
                 {
                     m_tap_script.init_button_tap(this.gameObject);
                     m_wait_for_tutorial = true;
