@@ -7,25 +7,25 @@ public class avatar_block : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		block_script bs	= GetComponent<block_script>();
-		block_manager.block_class b			= game_manager.game_data_stored.avatar_block;
+		block_script look_script	= GetComponent<block_script>();
+		block_manager.block_class avatar			= game_manager.game_data_stored.avatar_block;
 		// An eyes index of -1 keeps the plain block; otherwise the custom look is built and the
 		// plain_block child destroyed.
-		if( b.m_eyes_index != -1 )
+		if( avatar.m_eyes_index != -1 )
 		{
 			if( m_small_block == true )
 			{	
-				bs.create_look(b.m_color_index, b.m_top_index, b.m_eyes_index, b.m_mouth_index, b.m_bottom_index, false, false);
+				look_script.create_look(avatar.m_color_index, avatar.m_top_index, avatar.m_eyes_index, avatar.m_mouth_index, avatar.m_bottom_index, false, false);
 			}
 			else
 			{
-				bs.create_look(b.m_color_index, b.m_top_index, b.m_eyes_index, b.m_mouth_index, b.m_bottom_index, false, true);
+				look_script.create_look(avatar.m_color_index, avatar.m_top_index, avatar.m_eyes_index, avatar.m_mouth_index, avatar.m_bottom_index, false, true);
 			}
 			
-			Transform tt		= transform.FindChild("plain_block");
-			if( tt != null )
+			Transform plain_block_trans		= transform.FindChild("plain_block");
+			if( plain_block_trans != null )
 			{
-				Destroy( tt.gameObject );
+				Destroy( plain_block_trans.gameObject );
 			}
 		}
 		
