@@ -18,9 +18,9 @@ public class discovery_zone : MonoBehaviour
     {
         for (int i = 1; i < hight_in_rows + 1; i++)
         {
-            var obj = Instantiate(m_stackable_sprite, Vector3.zero, Quaternion.identity) as GameObject;
-            obj.transform.parent = transform;
-            obj.transform.localPosition = new Vector3(0, i * 0.64f + 0.32f, 0);
+            var segment = Instantiate(m_stackable_sprite, Vector3.zero, Quaternion.identity) as GameObject;
+            segment.transform.parent = transform;
+            segment.transform.localPosition = new Vector3(0, i * 0.64f + 0.32f, 0);
 
             // Moved on each pass so it ends above the last segment. With 0 rows it keeps its
             // prefab position.

@@ -59,8 +59,8 @@ public class menu_tutorial_state : menu_base
 		    // box stays on the camera: the tapper still speaks through it in the rounds after.
 		    common_script_camera.instance.GetComponent<camera_controller>().restart_camera();
 			GameObject[] rows = GameObject.FindGameObjectsWithTag("row");
-			foreach(GameObject block in rows){
-				 Object.Destroy(block);
+			foreach(GameObject row in rows){
+				 Object.Destroy(row);
 			}
             Object.Destroy(hud);
             Object.Destroy(stack);
