@@ -528,8 +528,8 @@ public class stack_manager : MonoBehaviour {
 
 		int block_id=game_manager.blocker_unlocker_script.get_block_if_stack_in_discovery_zone();
 		if(block_id!=-1){
-			block_manager.block_class x= new block_manager.block_class(block_id,block_id,block_id,block_id,block_id);
-			m_row_trannies[m_row_trannies.Count-1].change_block_sprites(x,false);
+			block_manager.block_class zone_look= new block_manager.block_class(block_id,block_id,block_id,block_id,block_id);
+			m_row_trannies[m_row_trannies.Count-1].change_block_sprites(zone_look,false);
 		}
 		if(current_row_length==6){
 			game_manager.mission_manager_script.update_mission_objectives(mission_manager.mission_ids.M_9,1,false);
@@ -662,15 +662,15 @@ public class stack_manager : MonoBehaviour {
 		// itself are removed. A fresh row replaces them.
 		if(m_current_row_script.child_rows!=null){
 			for(int x=0;x<m_current_row_script.child_rows.Count;x++){
-				row_script r= m_current_row_script.child_rows[x];
-				m_row_trannies.Remove(r);
-				Destroy(r.gameObject);
+				row_script child_row= m_current_row_script.child_rows[x];
+				m_row_trannies.Remove(child_row);
+				Destroy(child_row.gameObject);
 			}
 		}
 
-		row_script rr= m_row_trannies[m_row_trannies.Count-1];
+		row_script failed_row= m_row_trannies[m_row_trannies.Count-1];
 		m_row_trannies.RemoveAt(m_row_trannies.Count-1);
-		Destroy(rr.gameObject);
+		Destroy(failed_row.gameObject);
 
 
 		create_row();
