@@ -384,7 +384,7 @@ public class game_manager : MonoBehaviour
     public static void analytics_purchase(string item_purchased, string item_value, int token_price, int number_in_bundle = 1)
     {
         //We'll give purchase tokens a special marker
-        string item_name = string.Empty;
+        string item_name;
 
         if (m_came_from_bought_tokens == true)
             item_name = "PurchasedTokensFor::" + item_purchased;
