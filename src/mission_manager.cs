@@ -194,7 +194,7 @@ public class mission_manager : MonoBehaviour
 		}
 		
 		// generate a random mission
-		int id = -1;
+		int id;
 
         while (true)
         {
@@ -214,7 +214,7 @@ public class mission_manager : MonoBehaviour
         }
 		
 		// confirm the description of the tier
-		string[] descriptions 	= null;
+		string[] descriptions;
 		int level 				= (int)tier;
 
 		// The description array must have an entry at the tier index, for example index 2 for a
