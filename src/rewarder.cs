@@ -558,13 +558,13 @@ public class rewarder : MonoBehaviour
 
 	void quicksort(List<reward_properties> input, int low, int high)
 	{
-		int sprt = 0;
+		int pivot_index;
 
 		if(low < high)
 		{
-			sprt = partition(input, low, high);
-			quicksort(input, low, sprt-1);
-			quicksort(input, sprt+1, high);
+			pivot_index = partition(input, low, high);
+			quicksort(input, low, pivot_index-1);
+			quicksort(input, pivot_index+1, high);
 		}
 	}
 	/// <summary>
