@@ -387,7 +387,7 @@ public class rewarder : MonoBehaviour
 		{
 			new_power_adjustment = constants_2.power_up_level_potency;
 		}
-		m_stack_script.number_of_bounces_for_rows = new_power_adjustment[1
+		m_stack_script.number_of_bounces_for_rows = new_power_adjustment[(int)constants.power_ups.REBOUND
 			, game_manager.game_data_stored.gel_power_level_bounce];
 
 		m_gell_bounce_script.init(m_stack_script);
@@ -408,7 +408,7 @@ public class rewarder : MonoBehaviour
 		}
 		// Restore lengthens the current row by row 2 of the potency table at the player's restore
 		// level.
-		m_stack_script.current_row_length += new_power_adjustment[2
+		m_stack_script.current_row_length += new_power_adjustment[(int)constants.power_ups.RESTORE
 			, game_manager.game_data_stored.gel_power_level_restore];
 		m_p_ring_replenish_ps.Play();
 	}
@@ -428,7 +428,7 @@ public class rewarder : MonoBehaviour
 		}
 		// Slow-down lowers the move timer by 0.15 per potency point. For example, potency 2 takes
 		// 0.3 off current_move_timer.
-		m_stack_script.current_move_timer -= 0.15f * new_power_adjustment[3
+		m_stack_script.current_move_timer -= 0.15f * new_power_adjustment[(int)constants.power_ups.SLOW_DOWN
 			, game_manager.game_data_stored.gel_power_level_slowmo]; 
 
 		m_p_ring_slowmo2_ps.Play();
