@@ -325,12 +325,12 @@ public class achiever
 	{
 		// Uses the level currently stored for this gel. A level strictly between min and max
 		// unlocks ach_junior_chemist; at or above max unlocks ach_mad_scientist.
-		int num = game_manager.game_data_stored.powerup_levels[(int)gel];
-		if (num > constants.MIN_GEL_LEVEL && num < constants.MAX_GEL_LEVEL)
+		int gel_level = game_manager.game_data_stored.powerup_levels[(int)gel];
+		if (gel_level > constants.MIN_GEL_LEVEL && gel_level < constants.MAX_GEL_LEVEL)
 		{
 			game_be.achievement_unlocked("ach_junior_chemist", null);
 		}
-		if (num >= constants.MAX_GEL_LEVEL)
+		if (gel_level >= constants.MAX_GEL_LEVEL)
 		{
 			game_be.achievement_unlocked("ach_mad_scientist", null);
 		}
@@ -340,137 +340,137 @@ public class achiever
 	{
 		// A brick counts as collected once its collected pieces reach column 11 of its
 		// BLOCK_UNLOCK_PREREQUISITES row.
-		bool flag = false;
-		int num = 0;
-		// All-of check: flag ends true only if every brick in the set passes, and the first miss
-		// stops the loop.
+		bool all_collected = false;
+		int collected_count = 0;
+		// All-of check: all_collected ends true only if every brick in the set passes, and the
+		// first miss stops the loop.
 		for (int i = 0; i < this.jungle_collection.Count; i++)
 		{
 			if (game_manager.game_data_stored.collected_block_pieces[this.jungle_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.jungle_collection[i]][11])
 			{
-				flag = true;
+				all_collected = true;
 			}
 			else
 			{
-				flag = false;
+				all_collected = false;
 				break;
 			}
 		}
-		if (flag)
+		if (all_collected)
 		{
 			game_be.achievement_unlocked("acd_welcom_to_jungle", null);
 		}
-		num = 0;
+		collected_count = 0;
 		// The girl and boy sets need only 10 collected bricks, e.g. 10 of the 15 girl bricks.
-		for (int j = 0; j < this.girl_collection.Count; j++)
+		for (int i = 0; i < this.girl_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.girl_collection[j]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.girl_collection[j]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.girl_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.girl_collection[i]][11])
 			{
-				num++;
+				collected_count++;
 			}
-			if (num >= 10)
+			if (collected_count >= 10)
 			{
 				game_be.achievement_unlocked("acd_girl_power", null);
 				break;
 			}
 		}
-		num = 0;
-		for (int k = 0; k < this.boy_collection.Count; k++)
+		collected_count = 0;
+		for (int i = 0; i < this.boy_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.boy_collection[k]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.boy_collection[k]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.boy_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.boy_collection[i]][11])
 			{
-				num++;
+				collected_count++;
 			}
-			if (num >= 10)
+			if (collected_count >= 10)
 			{
 				game_be.achievement_unlocked("acd_boys_club", null);
 				break;
 			}
 		}
 		// Reset so that an empty set cannot inherit the previous set's result.
-		flag = false;
-		for (int l = 0; l < this.green_collection.Count; l++)
+		all_collected = false;
+		for (int i = 0; i < this.green_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.green_collection[l]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.green_collection[l]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.green_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.green_collection[i]][11])
 			{
-				flag = true;
+				all_collected = true;
 			}
 			else
 			{
-				flag = false;
+				all_collected = false;
 				break;
 			}
 		}
-		if (flag)
+		if (all_collected)
 		{
 			game_be.achievement_unlocked("acd_green_with_envy", null);
 		}
-		flag = false;
-		for (int m = 0; m < this.blue_collection.Count; m++)
+		all_collected = false;
+		for (int i = 0; i < this.blue_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.blue_collection[m]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.blue_collection[m]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.blue_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.blue_collection[i]][11])
 			{
-				flag = true;
+				all_collected = true;
 			}
 			else
 			{
-				flag = false;
+				all_collected = false;
 				break;
 			}
 		}
-		if (flag)
+		if (all_collected)
 		{
 			game_be.achievement_unlocked("acd_cool_kids", null);
 		}
-		flag = false;
-		for (int n = 0; n < this.glasses_collection.Count; n++)
+		all_collected = false;
+		for (int i = 0; i < this.glasses_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.glasses_collection[n]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.glasses_collection[n]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.glasses_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.glasses_collection[i]][11])
 			{
-				flag = true;
+				all_collected = true;
 			}
 			else
 			{
-				flag = false;
+				all_collected = false;
 				break;
 			}
 		}
-		if (flag)
+		if (all_collected)
 		{
 			game_be.achievement_unlocked("acd_4_eyes", null);
 		}
-		flag = false;
-		for (int num2 = 0; num2 < this.family_collection.Count; num2++)
+		all_collected = false;
+		for (int i = 0; i < this.family_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.family_collection[num2]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.family_collection[num2]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.family_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.family_collection[i]][11])
 			{
-				flag = true;
+				all_collected = true;
 			}
 			else
 			{
-				flag = false;
+				all_collected = false;
 				break;
 			}
 		}
-		if (flag)
+		if (all_collected)
 		{
 			game_be.achievement_unlocked("acd_diversity", null);
 		}
-		flag = false;
+		all_collected = false;
 		// Checks every brick in collected_block_pieces, not just the named sets.
-		for (int num3 = 0; num3 < game_manager.game_data_stored.collected_block_pieces.Length; num3++)
+		for (int i = 0; i < game_manager.game_data_stored.collected_block_pieces.Length; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[num3] >= constants.BLOCK_UNLOCK_PREREQUISITES[num3][11])
+			if (game_manager.game_data_stored.collected_block_pieces[i] >= constants.BLOCK_UNLOCK_PREREQUISITES[i][11])
 			{
-				flag = true;
+				all_collected = true;
 			}
 			else
 			{
-				flag = false;
+				all_collected = false;
 				break;
 			}
 		}
-		if (flag)
+		if (all_collected)
 		{
 			game_be.achievement_unlocked("acd_brickel_master", null);
 		}
