@@ -7,9 +7,6 @@ using UnityEngine;
 /// </summary>
 public class achiever
 {
-	/// <summary>
-	/// The methods below pass these totals as literals, so a change here must be repeated there.
-	/// </summary>
 	private const int TOTAL_GELS = 4;
 
 	private const int STANDING_TALL_TOTAL = 100;
@@ -88,7 +85,7 @@ public class achiever
 	/// </summary>
 	public achiever()
 	{
-		this.m_ingame_gels_collector = new bool[4];
+		this.m_ingame_gels_collector = new bool[TOTAL_GELS];
 		List<int> list = new List<int>();
 		list.Add(6);
 		list.Add(11);
@@ -194,7 +191,7 @@ public class achiever
 		// total not listed changes nothing.
 		switch (this.m_ingame_rows_counter)
 		{
-		case 0:
+		case REALLY_NO_ROWS_TOTAL:
 			// A total of 0 counts only when reported at game over, meaning the run ended with no
 			// rows.
 			if (on_game_over)
@@ -202,13 +199,13 @@ public class achiever
 				game_be.achievement_unlocked("ach_really", null);
 			}
 			break;
-		case 100:
+		case STANDING_TALL_TOTAL:
 			game_be.achievement_unlocked("ach_standing_tall", null);
 			break;
-		case 200:
+		case SEE_HOUSE_TOTAL:
 			game_be.achievement_unlocked("ach_see_house", null);
 			break;
-		case 300:
+		case LIFTOFF_TOTAL:
 			game_be.achievement_unlocked("ach_lift_off", null);
 			break;
 		}
@@ -221,7 +218,7 @@ public class achiever
 			this.m_ingame_perfect_counter++;
 			// Every success from the fifth in a row onward calls the unlock again. Any miss resets
 			// the streak to 0.
-			if (this.m_ingame_perfect_counter >= 5)
+			if (this.m_ingame_perfect_counter >= PERFECT_LINES_TOTAL)
 			{
 				game_be.achievement_unlocked("ach_staright_a_student", null);
 			}
@@ -243,13 +240,13 @@ public class achiever
 		this.m_ingame_gels_collector[(int)powerup - 1] = true;
 		// Stops at the first gel not yet used this run, so reaching slot 3 means all four were
 		// used.
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < TOTAL_GELS; i++)
 		{
 			if (!this.m_ingame_gels_collector[i])
 			{
 				break;
 			}
-			if (i == 3)
+			if (i == TOTAL_GELS - 1)
 			{
 				game_be.achievement_unlocked("ach_rainbow_colors", null);
 			}
@@ -260,24 +257,24 @@ public class achiever
 	{
 		this.m_ingame_rows_counter = 0;
 		this.m_ingame_perfect_counter = 0;
-		this.m_ingame_gels_collector = new bool[4];
+		this.m_ingame_gels_collector = new bool[TOTAL_GELS];
 	}
 
 	public void total_row_counter(int count = 1)
 	{
 		// Each lifetime-row achievement gets the same increment with its own goal, so one call
 		// advances all eleven.
-		game_be.achievement_progress("ach_world_trade_center", count, 1000, null);
-		game_be.achievement_progress("ach_royal_clock_tower", count, 2000, null);
-		game_be.achievement_progress("ach_shanghai_tower", count, 3000, null);
-		game_be.achievement_progress("ach_burj_tower", count, 5000, null);
-		game_be.achievement_progress("ach_my_everest", count, 10000, null);
-		game_be.achievement_progress("ach_troposphere", count, 15000, null);
-		game_be.achievement_progress("ach_stratosphere", count, 20000, null);
-		game_be.achievement_progress("ach_mesosphere", count, 25000, null);
-		game_be.achievement_progress("ach_theremosphere", count, 30000, null);
-		game_be.achievement_progress("ach_exosphere", count, 35000, null);
-		game_be.achievement_progress("ach_out_of_orbit", count, 50000, null);
+		game_be.achievement_progress("ach_world_trade_center", count, WOLRD_TRADE_CENTER_TOTAL, null);
+		game_be.achievement_progress("ach_royal_clock_tower", count, ROYAL_CLOCK_TOWER_TOTAL, null);
+		game_be.achievement_progress("ach_shanghai_tower", count, SHANGHAI_TOWER_TOTAL, null);
+		game_be.achievement_progress("ach_burj_tower", count, BURJ_TOWER_TOTAL, null);
+		game_be.achievement_progress("ach_my_everest", count, MT_EVEREST_TOTAL, null);
+		game_be.achievement_progress("ach_troposphere", count, TROPOSPHERE_TOTAL, null);
+		game_be.achievement_progress("ach_stratosphere", count, STRATOSPHERE_TOTAL, null);
+		game_be.achievement_progress("ach_mesosphere", count, MESOPHERE_TOTAL, null);
+		game_be.achievement_progress("ach_theremosphere", count, THERMOSPHERE_TOTAL, null);
+		game_be.achievement_progress("ach_exosphere", count, EXOSPHER_TOTAL, null);
+		game_be.achievement_progress("ach_out_of_orbit", count, OUT_OF_ORBIT_TOTAL, null);
 	}
 
 	public void power_up_used(constants.power_ups powerup)
@@ -285,22 +282,22 @@ public class achiever
 		switch (powerup)
 		{
 		case constants.power_ups.HEAD_START:
-			game_be.achievement_progress("ach_shoulders_of_giants", 1, 20, null);
+			game_be.achievement_progress("ach_shoulders_of_giants", 1, HEADSTART_USAGE_TOTAL, null);
 			break;
 		case constants.power_ups.REWIND:
-			game_be.achievement_progress("ach_guardian_angel", 1, 20, null);
+			game_be.achievement_progress("ach_guardian_angel", 1, REWIND_USAGE_TOTAL, null);
 			break;
 		case constants.power_ups.RESTORE:
-			game_be.achievement_progress("ach_come_back_king", 1, 50, null);
+			game_be.achievement_progress("ach_come_back_king", 1, RESTORE_GEL_USAGE_TOTAL, null);
 			break;
 		case constants.power_ups.STICKY:
-			game_be.achievement_progress("ach_sticky_situation", 1, 50, null);
+			game_be.achievement_progress("ach_sticky_situation", 1, STICKY_GEL_USAGE_TOTAL, null);
 			break;
 		case constants.power_ups.SLOW_DOWN:
-			game_be.achievement_progress("ach_slow_motion", 1, 50, null);
+			game_be.achievement_progress("ach_slow_motion", 1, SLOWMO_GEL_USAGE_TOTAL, null);
 			break;
 		case constants.power_ups.REBOUND:
-			game_be.achievement_progress("ach_on_the_rebound", 1, 50, null);
+			game_be.achievement_progress("ach_on_the_rebound", 1, REBOUND_GEL_USAGE_TOTAL, null);
 			break;
 		}
 	}
@@ -308,7 +305,7 @@ public class achiever
 	public void tokens_spent(int amount)
 	{
 		// amount is passed through unchanged as progress toward a goal of 10000.
-		game_be.achievement_progress("ach_scrooge_mcbrick", amount, 10000, null);
+		game_be.achievement_progress("ach_scrooge_mcbrick", amount, SPEND_TOKENS_TOTAL, null);
 	}
 
 	public void facebook_post()
@@ -318,7 +315,7 @@ public class achiever
 
 	public void customize_avatar()
 	{
-		game_be.achievement_progress("ach_fashionista", 1, 10, null);
+		game_be.achievement_progress("ach_fashionista", 1, CUSTOMIZED_BRICK_TOTAL, null);
 	}
 
 	public void gel_upgrade(constants.power_ups gel)
