@@ -335,15 +335,15 @@ public class achiever
 
 	public void brickelz_set_collected()
 	{
-		// A brick counts as collected once its collected pieces reach column 11 of its
-		// BLOCK_UNLOCK_PREREQUISITES row.
+		// A brick counts as collected once its collected pieces reach the
+		// BLOCK_UNLOCK_PREREQUISITES_NEEDED column of its BLOCK_UNLOCK_PREREQUISITES row.
 		bool all_collected = false;
 		int collected_count = 0;
 		// All-of check: all_collected ends true only if every brick in the set passes, and the
 		// first miss stops the loop.
 		for (int i = 0; i < this.jungle_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.jungle_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.jungle_collection[i]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.jungle_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.jungle_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
 				all_collected = true;
 			}
@@ -361,7 +361,7 @@ public class achiever
 		// The girl and boy sets need only 10 collected bricks, e.g. 10 of the 15 girl bricks.
 		for (int i = 0; i < this.girl_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.girl_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.girl_collection[i]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.girl_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.girl_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
 				collected_count++;
 			}
@@ -374,7 +374,7 @@ public class achiever
 		collected_count = 0;
 		for (int i = 0; i < this.boy_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.boy_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.boy_collection[i]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.boy_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.boy_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
 				collected_count++;
 			}
@@ -388,7 +388,7 @@ public class achiever
 		all_collected = false;
 		for (int i = 0; i < this.green_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.green_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.green_collection[i]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.green_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.green_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
 				all_collected = true;
 			}
@@ -405,7 +405,7 @@ public class achiever
 		all_collected = false;
 		for (int i = 0; i < this.blue_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.blue_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.blue_collection[i]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.blue_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.blue_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
 				all_collected = true;
 			}
@@ -422,7 +422,7 @@ public class achiever
 		all_collected = false;
 		for (int i = 0; i < this.glasses_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.glasses_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.glasses_collection[i]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.glasses_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.glasses_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
 				all_collected = true;
 			}
@@ -439,7 +439,7 @@ public class achiever
 		all_collected = false;
 		for (int i = 0; i < this.family_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.family_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.family_collection[i]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.family_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.family_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
 				all_collected = true;
 			}
@@ -457,7 +457,7 @@ public class achiever
 		// Checks every brick in collected_block_pieces, not just the named sets.
 		for (int i = 0; i < game_manager.game_data_stored.collected_block_pieces.Length; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[i] >= constants.BLOCK_UNLOCK_PREREQUISITES[i][11])
+			if (game_manager.game_data_stored.collected_block_pieces[i] >= constants.BLOCK_UNLOCK_PREREQUISITES[i][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
 				all_collected = true;
 			}
