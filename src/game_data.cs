@@ -707,7 +707,7 @@ public class game_data
 		{
 			int avatar_index = 54;
 			m_unlocked_blocks[avatar_index] = true;
-			m_collected_block_pieces[avatar_index] = constants.BLOCK_UNLOCK_PREREQUISITES[avatar_index][11];
+			m_collected_block_pieces[avatar_index] = constants.BLOCK_UNLOCK_PREREQUISITES[avatar_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 			
 			// settign avatar
 			block_manager.block_class temp = new block_manager.block_class(avatar_index,avatar_index,avatar_index,avatar_index,avatar_index);
@@ -782,7 +782,7 @@ public class game_data
 		{
 			// A block counts only when it is unlocked and its collected pieces reach the required
 			// value from the prerequisites table.
-			if(m_unlocked_blocks[i] && m_collected_block_pieces[i] >=  constants.BLOCK_UNLOCK_PREREQUISITES[i][11])
+			if(m_unlocked_blocks[i] && m_collected_block_pieces[i] >=  constants.BLOCK_UNLOCK_PREREQUISITES[i][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
 				total++;
 			}

@@ -38,9 +38,9 @@ public class init : MonoBehaviour
         {
             for (int i = 0; i < 61; i++)
             {
-                // Element 11 of each prerequisite row is the number of pieces needed to unlock
-                // that block.
-                int piece_needed_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[i][11];
+                // The BLOCK_UNLOCK_PREREQUISITES_NEEDED element of each prerequisite row is the
+                // number of pieces needed to unlock that block.
+                int piece_needed_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[i][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
                 game_manager.game_data_stored.collected_block_pieces[i] = piece_needed_to_unlock;
             }
         }
