@@ -55,11 +55,11 @@ public class game_data
 	List<int> m_purchased_themes = new List<int>();
 
 	// block unlock;
-	bool[] m_unlocked_blocks = new bool[61];
+	bool[] m_unlocked_blocks = new bool[constants.MAX_BRICKELZ];
 
-	int[] m_collected_block_pieces = new int[61];
+	int[] m_collected_block_pieces = new int[constants.MAX_BRICKELZ];
 
-	bool[] m_newly_discovered_blocks = new bool[61];
+	bool[] m_newly_discovered_blocks = new bool[constants.MAX_BRICKELZ];
 	
 	// powerup store variables
 	int[] m_availible_powerups = new int[7];
@@ -317,8 +317,7 @@ public class game_data
 			m_powerup_level[i] = 0;
 		}
 
-		// The 61 matches the size of the three block arrays and the save and load loops.
-		for(int i = 0 ; i < 61 ; i++)
+		for(int i = 0 ; i < constants.MAX_BRICKELZ ; i++)
 		{
 			m_unlocked_blocks[i] = false;
 			m_collected_block_pieces[i] = 0;
@@ -535,7 +534,7 @@ public class game_data
 
 		// save block unlock flags;
 
-		for(int i = 0 ; i < 61 ; i++)
+		for(int i = 0 ; i < constants.MAX_BRICKELZ ; i++)
 		{
 			int r;
 
@@ -675,7 +674,7 @@ public class game_data
 
 		// load block unlock flags;
 		int total_blocks_unlocked = 0;
-		for(int i = 0 ; i < 61 ; i++)
+		for(int i = 0 ; i < constants.MAX_BRICKELZ ; i++)
 		{
 			// Only the exact value 42 counts as unlocked; a missing key reads as 0 and any other
 			// stored value reads as locked.

@@ -27,8 +27,8 @@ public class init : MonoBehaviour
         if (m_unlock_all_blocks)
         {
 
-            // 61 is the number of blocks assumed here; the arrays have to hold at least that many.
-            for (int i = 0; i < 61; i++)
+            // The arrays have to hold at least MAX_BRICKELZ entries.
+            for (int i = 0; i < constants.MAX_BRICKELZ; i++)
             {
                 game_manager.game_data_stored.unlocked_blocks[i] = true;
             }
@@ -36,7 +36,7 @@ public class init : MonoBehaviour
 
         if (m_collect_all_block_pieces)
         {
-            for (int i = 0; i < 61; i++)
+            for (int i = 0; i < constants.MAX_BRICKELZ; i++)
             {
                 // The BLOCK_UNLOCK_PREREQUISITES_NEEDED element of each prerequisite row is the
                 // number of pieces needed to unlock that block.
