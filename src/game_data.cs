@@ -709,8 +709,7 @@ public class game_data
 			m_collected_block_pieces[avatar_index] = constants.BLOCK_UNLOCK_PREREQUISITES[avatar_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 			
 			// settign avatar
-			block_manager.block_class temp = new block_manager.block_class(avatar_index,avatar_index,avatar_index,avatar_index,avatar_index);
-			avatar_block = temp;
+			avatar_block = new block_manager.block_class(avatar_index,avatar_index,avatar_index,avatar_index,avatar_index);
 
 			m_unlocked_blocks[53] = true;
 			m_unlocked_blocks[58] = true;
@@ -835,8 +834,7 @@ public class game_data
 	public void save_avatar_timestamp()
 	{
 		// This is whole seconds since the Unix epoch in UTC, truncated to int.
-		TimeSpan timeSpan = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0);
-		m_avatar_block_timestamp = (int)timeSpan.TotalSeconds; 
+		m_avatar_block_timestamp = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds; 
 	}
 	#endregion
 
