@@ -69,8 +69,7 @@ public class init : MonoBehaviour
                 tracker.Commit(); // This is imortant, it causes the HoneyTracks to send the bufferd events to the HoneyTracks Server.
 
 
-            GameObject m_ab_chooser = GameObject.Find("menu_choose_build");
-            Destroy(m_ab_chooser);
+            Destroy(GameObject.Find("menu_choose_build"));
             // The Blocks scene is loaded at once; with the chooser on, the scene stays for the
             // player to choose.
             Application.LoadLevel("Blocks");
