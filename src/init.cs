@@ -85,17 +85,17 @@ public class init : MonoBehaviour
 
     private void init_analytics()
     {
-        HoneyTracks.Config m_hc = new HoneyTracks.Config();
+        HoneyTracks.Config honeytracks_config = new HoneyTracks.Config();
 
         // Initialize the HoneyTracks tracker object
-        m_hc.ApiKey = "YOUR_HONEYTRACKS_API_KEY";
-        m_hc.Language = "en";
+        honeytracks_config.ApiKey = "YOUR_HONEYTRACKS_API_KEY";
+        honeytracks_config.Language = "en";
 
-        m_hc.Space = "Default";
+        honeytracks_config.Space = "Default";
 
-        m_hc.UniqueCustomerIdentifier = SystemInfo.deviceUniqueIdentifier;
+        honeytracks_config.UniqueCustomerIdentifier = SystemInfo.deviceUniqueIdentifier;
 
-        HoneyTracks.Tracking tracker = HoneyTracks.Tracking.Create(m_hc);
+        HoneyTracks.Tracking tracker = HoneyTracks.Tracking.Create(honeytracks_config);
 
         // --- Honeytracks init is finished ---
 
