@@ -214,59 +214,59 @@ public class daily_gift_challenge : MonoBehaviour
         game_manager.game_data_stored.daily_gift_last_used_date = System.DateTime.Today.ToString();
     }
 
-    void test_game_over(int num)
+    void test_game_over(int box_index)
     {
         // Presses after game over are ignored.
         if (!m_is_game_over)
         {
             // A bad box only ends the round once at least one good pick has been made.
-            if (m_mystry_boxes[num].m_is_bad_apple && m_amount_successfully_pressed > 0)
+            if (m_mystry_boxes[box_index].m_is_bad_apple && m_amount_successfully_pressed > 0)
             {
                 m_is_game_over = true;
                 game_over();
 
-                m_mystry_boxes[num].m_sprite_render_script.sprite = m_sprites[m_sprites.Count - 1];
-                m_mystry_boxes[num].m_sprite_render_script.color = Color.red;
-                m_mystry_boxes[num].m_button_script.unsubscribe();
+                m_mystry_boxes[box_index].m_sprite_render_script.sprite = m_sprites[m_sprites.Count - 1];
+                m_mystry_boxes[box_index].m_sprite_render_script.color = Color.red;
+                m_mystry_boxes[box_index].m_button_script.unsubscribe();
 
                 
                 
-                ps_bad.transform.position = m_mystry_boxes[num].m_sprite_render_script.transform.position;
+                ps_bad.transform.position = m_mystry_boxes[box_index].m_sprite_render_script.transform.position;
                 ps_bad.transform.position += new Vector3(0, 0, 2f);
                 ps_bad.Play();
 
             }
-            else if (!m_mystry_boxes[num].m_is_bad_apple)
+            else if (!m_mystry_boxes[box_index].m_is_bad_apple)
             {
                 // A good pick shows its worth, adds it to earnings and stops that box taking
                 // presses.
                 m_amount_successfully_pressed++;
-                switch (m_mystry_boxes[num].m_worth)
+                switch (m_mystry_boxes[box_index].m_worth)
                 {
                     case (1):
 
-                        m_mystry_boxes[num].m_sprite_render_script.sprite = m_sprites[1];
+                        m_mystry_boxes[box_index].m_sprite_render_script.sprite = m_sprites[1];
                         break;
                     case (5):
 
-                        m_mystry_boxes[num].m_sprite_render_script.sprite = m_sprites[2];
+                        m_mystry_boxes[box_index].m_sprite_render_script.sprite = m_sprites[2];
                         break;
                     case (10):
 
-                        m_mystry_boxes[num].m_sprite_render_script.sprite = m_sprites[3];
+                        m_mystry_boxes[box_index].m_sprite_render_script.sprite = m_sprites[3];
                         break;
                     case (100):
 
-                        m_mystry_boxes[num].m_sprite_render_script.sprite = m_sprites[4];
+                        m_mystry_boxes[box_index].m_sprite_render_script.sprite = m_sprites[4];
                         break;
                 }
-                m_amount_earned += m_mystry_boxes[num].m_worth;
+                m_amount_earned += m_mystry_boxes[box_index].m_worth;
 
-                m_mystry_boxes[num].m_button_script.unsubscribe();
+                m_mystry_boxes[box_index].m_button_script.unsubscribe();
 
               
 
-                ps_good.transform.position = m_mystry_boxes[num].m_sprite_render_script.transform.position;
+                ps_good.transform.position = m_mystry_boxes[box_index].m_sprite_render_script.transform.position;
                 ps_good.transform.position += new Vector3(0, 0, 2f);
                 ps_good.Play();
             }
@@ -275,11 +275,11 @@ public class daily_gift_challenge : MonoBehaviour
                 // A first pick on a bad box is turned good, and another good box becomes bad in
                 // its place, so 3 bad boxes remain. The pressed box takes that box's worth, which
                 // is added to earnings.
-                m_mystry_boxes[num].m_is_bad_apple = false;
+                m_mystry_boxes[box_index].m_is_bad_apple = false;
                 m_amount_successfully_pressed++;
-                m_mystry_boxes[num].m_button_script.unsubscribe();
+                m_mystry_boxes[box_index].m_button_script.unsubscribe();
 
-                ps_good.transform.position = m_mystry_boxes[num].m_sprite_render_script.transform.position;
+                ps_good.transform.position = m_mystry_boxes[box_index].m_sprite_render_script.transform.position;
                 ps_good.transform.position += new Vector3(0, 0, 2f);
                 ps_good.Play();
 
@@ -295,31 +295,31 @@ public class daily_gift_challenge : MonoBehaviour
                         int chance = Random.Range(1, 100);
                         if (chance < 50)
                         {
-                            if (!m_mystry_boxes[i].m_is_bad_apple && i != num)
+                            if (!m_mystry_boxes[i].m_is_bad_apple && i != box_index)
                             {
 
                                 Debug.Log("[DAILY CHALLANGE] Bad press is : " + i);
 
                                 m_mystry_boxes[i].m_is_bad_apple = true;
-                                m_mystry_boxes[num].m_worth = m_mystry_boxes[i].m_worth;
-                                m_amount_earned += m_mystry_boxes[num].m_worth;
+                                m_mystry_boxes[box_index].m_worth = m_mystry_boxes[i].m_worth;
+                                m_amount_earned += m_mystry_boxes[box_index].m_worth;
                                 switch (m_mystry_boxes[i].m_worth)
                                 {
                                     case (1):
 
-                                        m_mystry_boxes[num].m_sprite_render_script.sprite = m_sprites[1];
+                                        m_mystry_boxes[box_index].m_sprite_render_script.sprite = m_sprites[1];
                                         break;
                                     case (5):
 
-                                        m_mystry_boxes[num].m_sprite_render_script.sprite = m_sprites[2];
+                                        m_mystry_boxes[box_index].m_sprite_render_script.sprite = m_sprites[2];
                                         break;
                                     case (10):
 
-                                        m_mystry_boxes[num].m_sprite_render_script.sprite = m_sprites[3];
+                                        m_mystry_boxes[box_index].m_sprite_render_script.sprite = m_sprites[3];
                                         break;
                                     case (100):
 
-                                        m_mystry_boxes[num].m_sprite_render_script.sprite = m_sprites[4];
+                                        m_mystry_boxes[box_index].m_sprite_render_script.sprite = m_sprites[4];
                                         break;
                                 }
                                
