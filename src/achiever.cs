@@ -7,9 +7,6 @@ using UnityEngine;
 /// </summary>
 public class achiever
 {
-	/// <summary>
-	/// The methods below pass these totals as literals, so a change here must be repeated there.
-	/// </summary>
 	private const int TOTAL_GELS = 4;
 
 	private const int STANDING_TALL_TOTAL = 100;
@@ -88,7 +85,7 @@ public class achiever
 	/// </summary>
 	public achiever()
 	{
-		this.m_ingame_gels_collector = new bool[4];
+		this.m_ingame_gels_collector = new bool[TOTAL_GELS];
 		List<int> list = new List<int>();
 		list.Add(6);
 		list.Add(11);
@@ -194,7 +191,7 @@ public class achiever
 		// total not listed changes nothing.
 		switch (this.m_ingame_rows_counter)
 		{
-		case 0:
+		case REALLY_NO_ROWS_TOTAL:
 			// A total of 0 counts only when reported at game over, meaning the run ended with no
 			// rows.
 			if (on_game_over)
@@ -202,13 +199,13 @@ public class achiever
 				game_be.achievement_unlocked("ach_really", null);
 			}
 			break;
-		case 100:
+		case STANDING_TALL_TOTAL:
 			game_be.achievement_unlocked("ach_standing_tall", null);
 			break;
-		case 200:
+		case SEE_HOUSE_TOTAL:
 			game_be.achievement_unlocked("ach_see_house", null);
 			break;
-		case 300:
+		case LIFTOFF_TOTAL:
 			game_be.achievement_unlocked("ach_lift_off", null);
 			break;
 		}
@@ -221,7 +218,7 @@ public class achiever
 			this.m_ingame_perfect_counter++;
 			// Every success from the fifth in a row onward calls the unlock again. Any miss resets
 			// the streak to 0.
-			if (this.m_ingame_perfect_counter >= 5)
+			if (this.m_ingame_perfect_counter >= PERFECT_LINES_TOTAL)
 			{
 				game_be.achievement_unlocked("ach_staright_a_student", null);
 			}
@@ -243,13 +240,13 @@ public class achiever
 		this.m_ingame_gels_collector[(int)powerup - 1] = true;
 		// Stops at the first gel not yet used this run, so reaching slot 3 means all four were
 		// used.
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < TOTAL_GELS; i++)
 		{
 			if (!this.m_ingame_gels_collector[i])
 			{
 				break;
 			}
-			if (i == 3)
+			if (i == TOTAL_GELS - 1)
 			{
 				game_be.achievement_unlocked("ach_rainbow_colors", null);
 			}
@@ -260,24 +257,24 @@ public class achiever
 	{
 		this.m_ingame_rows_counter = 0;
 		this.m_ingame_perfect_counter = 0;
-		this.m_ingame_gels_collector = new bool[4];
+		this.m_ingame_gels_collector = new bool[TOTAL_GELS];
 	}
 
 	public void total_row_counter(int count = 1)
 	{
 		// Each lifetime-row achievement gets the same increment with its own goal, so one call
 		// advances all eleven.
-		game_be.achievement_progress("ach_world_trade_center", count, 1000, null);
-		game_be.achievement_progress("ach_royal_clock_tower", count, 2000, null);
-		game_be.achievement_progress("ach_shanghai_tower", count, 3000, null);
-		game_be.achievement_progress("ach_burj_tower", count, 5000, null);
-		game_be.achievement_progress("ach_my_everest", count, 10000, null);
-		game_be.achievement_progress("ach_troposphere", count, 15000, null);
-		game_be.achievement_progress("ach_stratosphere", count, 20000, null);
-		game_be.achievement_progress("ach_mesosphere", count, 25000, null);
-		game_be.achievement_progress("ach_theremosphere", count, 30000, null);
-		game_be.achievement_progress("ach_exosphere", count, 35000, null);
-		game_be.achievement_progress("ach_out_of_orbit", count, 50000, null);
+		game_be.achievement_progress("ach_world_trade_center", count, WOLRD_TRADE_CENTER_TOTAL, null);
+		game_be.achievement_progress("ach_royal_clock_tower", count, ROYAL_CLOCK_TOWER_TOTAL, null);
+		game_be.achievement_progress("ach_shanghai_tower", count, SHANGHAI_TOWER_TOTAL, null);
+		game_be.achievement_progress("ach_burj_tower", count, BURJ_TOWER_TOTAL, null);
+		game_be.achievement_progress("ach_my_everest", count, MT_EVEREST_TOTAL, null);
+		game_be.achievement_progress("ach_troposphere", count, TROPOSPHERE_TOTAL, null);
+		game_be.achievement_progress("ach_stratosphere", count, STRATOSPHERE_TOTAL, null);
+		game_be.achievement_progress("ach_mesosphere", count, MESOPHERE_TOTAL, null);
+		game_be.achievement_progress("ach_theremosphere", count, THERMOSPHERE_TOTAL, null);
+		game_be.achievement_progress("ach_exosphere", count, EXOSPHER_TOTAL, null);
+		game_be.achievement_progress("ach_out_of_orbit", count, OUT_OF_ORBIT_TOTAL, null);
 	}
 
 	public void power_up_used(constants.power_ups powerup)
@@ -285,22 +282,22 @@ public class achiever
 		switch (powerup)
 		{
 		case constants.power_ups.HEAD_START:
-			game_be.achievement_progress("ach_shoulders_of_giants", 1, 20, null);
+			game_be.achievement_progress("ach_shoulders_of_giants", 1, HEADSTART_USAGE_TOTAL, null);
 			break;
 		case constants.power_ups.REWIND:
-			game_be.achievement_progress("ach_guardian_angel", 1, 20, null);
+			game_be.achievement_progress("ach_guardian_angel", 1, REWIND_USAGE_TOTAL, null);
 			break;
 		case constants.power_ups.RESTORE:
-			game_be.achievement_progress("ach_come_back_king", 1, 50, null);
+			game_be.achievement_progress("ach_come_back_king", 1, RESTORE_GEL_USAGE_TOTAL, null);
 			break;
 		case constants.power_ups.STICKY:
-			game_be.achievement_progress("ach_sticky_situation", 1, 50, null);
+			game_be.achievement_progress("ach_sticky_situation", 1, STICKY_GEL_USAGE_TOTAL, null);
 			break;
 		case constants.power_ups.SLOW_DOWN:
-			game_be.achievement_progress("ach_slow_motion", 1, 50, null);
+			game_be.achievement_progress("ach_slow_motion", 1, SLOWMO_GEL_USAGE_TOTAL, null);
 			break;
 		case constants.power_ups.REBOUND:
-			game_be.achievement_progress("ach_on_the_rebound", 1, 50, null);
+			game_be.achievement_progress("ach_on_the_rebound", 1, REBOUND_GEL_USAGE_TOTAL, null);
 			break;
 		}
 	}
@@ -308,7 +305,7 @@ public class achiever
 	public void tokens_spent(int amount)
 	{
 		// amount is passed through unchanged as progress toward a goal of 10000.
-		game_be.achievement_progress("ach_scrooge_mcbrick", amount, 10000, null);
+		game_be.achievement_progress("ach_scrooge_mcbrick", amount, SPEND_TOKENS_TOTAL, null);
 	}
 
 	public void facebook_post()
@@ -318,19 +315,19 @@ public class achiever
 
 	public void customize_avatar()
 	{
-		game_be.achievement_progress("ach_fashionista", 1, 10, null);
+		game_be.achievement_progress("ach_fashionista", 1, CUSTOMIZED_BRICK_TOTAL, null);
 	}
 
 	public void gel_upgrade(constants.power_ups gel)
 	{
 		// Uses the level currently stored for this gel. A level strictly between min and max
 		// unlocks ach_junior_chemist; at or above max unlocks ach_mad_scientist.
-		int num = game_manager.game_data_stored.powerup_levels[(int)gel];
-		if (num > constants.MIN_GEL_LEVEL && num < constants.MAX_GEL_LEVEL)
+		int gel_level = game_manager.game_data_stored.powerup_levels[(int)gel];
+		if (gel_level > constants.MIN_GEL_LEVEL && gel_level < constants.MAX_GEL_LEVEL)
 		{
 			game_be.achievement_unlocked("ach_junior_chemist", null);
 		}
-		if (num >= constants.MAX_GEL_LEVEL)
+		if (gel_level >= constants.MAX_GEL_LEVEL)
 		{
 			game_be.achievement_unlocked("ach_mad_scientist", null);
 		}
@@ -338,139 +335,139 @@ public class achiever
 
 	public void brickelz_set_collected()
 	{
-		// A brick counts as collected once its collected pieces reach column 11 of its
-		// BLOCK_UNLOCK_PREREQUISITES row.
-		bool flag = false;
-		int num = 0;
-		// All-of check: flag ends true only if every brick in the set passes, and the first miss
-		// stops the loop.
+		// A brick counts as collected once its collected pieces reach the
+		// BLOCK_UNLOCK_PREREQUISITES_NEEDED column of its BLOCK_UNLOCK_PREREQUISITES row.
+		bool all_collected = false;
+		int collected_count = 0;
+		// All-of check: all_collected ends true only if every brick in the set passes, and the
+		// first miss stops the loop.
 		for (int i = 0; i < this.jungle_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.jungle_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.jungle_collection[i]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.jungle_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.jungle_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
-				flag = true;
+				all_collected = true;
 			}
 			else
 			{
-				flag = false;
+				all_collected = false;
 				break;
 			}
 		}
-		if (flag)
+		if (all_collected)
 		{
 			game_be.achievement_unlocked("acd_welcom_to_jungle", null);
 		}
-		num = 0;
+		collected_count = 0;
 		// The girl and boy sets need only 10 collected bricks, e.g. 10 of the 15 girl bricks.
-		for (int j = 0; j < this.girl_collection.Count; j++)
+		for (int i = 0; i < this.girl_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.girl_collection[j]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.girl_collection[j]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.girl_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.girl_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
-				num++;
+				collected_count++;
 			}
-			if (num >= 10)
+			if (collected_count >= 10)
 			{
 				game_be.achievement_unlocked("acd_girl_power", null);
 				break;
 			}
 		}
-		num = 0;
-		for (int k = 0; k < this.boy_collection.Count; k++)
+		collected_count = 0;
+		for (int i = 0; i < this.boy_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.boy_collection[k]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.boy_collection[k]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.boy_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.boy_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
-				num++;
+				collected_count++;
 			}
-			if (num >= 10)
+			if (collected_count >= 10)
 			{
 				game_be.achievement_unlocked("acd_boys_club", null);
 				break;
 			}
 		}
 		// Reset so that an empty set cannot inherit the previous set's result.
-		flag = false;
-		for (int l = 0; l < this.green_collection.Count; l++)
+		all_collected = false;
+		for (int i = 0; i < this.green_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.green_collection[l]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.green_collection[l]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.green_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.green_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
-				flag = true;
+				all_collected = true;
 			}
 			else
 			{
-				flag = false;
+				all_collected = false;
 				break;
 			}
 		}
-		if (flag)
+		if (all_collected)
 		{
 			game_be.achievement_unlocked("acd_green_with_envy", null);
 		}
-		flag = false;
-		for (int m = 0; m < this.blue_collection.Count; m++)
+		all_collected = false;
+		for (int i = 0; i < this.blue_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.blue_collection[m]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.blue_collection[m]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.blue_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.blue_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
-				flag = true;
+				all_collected = true;
 			}
 			else
 			{
-				flag = false;
+				all_collected = false;
 				break;
 			}
 		}
-		if (flag)
+		if (all_collected)
 		{
 			game_be.achievement_unlocked("acd_cool_kids", null);
 		}
-		flag = false;
-		for (int n = 0; n < this.glasses_collection.Count; n++)
+		all_collected = false;
+		for (int i = 0; i < this.glasses_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.glasses_collection[n]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.glasses_collection[n]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.glasses_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.glasses_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
-				flag = true;
+				all_collected = true;
 			}
 			else
 			{
-				flag = false;
+				all_collected = false;
 				break;
 			}
 		}
-		if (flag)
+		if (all_collected)
 		{
 			game_be.achievement_unlocked("acd_4_eyes", null);
 		}
-		flag = false;
-		for (int num2 = 0; num2 < this.family_collection.Count; num2++)
+		all_collected = false;
+		for (int i = 0; i < this.family_collection.Count; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[this.family_collection[num2]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.family_collection[num2]][11])
+			if (game_manager.game_data_stored.collected_block_pieces[this.family_collection[i]] >= constants.BLOCK_UNLOCK_PREREQUISITES[this.family_collection[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
-				flag = true;
+				all_collected = true;
 			}
 			else
 			{
-				flag = false;
+				all_collected = false;
 				break;
 			}
 		}
-		if (flag)
+		if (all_collected)
 		{
 			game_be.achievement_unlocked("acd_diversity", null);
 		}
-		flag = false;
+		all_collected = false;
 		// Checks every brick in collected_block_pieces, not just the named sets.
-		for (int num3 = 0; num3 < game_manager.game_data_stored.collected_block_pieces.Length; num3++)
+		for (int i = 0; i < game_manager.game_data_stored.collected_block_pieces.Length; i++)
 		{
-			if (game_manager.game_data_stored.collected_block_pieces[num3] >= constants.BLOCK_UNLOCK_PREREQUISITES[num3][11])
+			if (game_manager.game_data_stored.collected_block_pieces[i] >= constants.BLOCK_UNLOCK_PREREQUISITES[i][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
-				flag = true;
+				all_collected = true;
 			}
 			else
 			{
-				flag = false;
+				all_collected = false;
 				break;
 			}
 		}
-		if (flag)
+		if (all_collected)
 		{
 			game_be.achievement_unlocked("acd_brickel_master", null);
 		}

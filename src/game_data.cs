@@ -55,11 +55,11 @@ public class game_data
 	List<int> m_purchased_themes = new List<int>();
 
 	// block unlock;
-	bool[] m_unlocked_blocks = new bool[61];
+	bool[] m_unlocked_blocks = new bool[constants.MAX_BRICKELZ];
 
-	int[] m_collected_block_pieces = new int[61];
+	int[] m_collected_block_pieces = new int[constants.MAX_BRICKELZ];
 
-	bool[] m_newly_discovered_blocks = new bool[61];
+	bool[] m_newly_discovered_blocks = new bool[constants.MAX_BRICKELZ];
 	
 	// powerup store variables
 	int[] m_availible_powerups = new int[7];
@@ -317,8 +317,7 @@ public class game_data
 			m_powerup_level[i] = 0;
 		}
 
-		// The 61 matches the size of the three block arrays and the save and load loops.
-		for(int i = 0 ; i < 61 ; i++)
+		for(int i = 0 ; i < constants.MAX_BRICKELZ ; i++)
 		{
 			m_unlocked_blocks[i] = false;
 			m_collected_block_pieces[i] = 0;
@@ -535,7 +534,7 @@ public class game_data
 
 		// save block unlock flags;
 
-		for(int i = 0 ; i < 61 ; i++)
+		for(int i = 0 ; i < constants.MAX_BRICKELZ ; i++)
 		{
 			int r;
 
@@ -675,7 +674,7 @@ public class game_data
 
 		// load block unlock flags;
 		int total_blocks_unlocked = 0;
-		for(int i = 0 ; i < 61 ; i++)
+		for(int i = 0 ; i < constants.MAX_BRICKELZ ; i++)
 		{
 			// Only the exact value 42 counts as unlocked; a missing key reads as 0 and any other
 			// stored value reads as locked.
@@ -707,11 +706,10 @@ public class game_data
 		{
 			int avatar_index = 54;
 			m_unlocked_blocks[avatar_index] = true;
-			m_collected_block_pieces[avatar_index] = constants.BLOCK_UNLOCK_PREREQUISITES[avatar_index][11];
+			m_collected_block_pieces[avatar_index] = constants.BLOCK_UNLOCK_PREREQUISITES[avatar_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 			
 			// settign avatar
-			block_manager.block_class temp = new block_manager.block_class(avatar_index,avatar_index,avatar_index,avatar_index,avatar_index);
-			avatar_block = temp;
+			avatar_block = new block_manager.block_class(avatar_index,avatar_index,avatar_index,avatar_index,avatar_index);
 
 			m_unlocked_blocks[53] = true;
 			m_unlocked_blocks[58] = true;
@@ -782,7 +780,7 @@ public class game_data
 		{
 			// A block counts only when it is unlocked and its collected pieces reach the required
 			// value from the prerequisites table.
-			if(m_unlocked_blocks[i] && m_collected_block_pieces[i] >=  constants.BLOCK_UNLOCK_PREREQUISITES[i][11])
+			if(m_unlocked_blocks[i] && m_collected_block_pieces[i] >=  constants.BLOCK_UNLOCK_PREREQUISITES[i][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 			{
 				total++;
 			}
@@ -836,8 +834,7 @@ public class game_data
 	public void save_avatar_timestamp()
 	{
 		// This is whole seconds since the Unix epoch in UTC, truncated to int.
-		TimeSpan timeSpan = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0);
-		m_avatar_block_timestamp = (int)timeSpan.TotalSeconds; 
+		m_avatar_block_timestamp = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds; 
 	}
 	#endregion
 

@@ -245,9 +245,9 @@ public class game_manager : MonoBehaviour
         // A game that unlocked blocks shows the unlock screen first instead of the level result
         // screen.
         if (m_blocks_just_unlocked.Count > 0)
-            mm.push_new_state(new menu_unlocked_state(), 20);
+            mm.push_new_state(new menu_unlocked_state(), constants.MENU_UNLOCKED_STATE);
         else
-            mm.push_new_state(new menu_level_result_state(), 11);
+            mm.push_new_state(new menu_level_result_state(), constants.MENU_GAMEOVER_STATE);
     }
 
     public static void on_level_results_displayed()
@@ -384,7 +384,7 @@ public class game_manager : MonoBehaviour
     public static void analytics_purchase(string item_purchased, string item_value, int token_price, int number_in_bundle = 1)
     {
         //We'll give purchase tokens a special marker
-        string item_name = string.Empty;
+        string item_name;
 
         if (m_came_from_bought_tokens == true)
             item_name = "PurchasedTokensFor::" + item_purchased;

@@ -27,8 +27,8 @@ public class init : MonoBehaviour
         if (m_unlock_all_blocks)
         {
 
-            // 61 is the number of blocks assumed here; the arrays have to hold at least that many.
-            for (int i = 0; i < 61; i++)
+            // The arrays have to hold at least MAX_BRICKELZ entries.
+            for (int i = 0; i < constants.MAX_BRICKELZ; i++)
             {
                 game_manager.game_data_stored.unlocked_blocks[i] = true;
             }
@@ -36,11 +36,11 @@ public class init : MonoBehaviour
 
         if (m_collect_all_block_pieces)
         {
-            for (int i = 0; i < 61; i++)
+            for (int i = 0; i < constants.MAX_BRICKELZ; i++)
             {
-                // Element 11 of each prerequisite row is the number of pieces needed to unlock
-                // that block.
-                int piece_needed_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[i][11];
+                // The BLOCK_UNLOCK_PREREQUISITES_NEEDED element of each prerequisite row is the
+                // number of pieces needed to unlock that block.
+                int piece_needed_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[i][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
                 game_manager.game_data_stored.collected_block_pieces[i] = piece_needed_to_unlock;
             }
         }
@@ -69,8 +69,7 @@ public class init : MonoBehaviour
                 tracker.Commit(); // This is imortant, it causes the HoneyTracks to send the bufferd events to the HoneyTracks Server.
 
 
-            GameObject m_ab_chooser = GameObject.Find("menu_choose_build");
-            Destroy(m_ab_chooser);
+            Destroy(GameObject.Find("menu_choose_build"));
             // The Blocks scene is loaded at once; with the chooser on, the scene stays for the
             // player to choose.
             Application.LoadLevel("Blocks");
@@ -86,17 +85,17 @@ public class init : MonoBehaviour
 
     private void init_analytics()
     {
-        HoneyTracks.Config m_hc = new HoneyTracks.Config();
+        HoneyTracks.Config honeytracks_config = new HoneyTracks.Config();
 
         // Initialize the HoneyTracks tracker object
-        m_hc.ApiKey = "YOUR_HONEYTRACKS_API_KEY";
-        m_hc.Language = "en";
+        honeytracks_config.ApiKey = "YOUR_HONEYTRACKS_API_KEY";
+        honeytracks_config.Language = "en";
 
-        m_hc.Space = "Default";
+        honeytracks_config.Space = "Default";
 
-        m_hc.UniqueCustomerIdentifier = SystemInfo.deviceUniqueIdentifier;
+        honeytracks_config.UniqueCustomerIdentifier = SystemInfo.deviceUniqueIdentifier;
 
-        HoneyTracks.Tracking tracker = HoneyTracks.Tracking.Create(m_hc);
+        HoneyTracks.Tracking tracker = HoneyTracks.Tracking.Create(honeytracks_config);
 
         // --- Honeytracks init is finished ---
 
