@@ -130,11 +130,11 @@ public class achievement_text_script : MonoBehaviour
 				base.transform.localScale += this.m_text_shrink_value * Time.deltaTime * 2.5f;
 			}
 		}
-		else if ((double)this.m_current_time > 1.5 && (double)this.m_current_time <= 2.5)
+		else if (this.m_current_time > 1.5 && this.m_current_time <= 2.5)
 		{
 			// Fade window runs from 1.5 to 2.5 s. Between 1 and 1.5 s nothing changes, so the
 			// banner holds.
-			this.m_transparency_value = (float)this.m_counter * 0.05f;
+			this.m_transparency_value = this.m_counter * 0.05f;
 			base.transform.localScale -= this.m_text_shrink_value * Time.deltaTime * 2.5f;
 			base.renderer.material.color = new Color(1f, 1f, 1f, this.m_transparency_value);
 			if (this.m_display_graphic != achievement_text_script.text_graphics.NUM)
@@ -147,7 +147,7 @@ public class achievement_text_script : MonoBehaviour
 			}
 			this.m_counter--;
 		}
-		else if ((double)this.m_current_time > 2.0)
+		else if (this.m_current_time > 2.0)
 		{
 			// The fade branch is tested first and covers up to 2.5 s, so this runs only after
 			// that.

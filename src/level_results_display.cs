@@ -312,8 +312,8 @@ public class level_results_display : MonoBehaviour
 			
 			// Step sizes are taken from stack_height / 60 and clamped to at least 1 below. A zero
 			// step would stop the count-up from ever reaching its target.
-			m_height_increment = (int)game_manager.instance.stack_height / 60;
-			m_coin_increment = (int)game_manager.instance.stack_height / 60;
+			m_height_increment = game_manager.instance.stack_height / 60;
+			m_coin_increment = game_manager.instance.stack_height / 60;
 			
 			if (m_height_increment == 0)
 			{
