@@ -88,9 +88,9 @@ public class achievement_text_script : MonoBehaviour
 		this.m_display_graphic = display_graphic;
 		if (display_graphic != achievement_text_script.text_graphics.NUM)
 		{
-			foreach (GameObject gameObject in this.m_text_graphics)
+			foreach (GameObject text_graphic in this.m_text_graphics)
 			{
-				gameObject.GetComponent<SpriteRenderer>().enabled = false;
+				text_graphic.GetComponent<SpriteRenderer>().enabled = false;
 			}
 			this.m_text_graphics[(int)this.m_display_graphic].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
 			this.m_text_graphics[(int)this.m_display_graphic].GetComponent<SpriteRenderer>().enabled = true;
@@ -103,9 +103,9 @@ public class achievement_text_script : MonoBehaviour
 		}
 		else
 		{
-			foreach (GameObject gameObject2 in this.m_text_graphics)
+			foreach (GameObject text_graphic in this.m_text_graphics)
 			{
-				gameObject2.GetComponent<SpriteRenderer>().enabled = false;
+				text_graphic.GetComponent<SpriteRenderer>().enabled = false;
 			}
 		}
 		this.enabled = true;

@@ -25,7 +25,7 @@ public class level_results_display : MonoBehaviour
     private Vector3[] m_mission_start_positions = new Vector3[3] { new Vector3(+10.0f, -0.4f, 0.0f), new Vector3(-10.0f, -1.52f, 0.0f), new Vector3(+10.0f, -2.4f, 0.0f) };
     private Vector3[] m_mission_final_positions = new Vector3[3] { new Vector3( 0.0f, -0.4f, 0.0f), new Vector3( 0.0f, -1.52f, 0.0f), new Vector3( 0.0f, -2.4f, 0.0f) };
 	
-	private int m_temp_int;
+	private int m_count_up_value;
 	private int m_height_increment;
 	private int m_coin_increment;
 	private int m_coin_increment_cap;
@@ -49,10 +49,10 @@ public class level_results_display : MonoBehaviour
         {
             m_high_score_text.text = game_manager.locale.RESULTS_HIGHSCORE_TEXT + game_manager.game_data_stored.highest_height.ToString();
         }
-        Transform tempTransform = common_script_camera.instance.transform.FindChild("hud/hud_center/hud_sprite");
-        if (tempTransform != null)
+        Transform hud_sprite = common_script_camera.instance.transform.FindChild("hud/hud_center/hud_sprite");
+        if (hud_sprite != null)
         {
-            tempTransform.gameObject.SetActive(false);
+            hud_sprite.gameObject.SetActive(false);
         }
 		
 
@@ -81,23 +81,23 @@ public class level_results_display : MonoBehaviour
 
 				// This clamps to the target so the equality test below always ends the count, even
 				// when the step does not divide the height evenly.
-				m_temp_int = Mathf.Min(m_temp_int + m_height_increment, game_manager.game_data_stored.current_height);
-				m_final_height_value.text = m_temp_int.ToString();
+				m_count_up_value = Mathf.Min(m_count_up_value + m_height_increment, game_manager.game_data_stored.current_height);
+				m_final_height_value.text = m_count_up_value.ToString();
 				game_manager.audio_manager_script.play(audio_manager.audio.ROLLUP_1);
 				
-				if(m_temp_int == game_manager.game_data_stored.current_height)
+				if(m_count_up_value == game_manager.game_data_stored.current_height)
 				{
 					// The counter is reused for the token count-up, so it must restart from zero.
-					m_temp_int = 0;
+					m_count_up_value = 0;
 					m_should_count_height = false;
 					m_should_count_woolongs = true;
 				}
 			}
 			else if(m_should_count_woolongs)
 			{
-				m_temp_int = Mathf.Min(m_temp_int + m_coin_increment, m_coin_increment_cap);
-				m_current_woolong_text.text = game_manager.locale.RESULTS_EARNED + m_temp_int;
-				if(m_temp_int == m_coin_increment_cap)
+				m_count_up_value = Mathf.Min(m_count_up_value + m_coin_increment, m_coin_increment_cap);
+				m_current_woolong_text.text = game_manager.locale.RESULTS_EARNED + m_count_up_value;
+				if(m_count_up_value == m_coin_increment_cap)
 				{					
 					game_manager.audio_manager_script.play(audio_manager.audio.ROLLUP_2);
 					m_should_count_woolongs = false;	
@@ -325,7 +325,7 @@ public class level_results_display : MonoBehaviour
 			}
 			
 			m_should_count_height = true;
-			m_temp_int = 0;
+			m_count_up_value = 0;
 			
 			enabled = true;
 			game_manager.analytics_event("Gameplay Summary", "Tokens Earned", token_increment.ToString(), 1);
