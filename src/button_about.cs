@@ -24,6 +24,6 @@ public class button_about : button
 		
 		menu_manager mm = GameObject.Find ("menu_manager").transform.GetComponent<menu_manager>();
 		// The second argument is passed to the menu manager with the new state.
-		mm.push_new_state (new menu_about_state(), 6);
+		mm.push_new_state (new menu_about_state(), (int)constants.MENU_STATES.ABOUT);
 	}
 }

@@ -30,8 +30,8 @@ public class button_back : button
 		
 		menu_manager mm = GameObject.Find ("menu_manager").transform.GetComponent<menu_manager>();
 
-		// Leaving menu state 5 switches back to the menu music.
-		if(mm.m_current_state == 5){
+		// Leaving the credits state switches back to the menu music.
+		if(mm.m_current_state == constants.MENU_CREDITS_STATE){
 			game_manager.audio_manager_script.play (audio_manager.audio.MENU);
 		}
 		mm.pop_state ();

@@ -27,6 +27,6 @@ public class button_brickel_erase : button
 
 		menu_manager mm = GameObject.Find ("menu_manager").transform.GetComponent<menu_manager>();
 		// The erase state gets the block being edited.
-		mm.push_new_state ( new menu_brickel_erase_state(selected_block), 6);
+		mm.push_new_state ( new menu_brickel_erase_state(selected_block), (int)constants.MENU_STATES.BRICKEL_ERASE_POPUP);
 	}
 }

@@ -26,6 +26,6 @@ public class button_brickel_save : button
 
 		menu_manager mm = GameObject.Find ("menu_manager").transform.GetComponent<menu_manager>();
 		// The save state gets the block being edited.
-		mm.push_new_state ( new menu_brickel_save_state(selected_block), 5);
+		mm.push_new_state ( new menu_brickel_save_state(selected_block), (int)constants.MENU_STATES.BRICKEL_SAVE_POPUP);
 	}
 }

@@ -36,6 +36,6 @@ public class button_brickel_save_back : button
 		// pushed with the block.
 		mm.pop_state ();
 		mm.pop_state ();
-		mm.push_new_state (new menu_brickel_editor_state(selected_block), 0);
+		mm.push_new_state (new menu_brickel_editor_state(selected_block), (int)constants.MENU_STATES.BRICKEL_EDITOR);
 	}
 }

@@ -37,6 +37,6 @@ public class button_brickelpedia : button
 		button_manager.instance.button_finished_handling_event_call_back ();
 		
 		menu_manager mm = GameObject.Find ("menu_manager").transform.GetComponent<menu_manager>();
-		mm.push_new_state (new menu_brickelpedia_state(), 16);
+		mm.push_new_state (new menu_brickelpedia_state(), (int)constants.MENU_STATES.BRICKELPEDIA);
 	}
 }

@@ -20,12 +20,12 @@ public class button_unlocked_ok : button
         if (game_manager.instance.m_blocks_just_unlocked.Count > 0)
         {
             menu_manager_script.pop_state();
-            menu_manager_script.push_new_state(new menu_unlocked_state(), 20);
+            menu_manager_script.push_new_state(new menu_unlocked_state(), (int)constants.MENU_STATES.UNLOCKED);
         }
         else
         {
             menu_manager_script.pop_state();
-            menu_manager_script.push_new_state(new menu_level_result_state(), 11);
+            menu_manager_script.push_new_state(new menu_level_result_state(), (int)constants.MENU_STATES.LEVEL_RESULTS);
         }
 	}
 }

@@ -7,7 +7,7 @@ public class main_menu_state : menu_base
 	{
 		game_manager.audio_manager_script.play(audio_manager.audio.MENU);
 		
-		this.menu_type = 0;
+		this.menu_type = constants.MENU_MAIN_MENU_STATE;
 		m_manager = manager;
 		
 		
