@@ -94,11 +94,11 @@ public class achievement_text_script : MonoBehaviour
 			}
 			this.m_text_graphics[(int)this.m_display_graphic].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
 			this.m_text_graphics[(int)this.m_display_graphic].GetComponent<SpriteRenderer>().enabled = true;
-			// The UNLOCKED graphic is shown together with the BRICKEL graphic at index 7.
+			// The UNLOCKED graphic is shown together with the BRICKEL graphic.
 			if (display_graphic == achievement_text_script.text_graphics.UNLOCKED)
 			{
-				this.m_text_graphics[7].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
-				this.m_text_graphics[7].GetComponent<SpriteRenderer>().enabled = true;
+				this.m_text_graphics[(int)achievement_text_script.text_graphics.BRICKEL].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
+				this.m_text_graphics[(int)achievement_text_script.text_graphics.BRICKEL].GetComponent<SpriteRenderer>().enabled = true;
 			}
 		}
 		else
@@ -142,7 +142,7 @@ public class achievement_text_script : MonoBehaviour
 				this.m_text_graphics[(int)this.m_display_graphic].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, this.m_transparency_value);
 				if (this.m_display_graphic == achievement_text_script.text_graphics.UNLOCKED)
 				{
-					this.m_text_graphics[7].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, this.m_transparency_value);
+					this.m_text_graphics[(int)achievement_text_script.text_graphics.BRICKEL].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, this.m_transparency_value);
 				}
 			}
 			this.m_counter--;
