@@ -19,8 +19,7 @@ public class credit_script : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Vector3 vec = common_script_camera.instance.camera.ViewportToWorldPoint(new Vector3(0.5f, -0.5f, 1));
-        transform.position = vec;
+        transform.position = common_script_camera.instance.camera.ViewportToWorldPoint(new Vector3(0.5f, -0.5f, 1));
     }
 
     // Update is called once per frame
