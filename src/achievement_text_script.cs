@@ -88,24 +88,24 @@ public class achievement_text_script : MonoBehaviour
 		this.m_display_graphic = display_graphic;
 		if (display_graphic != achievement_text_script.text_graphics.NUM)
 		{
-			foreach (GameObject gameObject in this.m_text_graphics)
+			foreach (GameObject text_graphic in this.m_text_graphics)
 			{
-				gameObject.GetComponent<SpriteRenderer>().enabled = false;
+				text_graphic.GetComponent<SpriteRenderer>().enabled = false;
 			}
 			this.m_text_graphics[(int)this.m_display_graphic].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
 			this.m_text_graphics[(int)this.m_display_graphic].GetComponent<SpriteRenderer>().enabled = true;
-			// The UNLOCKED graphic is shown together with the BRICKEL graphic at index 7.
+			// The UNLOCKED graphic is shown together with the BRICKEL graphic.
 			if (display_graphic == achievement_text_script.text_graphics.UNLOCKED)
 			{
-				this.m_text_graphics[7].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
-				this.m_text_graphics[7].GetComponent<SpriteRenderer>().enabled = true;
+				this.m_text_graphics[(int)achievement_text_script.text_graphics.BRICKEL].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
+				this.m_text_graphics[(int)achievement_text_script.text_graphics.BRICKEL].GetComponent<SpriteRenderer>().enabled = true;
 			}
 		}
 		else
 		{
-			foreach (GameObject gameObject2 in this.m_text_graphics)
+			foreach (GameObject text_graphic in this.m_text_graphics)
 			{
-				gameObject2.GetComponent<SpriteRenderer>().enabled = false;
+				text_graphic.GetComponent<SpriteRenderer>().enabled = false;
 			}
 		}
 		this.enabled = true;
@@ -130,11 +130,11 @@ public class achievement_text_script : MonoBehaviour
 				base.transform.localScale += this.m_text_shrink_value * Time.deltaTime * 2.5f;
 			}
 		}
-		else if ((double)this.m_current_time > 1.5 && (double)this.m_current_time <= 2.5)
+		else if (this.m_current_time > 1.5 && this.m_current_time <= 2.5)
 		{
 			// Fade window runs from 1.5 to 2.5 s. Between 1 and 1.5 s nothing changes, so the
 			// banner holds.
-			this.m_transparency_value = (float)this.m_counter * 0.05f;
+			this.m_transparency_value = this.m_counter * 0.05f;
 			base.transform.localScale -= this.m_text_shrink_value * Time.deltaTime * 2.5f;
 			base.renderer.material.color = new Color(1f, 1f, 1f, this.m_transparency_value);
 			if (this.m_display_graphic != achievement_text_script.text_graphics.NUM)
@@ -142,12 +142,12 @@ public class achievement_text_script : MonoBehaviour
 				this.m_text_graphics[(int)this.m_display_graphic].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, this.m_transparency_value);
 				if (this.m_display_graphic == achievement_text_script.text_graphics.UNLOCKED)
 				{
-					this.m_text_graphics[7].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, this.m_transparency_value);
+					this.m_text_graphics[(int)achievement_text_script.text_graphics.BRICKEL].GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, this.m_transparency_value);
 				}
 			}
 			this.m_counter--;
 		}
-		else if ((double)this.m_current_time > 2.0)
+		else if (this.m_current_time > 2.0)
 		{
 			// The fade branch is tested first and covers up to 2.5 s, so this runs only after
 			// that.
