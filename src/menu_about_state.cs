@@ -8,7 +8,7 @@ public class menu_about_state : menu_base
 	//Entering this state
 	public override void init(menu_manager manager)
 	{
-		this.menu_type = 6;
+		this.menu_type = (int)constants.MENU_STATES.ABOUT;
 		m_manager = manager;
 		
 		Vector3 cam_pos = new Vector3(0,5.12f,-1);

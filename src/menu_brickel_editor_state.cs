@@ -21,7 +21,7 @@ public class menu_brickel_editor_state : menu_base
 	public override void init(menu_manager manager)
 	{
 		// Uses prefab slot 0, the same slot as the main menu.
-		this.menu_type = 0;
+		this.menu_type = (int)constants.MENU_STATES.BRICKEL_EDITOR;
 		m_manager = manager;
 		
 		Vector3 cam_pos = new Vector3(0,5.12f,-1);

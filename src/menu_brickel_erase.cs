@@ -36,6 +36,6 @@ public class menu_brickel_erase : MonoBehaviour
 		menu_manager level_manager = ((GameObject.Find("menu_manager")).transform).GetComponent<menu_manager>();
 		level_manager.pop_state();
 		level_manager.pop_state();
-		level_manager.push_new_state(new menu_brickel_editor_state(), 0);
+		level_manager.push_new_state(new menu_brickel_editor_state(), (int)constants.MENU_STATES.BRICKEL_EDITOR);
 	}
 }

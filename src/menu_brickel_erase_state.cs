@@ -15,7 +15,7 @@ public class menu_brickel_erase_state : menu_base
 	//Entering this state
 	public override void init(menu_manager manager)
 	{
-		this.menu_type = 6;
+		this.menu_type = (int)constants.MENU_STATES.BRICKEL_ERASE_POPUP;
 		m_manager = manager;
 		
 		Vector3 cam_pos = new Vector3(0,0,-2);

@@ -233,8 +233,8 @@ public class menu_manager : MonoBehaviour
                 }
 
             }
-            // Gameplay, tutorial and map states do not show the skrim
-            if ((new_state_type != constants.MENU_MAIN_GAMEPLAY) && (new_state_type != 5) && (new_state_type != constants.MENU_TUTORIAL_STATE)  && (new_state_type != constants.MENU_MAP_STATE))
+            // Gameplay, credits, tutorial and map states do not show the skrim
+            if ((new_state_type != constants.MENU_MAIN_GAMEPLAY) && (new_state_type != constants.MENU_CREDITS_STATE) && (new_state_type != constants.MENU_TUTORIAL_STATE)  && (new_state_type != constants.MENU_MAP_STATE))
             {
                 FindObjectOfType<skrim>().enable(true);
             }
