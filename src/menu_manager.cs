@@ -350,18 +350,17 @@ public class menu_manager : MonoBehaviour
         // Clean up after gameplay state
         if(!m_is_clean_after_gameplay)
         {
-            // In this block, is_present is true when no gameplay state is left, which is when
-            // cleanup runs.
-            bool is_present = true;
+            // Cleanup runs only when no gameplay state is left.
+            bool no_gameplay_left = true;
             for (int i = 0; i < m_state_stack.Count; ++i)
             {
                 if (m_state_stack[i].menu_type == constants.MENU_MAIN_GAMEPLAY)
                 {
-                    is_present = false;
+                    no_gameplay_left = false;
                 }
             }
 
-            if (is_present)
+            if (no_gameplay_left)
             {
                 clean_up_after_game_play();
             }
