@@ -16,7 +16,6 @@ public class menu_brickel_chooser : MonoBehaviour
 	{
 		game_manager.audio_manager_script.play(audio_manager.audio.BRICKELL_EDITOR);
 		
-		block_manager block_maker = FindObjectOfType<block_manager>();
 		GameObject block = null;
 		
 		for (int i = 0; i < constants.BLOCK_ORDER.Length; i++) 
