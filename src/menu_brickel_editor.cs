@@ -102,7 +102,7 @@ public class menu_brickel_editor : MonoBehaviour
 		// collected; only the colour takes blocks 53 and up (but 54), as in draw_pieces.
 		block_manager block_maker = FindObjectOfType (typeof(block_manager)) as block_manager;
 		int how_many_blocks = block_maker.m_blocks.Length;
-		int how_many_to_unlock = 0;
+		int how_many_to_unlock;
 		
 		do 
 		{
@@ -242,7 +242,7 @@ public class menu_brickel_editor : MonoBehaviour
 		m_acceleration = Vector3.zero;
 		
 		block_manager block_maker = GameObject.Find("block_manager").GetComponent<block_manager>();
-		GameObject new_bit = null;
+		GameObject new_bit;
 		int b = 0;
 			
 		for (int i = 0; i < constants.BLOCK_ORDER.Length; i++)
