@@ -107,8 +107,7 @@ public class menu_brickel_editor : MonoBehaviour
 		do 
 		{
 			m_block_stats.m_color_index = Random.Range(0, how_many_blocks);
-			// Column 11 holds the piece count needed to use that block.
-			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_color_index][11];
+			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_color_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_color_index] == false || 
 		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_color_index] < how_many_to_unlock);
@@ -116,38 +115,38 @@ public class menu_brickel_editor : MonoBehaviour
 		do 
 		{
 			m_block_stats.m_top_index = Random.Range(0, how_many_blocks);
-			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_top_index][11];
+			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_top_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_top_index] == false || 
 		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_top_index] < how_many_to_unlock ||
-		       (m_block_stats.m_top_index >= 53 && m_block_stats.m_top_index != 54));
+		       (m_block_stats.m_top_index >= (int)constants.BLOCKS.BASIC_BLACK && m_block_stats.m_top_index != (int)constants.BLOCKS.BASIC_BLUE));
 		
 		do 
 		{
 			m_block_stats.m_eyes_index = Random.Range(0, how_many_blocks);
-			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_eyes_index][11];
+			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_eyes_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_eyes_index] == false || 
 		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_eyes_index] < how_many_to_unlock ||
-		       (m_block_stats.m_eyes_index >= 53 && m_block_stats.m_eyes_index != 54));
+		       (m_block_stats.m_eyes_index >= (int)constants.BLOCKS.BASIC_BLACK && m_block_stats.m_eyes_index != (int)constants.BLOCKS.BASIC_BLUE));
 		
 		do 
 		{
 			m_block_stats.m_mouth_index = Random.Range(0, how_many_blocks);
-			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_mouth_index][11];
+			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_mouth_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_mouth_index] == false || 
 		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_mouth_index] < how_many_to_unlock ||
-		       (m_block_stats.m_mouth_index >= 53 && m_block_stats.m_mouth_index != 54));
+		       (m_block_stats.m_mouth_index >= (int)constants.BLOCKS.BASIC_BLACK && m_block_stats.m_mouth_index != (int)constants.BLOCKS.BASIC_BLUE));
 		
 		do 
 		{
 			m_block_stats.m_bottom_index = Random.Range(0, how_many_blocks);
-			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_bottom_index][11];
+			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_bottom_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_bottom_index] == false || 
 		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_bottom_index] < how_many_to_unlock ||
-		       (m_block_stats.m_bottom_index >= 53 && m_block_stats.m_bottom_index != 54));
+		       (m_block_stats.m_bottom_index >= (int)constants.BLOCKS.BASIC_BLACK && m_block_stats.m_bottom_index != (int)constants.BLOCKS.BASIC_BLUE));
 		
 		
 		m_large_block.create_look(m_block_stats, true, false);
@@ -247,7 +246,7 @@ public class menu_brickel_editor : MonoBehaviour
 			
 		for (int i = 0; i < constants.BLOCK_ORDER.Length; i++)
 		{
-			int how_many_needed = constants.BLOCK_UNLOCK_PREREQUISITES[(int)constants.BLOCK_ORDER[i]][11];
+			int how_many_needed = constants.BLOCK_UNLOCK_PREREQUISITES[(int)constants.BLOCK_ORDER[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 			
 			// Uses equality with the needed count here, unlike the shuffle's less-than test.
 			if (game_manager.game_data_stored.unlocked_blocks[(int)constants.BLOCK_ORDER[i]] && game_manager.game_data_stored.collected_block_pieces[(int)constants.BLOCK_ORDER[i]] == how_many_needed) 
@@ -255,7 +254,7 @@ public class menu_brickel_editor : MonoBehaviour
 				int block_number = (int)constants.BLOCK_ORDER[i];
 				
 				// Blocks 53 and up, except 54, only give a colour, so other part tabs skip them.
-				if ((int)parts_to_draw != 0 && block_number >= 53 && block_number != 54)
+				if (parts_to_draw != constants.BLOCK_PARTS.COLOR && block_number >= (int)constants.BLOCKS.BASIC_BLACK && block_number != (int)constants.BLOCKS.BASIC_BLUE)
 				{
 					continue;
 				}
