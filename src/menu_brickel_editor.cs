@@ -242,7 +242,7 @@ public class menu_brickel_editor : MonoBehaviour
 		
 		block_manager block_maker = GameObject.Find("block_manager").GetComponent<block_manager>();
 		GameObject new_bit;
-		int b = 0;
+		int shown_count = 0;
 			
 		for (int i = 0; i < constants.BLOCK_ORDER.Length; i++)
 		{
@@ -259,8 +259,8 @@ public class menu_brickel_editor : MonoBehaviour
 					continue;
 				}
 				
-				// b counts only shown pieces, so there are no gaps in the row.
-				Vector3 new_position = m_scroll_bit_0.transform.position + new Vector3(b * DISTANCE_BETWEEN_PIECES, 0, 0);
+				// shown_count counts only shown pieces, so there are no gaps in the row.
+				Vector3 new_position = m_scroll_bit_0.transform.position + new Vector3(shown_count * DISTANCE_BETWEEN_PIECES, 0, 0);
 				
 				new_bit = Instantiate(m_scroll_bit_0, new_position, Quaternion.identity) as GameObject;
 				new_bit.name = "block_" + ((int)constants.BLOCK_ORDER[i]).ToString();
@@ -283,7 +283,7 @@ public class menu_brickel_editor : MonoBehaviour
 				
 				new_bit.transform.parent = m_scrolling_bits;
 				m_piece_list.Add(new_bit);
-				b++;
+				shown_count++;
 			}
 		}
 		
