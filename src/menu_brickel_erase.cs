@@ -33,9 +33,9 @@ public class menu_brickel_erase : MonoBehaviour
 	private void accept_button()
 	{
 		m_edited_block = new block_manager.block_class(-1,-1,-1,-1,-1);
-		menu_manager level_manager = ((GameObject.Find("menu_manager")).transform).GetComponent<menu_manager>();
-		level_manager.pop_state();
-		level_manager.pop_state();
-		level_manager.push_new_state(new menu_brickel_editor_state(), (int)constants.MENU_STATES.BRICKEL_EDITOR);
+		menu_manager menu_manager_script = ((GameObject.Find("menu_manager")).transform).GetComponent<menu_manager>();
+		menu_manager_script.pop_state();
+		menu_manager_script.pop_state();
+		menu_manager_script.push_new_state(new menu_brickel_editor_state(), (int)constants.MENU_STATES.BRICKEL_EDITOR);
 	}
 }

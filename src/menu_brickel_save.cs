@@ -36,10 +36,10 @@ public class menu_brickel_save : MonoBehaviour
 		string[] valuesArr = new string[] {((constants.BLOCKS)m_edited_block.m_color_index).ToString(), ((constants.BLOCKS)m_edited_block.m_top_index).ToString(), ((constants.BLOCKS)m_edited_block.m_eyes_index).ToString(), ((constants.BLOCKS)m_edited_block.m_mouth_index).ToString(), ((constants.BLOCKS)m_edited_block.m_bottom_index).ToString()};
 		game_manager.analytics_event("Brickel Customized", paramsArr, valuesArr, 1L);
 		
-		menu_manager level_manager = ((GameObject.Find("menu_manager")).transform).GetComponent<menu_manager>();
+		menu_manager menu_manager_script = ((GameObject.Find("menu_manager")).transform).GetComponent<menu_manager>();
 		// Two pops: this dialog and the editor beneath it.
-		level_manager.pop_state();
-		level_manager.pop_state();
+		menu_manager_script.pop_state();
+		menu_manager_script.pop_state();
 		
 		game_manager.game_data_stored.save_avatar_timestamp();
 		
