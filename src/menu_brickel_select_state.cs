@@ -11,7 +11,7 @@ public class menu_brickel_select_state : menu_base
     private GameObject m_apply_button;
     private button_unlock_block m_purchase_button;
     private int m_which_block;
-    private int m_lost_counter;
+    private int m_gallery_position;
 
     // constructors.
     public menu_brickel_select_state(int which_block)
@@ -19,7 +19,7 @@ public class menu_brickel_select_state : menu_base
         // The argument is a display position, so it is mapped through BLOCK_ORDER to the real
         // block id that indexes every other table here.
         m_which_block = (int)constants.BLOCK_ORDER[which_block];
-        m_lost_counter = which_block;
+        m_gallery_position = which_block;
     }
 
     // interface
@@ -48,7 +48,7 @@ public class menu_brickel_select_state : menu_base
 
         // Pieces the player must collect before the block counts as fully owned; this is separate
         // from the token price kept under BLOCK_UNLOCK_COST.
-        int unlock_cost = constants.BLOCK_UNLOCK_PREREQUISITES[m_which_block][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
+        int pieces_needed = constants.BLOCK_UNLOCK_PREREQUISITES[m_which_block][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 
         // create the block
         block_script big_block = menu_object.transform.FindChild("big_block").GetComponent<block_script>();
@@ -71,7 +71,7 @@ public class menu_brickel_select_state : menu_base
 
             // An unlocked block still shows the purchase offer until its collected pieces reach
             // the needed count.
-            if (game_manager.game_data_stored.collected_block_pieces[m_which_block] >= unlock_cost)
+            if (game_manager.game_data_stored.collected_block_pieces[m_which_block] >= pieces_needed)
             {
                 TextMesh description = menu_object.transform.FindChild("description_box/text_description").GetComponent<TextMesh>();
                 description.text = game_manager.locale.BLOCK_DESCRIPTIONS[m_which_block];
