@@ -111,15 +111,15 @@ public class menu_brickel_select_state : menu_base
             Transform hint_icon = GameObject.Find("hint_icon").transform;
             
             // Picks which hint icon stays visible: 0 keeps customize, 1 keeps location when
-            // prerequisite slot 3 is not -1, 2 keeps time when slot 1 is -2. Slot 3 is checked
-            // first.
+            // the THEME slot is not -1, 2 keeps time when the HEIGHT_START slot is -2. THEME is
+            // checked first.
             int sprite_to_keep = 0;
 
-            if (constants.BLOCK_UNLOCK_PREREQUISITES[m_which_block][3] != -1)
+            if (constants.BLOCK_UNLOCK_PREREQUISITES[m_which_block][(int)constants.BLOCK_UNLOCK_INDEX.THEME] != -1)
             {
                 sprite_to_keep = 1;
             }
-            else if (constants.BLOCK_UNLOCK_PREREQUISITES[m_which_block][1] == -2)
+            else if (constants.BLOCK_UNLOCK_PREREQUISITES[m_which_block][(int)constants.BLOCK_UNLOCK_INDEX.HEIGHT_START] == -2)
             {
                 sprite_to_keep = 2;
             }
