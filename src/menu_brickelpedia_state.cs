@@ -110,8 +110,8 @@ public class menu_brickelpedia_state : menu_base
                 // "collected/needed", for example "3/5".
                 if (game_manager.game_data_stored.collected_block_pieces[id] < pieces_needed)
                 {
-                    string newString = game_manager.game_data_stored.collected_block_pieces[id] + "/" + pieces_needed.ToString();
-                    set_up.FindChild("discover_text").GetComponent<TextMesh>().text = newString;
+                    string progress_text = game_manager.game_data_stored.collected_block_pieces[id] + "/" + pieces_needed.ToString();
+                    set_up.FindChild("discover_text").GetComponent<TextMesh>().text = progress_text;
                 }
                 else
                 {
