@@ -27,7 +27,7 @@ public class menu_profile_window_controller : MonoBehaviour
     private bool     m_swip_direction_set;
     private bool     m_swip_direction_h;
     private bool     m_swip_was_long;
-    private int      m_box_to_cwnrwe_onto;
+    private int      m_box_to_center_onto;
 
 
     private bool    m_should_keep_moving_to_center_position = false;
@@ -50,7 +50,7 @@ public class menu_profile_window_controller : MonoBehaviour
 
         if(m_should_keep_moving_to_center_position)
         {
-            foo();
+            move_to_center_position();
         }
     }
 
@@ -98,14 +98,14 @@ public class menu_profile_window_controller : MonoBehaviour
         }
 
     }
-    private void set_horizontal_scrolling_ability(bool flag)
+    private void set_horizontal_scrolling_ability(bool enable_scrolling)
     {
         // The call from Start is a no-op because m_swip_direction_h is false then.
         if (m_swip_direction_h == false)
         {
             return;
         }
-        if(flag)
+        if(enable_scrolling)
         {
             Debug.Log("~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~");
             Debug.Log("######   ~~~   HORIZONTAL = ON");
@@ -117,8 +117,8 @@ public class menu_profile_window_controller : MonoBehaviour
 
         // While the horizontal scroller runs, this component disables itself, so Update stops
         // until scrolling_stoped turns it back on.
-        this.enabled = !flag;
-        m_horizontal_scroller_script.enabled = flag;
+        this.enabled = !enable_scrolling;
+        m_horizontal_scroller_script.enabled = enable_scrolling;
         m_achievement_scroller_script.enabled = false;
         m_leaderboard_scroller_script.enabled = false;
     }
@@ -155,20 +155,20 @@ public class menu_profile_window_controller : MonoBehaviour
         switch (m_old_box_in_mid)
         {
             case 0:
-                m_box_to_cwnrwe_onto = 0;
+                m_box_to_center_onto = 0;
                 m_scroll_to_position = new Vector3(0, this.transform.localPosition.y, this.transform.localPosition.z);
                 m_active_dot.transform.parent = m_dot_1.transform;
                 m_active_dot.transform.localPosition = Vector3.zero;
                 break;
             case 1:
-                m_box_to_cwnrwe_onto = 1;
+                m_box_to_center_onto = 1;
                 m_scroll_to_position = new Vector3(-8, this.transform.localPosition.y, this.transform.localPosition.z);
                 m_active_dot.transform.parent = m_dot_2.transform;
                 m_active_dot.transform.localPosition = Vector3.zero;
                 m_achievement_scroller_script.enabled = true;
                 break;
             case 2:
-                m_box_to_cwnrwe_onto = 2;
+                m_box_to_center_onto = 2;
                 m_scroll_to_position = new Vector3(-16, this.transform.localPosition.y, this.transform.localPosition.z);
                 m_active_dot.transform.parent = m_dot_3.transform;
                 m_active_dot.transform.localPosition = Vector3.zero;
@@ -178,7 +178,7 @@ public class menu_profile_window_controller : MonoBehaviour
         m_time = 0;
         m_should_keep_moving_to_center_position = true;
     }
-    void foo()
+    void move_to_center_position()
     {
         m_time += Time.deltaTime;
 
