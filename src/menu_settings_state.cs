@@ -16,14 +16,14 @@ public class menu_settings_state : menu_base
 
         // Needs an object named "build_info" in the scene. The suffix is appended to whatever text
         // it already holds.
-        TextMesh text = GameObject.Find("build_info").GetComponent<TextMesh>();
+        TextMesh build_info_text = GameObject.Find("build_info").GetComponent<TextMesh>();
         if(game_manager.game_data_stored.b_build)
         {
-            text.text += "b";
+            build_info_text.text += "b";
         }
         else
         {
-            text.text += "a";
+            build_info_text.text += "a";
         }
     }
 
