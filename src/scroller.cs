@@ -145,8 +145,7 @@ public class scroller : MonoBehaviour
 			{
 				if( new_scroll_pos.y > m_start_position.y + m_scroll_distance )
 				{
-					float temp = m_start_position.y + m_scroll_distance;
-					m_transform.localPosition = new Vector3( m_transform.localPosition.x, temp, m_transform.localPosition.z );
+					m_transform.localPosition = new Vector3( m_transform.localPosition.x, m_start_position.y + m_scroll_distance, m_transform.localPosition.z );
 				}
 				else if( new_scroll_pos.y < m_start_position.y )
 				{
@@ -161,8 +160,7 @@ public class scroller : MonoBehaviour
 			{
 				if( new_scroll_pos.y < m_start_position.y + m_scroll_distance )
 				{
-					float temp = m_start_position.y + m_scroll_distance;
-					m_transform.localPosition = new Vector3( m_transform.localPosition.x, temp, m_transform.localPosition.z );
+					m_transform.localPosition = new Vector3( m_transform.localPosition.x, m_start_position.y + m_scroll_distance, m_transform.localPosition.z );
 				}
 				else if( new_scroll_pos.y > m_start_position.y )
 				{
@@ -179,8 +177,7 @@ public class scroller : MonoBehaviour
 		{
 			if( new_scroll_pos.x > m_start_position.x + m_scroll_distance )
 			{
-				float temp = m_start_position.x + m_scroll_distance;
-				m_transform.localPosition = new Vector3( temp, m_transform.localPosition.y, m_transform.localPosition.z );
+				m_transform.localPosition = new Vector3( m_start_position.x + m_scroll_distance, m_transform.localPosition.y, m_transform.localPosition.z );
 			}
 			else if( new_scroll_pos.x < m_start_position.x )
 			{
@@ -195,8 +192,7 @@ public class scroller : MonoBehaviour
 		{
 			if( new_scroll_pos.x < m_start_position.x + m_scroll_distance )
 			{
-				float temp = m_start_position.x + m_scroll_distance;
-				m_transform.localPosition = new Vector3( temp, m_transform.localPosition.y, m_transform.localPosition.z );
+				m_transform.localPosition = new Vector3( m_start_position.x + m_scroll_distance, m_transform.localPosition.y, m_transform.localPosition.z );
 			}
 			else if( new_scroll_pos.x > m_start_position.x )
 			{
