@@ -102,13 +102,12 @@ public class menu_brickel_editor : MonoBehaviour
 		// collected; only the colour takes blocks 53 and up (but 54), as in draw_pieces.
 		block_manager block_maker = FindObjectOfType (typeof(block_manager)) as block_manager;
 		int how_many_blocks = block_maker.m_blocks.Length;
-		int how_many_to_unlock = 0;
+		int how_many_to_unlock;
 		
 		do 
 		{
 			m_block_stats.m_color_index = Random.Range(0, how_many_blocks);
-			// Column 11 holds the piece count needed to use that block.
-			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_color_index][11];
+			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_color_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_color_index] == false || 
 		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_color_index] < how_many_to_unlock);
@@ -116,38 +115,38 @@ public class menu_brickel_editor : MonoBehaviour
 		do 
 		{
 			m_block_stats.m_top_index = Random.Range(0, how_many_blocks);
-			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_top_index][11];
+			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_top_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_top_index] == false || 
 		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_top_index] < how_many_to_unlock ||
-		       (m_block_stats.m_top_index >= 53 && m_block_stats.m_top_index != 54));
+		       (m_block_stats.m_top_index >= (int)constants.BLOCKS.BASIC_BLACK && m_block_stats.m_top_index != (int)constants.BLOCKS.BASIC_BLUE));
 		
 		do 
 		{
 			m_block_stats.m_eyes_index = Random.Range(0, how_many_blocks);
-			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_eyes_index][11];
+			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_eyes_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_eyes_index] == false || 
 		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_eyes_index] < how_many_to_unlock ||
-		       (m_block_stats.m_eyes_index >= 53 && m_block_stats.m_eyes_index != 54));
+		       (m_block_stats.m_eyes_index >= (int)constants.BLOCKS.BASIC_BLACK && m_block_stats.m_eyes_index != (int)constants.BLOCKS.BASIC_BLUE));
 		
 		do 
 		{
 			m_block_stats.m_mouth_index = Random.Range(0, how_many_blocks);
-			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_mouth_index][11];
+			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_mouth_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_mouth_index] == false || 
 		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_mouth_index] < how_many_to_unlock ||
-		       (m_block_stats.m_mouth_index >= 53 && m_block_stats.m_mouth_index != 54));
+		       (m_block_stats.m_mouth_index >= (int)constants.BLOCKS.BASIC_BLACK && m_block_stats.m_mouth_index != (int)constants.BLOCKS.BASIC_BLUE));
 		
 		do 
 		{
 			m_block_stats.m_bottom_index = Random.Range(0, how_many_blocks);
-			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_bottom_index][11];
+			how_many_to_unlock = constants.BLOCK_UNLOCK_PREREQUISITES[m_block_stats.m_bottom_index][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 		}
 		while (game_manager.game_data_stored.unlocked_blocks[m_block_stats.m_bottom_index] == false || 
 		       game_manager.game_data_stored.collected_block_pieces[m_block_stats.m_bottom_index] < how_many_to_unlock ||
-		       (m_block_stats.m_bottom_index >= 53 && m_block_stats.m_bottom_index != 54));
+		       (m_block_stats.m_bottom_index >= (int)constants.BLOCKS.BASIC_BLACK && m_block_stats.m_bottom_index != (int)constants.BLOCKS.BASIC_BLUE));
 		
 		
 		m_large_block.create_look(m_block_stats, true, false);
@@ -242,12 +241,12 @@ public class menu_brickel_editor : MonoBehaviour
 		m_acceleration = Vector3.zero;
 		
 		block_manager block_maker = GameObject.Find("block_manager").GetComponent<block_manager>();
-		GameObject new_bit = null;
-		int b = 0;
+		GameObject new_bit;
+		int shown_count = 0;
 			
 		for (int i = 0; i < constants.BLOCK_ORDER.Length; i++)
 		{
-			int how_many_needed = constants.BLOCK_UNLOCK_PREREQUISITES[(int)constants.BLOCK_ORDER[i]][11];
+			int how_many_needed = constants.BLOCK_UNLOCK_PREREQUISITES[(int)constants.BLOCK_ORDER[i]][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED];
 			
 			// Uses equality with the needed count here, unlike the shuffle's less-than test.
 			if (game_manager.game_data_stored.unlocked_blocks[(int)constants.BLOCK_ORDER[i]] && game_manager.game_data_stored.collected_block_pieces[(int)constants.BLOCK_ORDER[i]] == how_many_needed) 
@@ -255,13 +254,13 @@ public class menu_brickel_editor : MonoBehaviour
 				int block_number = (int)constants.BLOCK_ORDER[i];
 				
 				// Blocks 53 and up, except 54, only give a colour, so other part tabs skip them.
-				if ((int)parts_to_draw != 0 && block_number >= 53 && block_number != 54)
+				if (parts_to_draw != constants.BLOCK_PARTS.COLOR && block_number >= (int)constants.BLOCKS.BASIC_BLACK && block_number != (int)constants.BLOCKS.BASIC_BLUE)
 				{
 					continue;
 				}
 				
-				// b counts only shown pieces, so there are no gaps in the row.
-				Vector3 new_position = m_scroll_bit_0.transform.position + new Vector3(b * DISTANCE_BETWEEN_PIECES, 0, 0);
+				// shown_count counts only shown pieces, so there are no gaps in the row.
+				Vector3 new_position = m_scroll_bit_0.transform.position + new Vector3(shown_count * DISTANCE_BETWEEN_PIECES, 0, 0);
 				
 				new_bit = Instantiate(m_scroll_bit_0, new_position, Quaternion.identity) as GameObject;
 				new_bit.name = "block_" + ((int)constants.BLOCK_ORDER[i]).ToString();
@@ -284,7 +283,7 @@ public class menu_brickel_editor : MonoBehaviour
 				
 				new_bit.transform.parent = m_scrolling_bits;
 				m_piece_list.Add(new_bit);
-				b++;
+				shown_count++;
 			}
 		}
 		
