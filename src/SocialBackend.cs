@@ -119,7 +119,7 @@ public class SocialBackend
 	
 	public void submit_score( int score, string leaderboard_id, System.Action<bool> callback )
 	{
-		UnityEngine.Social.ReportScore( (long) score, leaderboard_id, callback );
+		UnityEngine.Social.ReportScore( score, leaderboard_id, callback );
 	}
 		
 	public void show_native_achievement_ui()

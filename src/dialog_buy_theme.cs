@@ -156,7 +156,7 @@ public class dialog_buy_theme : MonoBehaviour
 		{
             Application.LoadLevelAdditiveAsync(constants.THEME_SCENE_NAME[(int)m_theme]);
             game_manager.game_data_stored.current_theme = (int)m_theme;
-            menu_manager menu_script = ((menu_manager)GameObject.Find("menu_manager").transform.GetComponent<menu_manager>());
+            menu_manager menu_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
             menu_script.push_new_state(new gameplay_state(), (int)constants.MENU_STATES.GAMEPLAY);
             game_manager.analytics_event("Theme Played", "Theme", m_theme.ToString(), 1L);
 		}
@@ -172,7 +172,7 @@ public class dialog_buy_theme : MonoBehaviour
 
             Application.LoadLevelAdditiveAsync(constants.THEME_SCENE_NAME[(int)m_theme]);
 
-            menu_manager menu_script = ((menu_manager)GameObject.Find("menu_manager").transform.GetComponent<menu_manager>());
+            menu_manager menu_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
             menu_script.push_new_state(new gameplay_state(), (int)constants.MENU_STATES.GAMEPLAY);
 			game_manager.analytics_event("Theme Purchased", "Theme", m_theme.ToString(), 1L);
             // Closing refreshes the theme button's price now that the theme is owned.
@@ -180,7 +180,7 @@ public class dialog_buy_theme : MonoBehaviour
 		}
         else // if they don't have enough coins
         {
-            menu_manager menu_script = ((menu_manager)GameObject.Find("menu_manager").transform.GetComponent<menu_manager>());
+            menu_manager menu_script = GameObject.Find("menu_manager").transform.GetComponent<menu_manager>();
             menu_script.push_new_state(new menu_buy_coins_state(), (int)constants.MENU_STATES.BUY_MORE_COINS);
         }
 	}
@@ -192,7 +192,7 @@ public class dialog_buy_theme : MonoBehaviour
         transform.localPosition = new Vector3(99, 0, transform.localPosition.z);
 
         //Update theme button price
-        ((button_theme_changer)m_button_theme_changer_script).update_price();
+        m_button_theme_changer_script.update_price();
 
     }
 }

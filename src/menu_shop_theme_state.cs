@@ -12,7 +12,7 @@ public class menu_shop_theme_state : menu_base
         menu_object = Object.Instantiate(m_manager.m_menu_state_prefabs[menu_type], new Vector3(0.0f, 5.12f, -1.0f), Quaternion.identity) as GameObject;
 
         // Only the hud is moved under the camera; the rest of the menu stays in world space.
-        hud = (GameObject)menu_object.transform.FindChild("hud").gameObject;
+        hud = menu_object.transform.FindChild("hud").gameObject;
 
         hud.transform.parent = common_script_camera.instance.transform;
 
