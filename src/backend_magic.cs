@@ -261,7 +261,7 @@ public class backend_magic {
 		Debug.Log ("Processing server's response.");
 		
 		// process that drama!
-		backend_player player = new backend_player ();
+		backend_player player;
 		
 		// Every failure in this block turns into a null player, so callers must treat null as "no
 		// data" and not as a crash.

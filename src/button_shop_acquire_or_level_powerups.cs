@@ -147,7 +147,7 @@ public class button_shop_acquire_or_level_powerups : button
         }
         else if (m_is_power_up)
         {
-            int price = 9999999;
+            int price;
             int factor = (m_amount / 5) - 1;
             if (factor > 3)
             {
