@@ -94,8 +94,8 @@ public class dialog_buy_theme : MonoBehaviour
         if (constants.THEME_BRICKELZ[(int)theme].Length > 0)
         {
             // A listed block shows a locked slot. The block replaces the question mark once
-            // unlocked, and the fade cover lifts only when the collected pieces equal
-            // BLOCK_UNLOCK_PREREQUISITES[block_id][11], the same target discovery_zone shows.
+            // unlocked, and the fade cover lifts only when the collected pieces equal its row's
+            // BLOCK_UNLOCK_PREREQUISITES_NEEDED entry, the same target discovery_zone shows.
             block_id = constants.THEME_BRICKELZ[(int)theme][0];
             m_locked_block_1.gameObject.SetActive(true);
             if (game_manager.game_data_stored.unlocked_blocks[block_id])
@@ -104,7 +104,7 @@ public class dialog_buy_theme : MonoBehaviour
                 block_script_1.gameObject.SetActive(true);
                 // Using one block id for all five parts gives that block's own full look.
                 block_script_1.create_look(new block_manager.block_class(block_id, block_id, block_id, block_id, block_id), false, false);
-				if (game_manager.game_data_stored.collected_block_pieces[block_id] == constants.BLOCK_UNLOCK_PREREQUISITES[block_id][11])
+				if (game_manager.game_data_stored.collected_block_pieces[block_id] == constants.BLOCK_UNLOCK_PREREQUISITES[block_id][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 				{
 					m_fade_cover_1.SetActive(false);
 				}
@@ -121,7 +121,7 @@ public class dialog_buy_theme : MonoBehaviour
                 m_question_2.SetActive(false);
                 block_script_2.gameObject.SetActive(true);
                 block_script_2.create_look(new block_manager.block_class(block_id, block_id, block_id, block_id, block_id), false, false);
-				if (game_manager.game_data_stored.collected_block_pieces[block_id] == constants.BLOCK_UNLOCK_PREREQUISITES[block_id][11])
+				if (game_manager.game_data_stored.collected_block_pieces[block_id] == constants.BLOCK_UNLOCK_PREREQUISITES[block_id][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 				{
 					m_fade_cover_2.SetActive(false);
 				}
@@ -138,7 +138,7 @@ public class dialog_buy_theme : MonoBehaviour
                 m_question_3.SetActive(false);
                 block_script_3.gameObject.SetActive(true);
                 block_script_3.create_look(new block_manager.block_class(block_id, block_id, block_id, block_id, block_id), false, false);
-				if (game_manager.game_data_stored.collected_block_pieces[block_id] == constants.BLOCK_UNLOCK_PREREQUISITES[block_id][11])
+				if (game_manager.game_data_stored.collected_block_pieces[block_id] == constants.BLOCK_UNLOCK_PREREQUISITES[block_id][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
 				{
 					m_fade_cover_3.SetActive(false);
 				}

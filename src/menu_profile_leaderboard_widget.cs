@@ -95,9 +95,9 @@ public class menu_profile_leaderboard_widget : MonoBehaviour
                 int Block_Completed_Count = 0;
                 for (int j = 0; j < cbp.Count; j++)
                 {
-                    // Index 11 of each prerequisite row is compared as the completed amount, so
-                    // rows need at least 12 entries and cbp cannot be longer than the table.
-                    if(cbp[j] >= constants.BLOCK_UNLOCK_PREREQUISITES[j][11])
+                    // The BLOCK_UNLOCK_PREREQUISITES_NEEDED column of each prerequisite row is the
+                    // completed amount, so cbp cannot be longer than the table.
+                    if(cbp[j] >= constants.BLOCK_UNLOCK_PREREQUISITES[j][constants.BLOCK_UNLOCK_PREREQUISITES_NEEDED])
                         Block_Completed_Count++;
                 }
 
