@@ -19,9 +19,9 @@ public class menu_social_backend_state : menu_base
     /// <summary>
     /// The same id on all five faces gives a single-colour block.
     /// </summary>
-    private block_manager.block_class blue_block  = new block_manager.block_class(54,54,54,54,54);
-    private block_manager.block_class gree_block  = new block_manager.block_class(55,55,55,55,55);
-    private block_manager.block_class red_block   = new block_manager.block_class(58,58,58,58,58);
+    private block_manager.block_class blue_block  = new block_manager.block_class((int)constants.BLOCKS.BASIC_BLUE,(int)constants.BLOCKS.BASIC_BLUE,(int)constants.BLOCKS.BASIC_BLUE,(int)constants.BLOCKS.BASIC_BLUE,(int)constants.BLOCKS.BASIC_BLUE);
+    private block_manager.block_class gree_block  = new block_manager.block_class((int)constants.BLOCKS.BASIC_GREEN,(int)constants.BLOCKS.BASIC_GREEN,(int)constants.BLOCKS.BASIC_GREEN,(int)constants.BLOCKS.BASIC_GREEN,(int)constants.BLOCKS.BASIC_GREEN);
+    private block_manager.block_class red_block   = new block_manager.block_class((int)constants.BLOCKS.BASIC_RED,(int)constants.BLOCKS.BASIC_RED,(int)constants.BLOCKS.BASIC_RED,(int)constants.BLOCKS.BASIC_RED,(int)constants.BLOCKS.BASIC_RED);
 
     public menu_social_backend_state(bool is_fb_timeline = false)
     {
