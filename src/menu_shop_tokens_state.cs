@@ -4,11 +4,11 @@ public class menu_shop_tokens_state : menu_base
 {
     public override void init(menu_manager manager)
     {
-        // In the "brickel_chooser" scene the TUTORIAL prefab and type are used; everywhere else
-        // the SHOP prefab and type. menu_type follows the same choice.
+        // In the "brickel_chooser" scene the chooser's token shop prefab and type are used;
+        // everywhere else the SHOP prefab and type. menu_type follows the same choice.
         if(Application.loadedLevelName == "brickel_chooser")
         {
-            menu_type = (int)constants.MENU_STATES.HOW_TO_PLAY;
+            menu_type = (int)constants.MENU_STATES.CHOOSER_SHOP_TOKENS;
         }
         else
         {    
