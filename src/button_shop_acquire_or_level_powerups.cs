@@ -164,7 +164,7 @@ public class button_shop_acquire_or_level_powerups : button
             {
                 // Levels count from 0, so level 2 shows 3/4.
                 m_text_amount.text = (game_manager.game_data_stored.powerup_levels[(int)m_powerup_type] + 1).ToString() + "/4";
-                if(game_manager.game_data_stored.powerup_levels[(int)m_powerup_type] == 3)
+                if(game_manager.game_data_stored.powerup_levels[(int)m_powerup_type] == constants.MAX_GEL_LEVEL)
                 {
                     // At the top level the cost shows "Maxed" and all child sprites are greyed.
                     m_text_cost.text = "Maxed";
