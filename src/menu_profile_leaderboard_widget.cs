@@ -81,14 +81,14 @@ public class menu_profile_leaderboard_widget : MonoBehaviour
 
                 // Child indices 1 to 4 are the name, height, avatar block and count, so the widget
                 // prefab's child order matters.
-                TextMesh friend_avatar = widgets[i].transform.GetChild(1).GetComponent<TextMesh>();
+                TextMesh friend_name = widgets[i].transform.GetChild(1).GetComponent<TextMesh>();
                 TextMesh friend_height = widgets[i].transform.GetChild(2).GetComponent<TextMesh>();
                 friend_avatar_block friend_block = widgets[i].transform.GetChild(3).GetComponent<friend_avatar_block>();
                 // Friend's Block Count
                 TextMesh friend_block_count = widgets[i].transform.GetChild(4).GetComponent<TextMesh>();
 
                 friend_block.set_avatar(friends_list[i].avatar_block);
-                friend_avatar.text = friends_list[i].full_name;
+                friend_name.text = friends_list[i].full_name;
                 friend_height.text = friends_list[i].best_height.ToString() + " Height";
                 List<int> cbp = friends_list[i].collected_block_pieces;
 
