@@ -75,9 +75,9 @@ public class game_be : MonoBehaviour
 
             if (instance == null)
             {
-                GameObject obj = new GameObject("game_be");
-                instance = obj.AddComponent<game_be>();
-                DontDestroyOnLoad(obj);
+                GameObject game_be_object = new GameObject("game_be");
+                instance = game_be_object.AddComponent<game_be>();
+                DontDestroyOnLoad(game_be_object);
             }
         }
         
