@@ -15,8 +15,7 @@ public class button_menu_facebook : button
 		}
 		base.Start();
 
-		GameObject go_tap = GameObject.Find("tutorial_tap");
-		if (go_tap != null) 
+		if (GameObject.Find("tutorial_tap") != null) 
 		{
 			// During the tutorial the button is made unmaskable so it stays usable over the
 			// tutorial mask.
@@ -26,8 +25,7 @@ public class button_menu_facebook : button
 
 	public override void handle_press_event ()
 	{
-		GameObject go_mm = GameObject.Find("menu_manager");
-		menu_manager mm_script = go_mm.GetComponent<menu_manager>();
+		menu_manager mm_script = GameObject.Find("menu_manager").GetComponent<menu_manager>();
 		// Opens the social backend menu; login is handled by that state.
 		mm_script.push_new_state(new menu_social_backend_state(true), (int)constants.MENU_STATES.SOCIAL_BACKEND_DIALOG);
 		

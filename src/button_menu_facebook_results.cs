@@ -15,8 +15,7 @@ public class button_menu_facebook_results : button
 		}
 		base.Start();
 		
-		GameObject go_tap = GameObject.Find("tutorial_tap");
-		if (go_tap != null) 
+		if (GameObject.Find("tutorial_tap") != null) 
 		{
 			undo_maskable();
 		}

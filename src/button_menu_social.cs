@@ -25,9 +25,8 @@ public class button_menu_social : button
 
         base.Start();
 
-        GameObject tap_game_object = GameObject.Find("tutorial_tap");
         // When the tutorial tapper exists, this button is taken out of the tutorial mask.
-        if (tap_game_object != null)
+        if (GameObject.Find("tutorial_tap") != null)
         {
             undo_maskable();
         }

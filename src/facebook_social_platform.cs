@@ -385,10 +385,9 @@ public class facebook_social_platform : ISocialPlatform {
 			return;
 		}
 
-		string link 										= td.link;
 		// Only the link fields and the picture come from td; the remaining Feed arguments are
 		// empty or null.
-		FB.Feed(string.Empty, link, td.link_name, td.link_caption, td.link_description, td.picture_url, string.Empty, string.Empty, string.Empty, string.Empty, null, timeline_callback);
+		FB.Feed(string.Empty, td.link, td.link_name, td.link_caption, td.link_description, td.picture_url, string.Empty, string.Empty, string.Empty, string.Empty, null, timeline_callback);
 	}
 	
 	public void timeline_callback( FBResult result )
