@@ -245,9 +245,9 @@ public class game_manager : MonoBehaviour
         // A game that unlocked blocks shows the unlock screen first instead of the level result
         // screen.
         if (m_blocks_just_unlocked.Count > 0)
-            mm.push_new_state(new menu_unlocked_state(), constants.MENU_UNLOCKED_STATE);
+            mm.push_new_state(new menu_unlocked_state(), (int)constants.MENU_STATES.UNLOCKED);
         else
-            mm.push_new_state(new menu_level_result_state(), constants.MENU_GAMEOVER_STATE);
+            mm.push_new_state(new menu_level_result_state(), (int)constants.MENU_STATES.LEVEL_RESULTS);
     }
 
     public static void on_level_results_displayed()
