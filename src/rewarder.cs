@@ -68,7 +68,7 @@ public class rewarder : MonoBehaviour
 			m_banner_properties_list = value ?? new List<reward_properties>(); 
 			// A null or empty list is replaced with the generated placeholder, personal-best and
 			// friend banners.
-			if (m_banner_properties_list == null || m_banner_properties_list.Count == 0) {
+			if (m_banner_properties_list.Count == 0) {
 				m_dummy_list = true;
 				generate_pink_banner_list ();
 			}
